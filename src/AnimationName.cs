@@ -1,0 +1,9 @@
+public enum AnimationName
+{
+    Idle,
+    Move,
+    Die,
+    Attack,
+    Hurt,
+    Defense
+}

@@ -1,0 +1,7 @@
+public interface BI_RoleDied : BattleInterfaceBase
+{
+    /// <summary>
+    /// Called with the role that has just died.
+    /// </summary>
+    void RoleDiedProcess(RoleBase roleBase);
+}

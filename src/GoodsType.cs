@@ -1,0 +1,6 @@
+public enum GoodsType
+{
+    Weaopn = 1,
+    Prop = 2,
+    Dress = 3
+}

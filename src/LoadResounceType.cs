@@ -1,0 +1,6 @@
+public enum LoadResounceType
+{
+    AssetBundle,
+    Prefab,
+    WebBundle,
+}

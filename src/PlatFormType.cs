@@ -1,0 +1,5 @@
+public enum PlatFormType
+{
+    Local,
+    Web
+}

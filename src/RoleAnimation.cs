@@ -1,0 +1,11 @@
+public enum RoleAnimation 
+{
+    Idle,
+    Move,
+    Attack,
+    Hurt,
+    Died,
+    Defence,
+    PlayOn,
+    Null,
+}

@@ -1,0 +1,4 @@
+public enum SceneMsg
+{
+    SceneLoad = (int)ManagerId.SceneManager,
+}

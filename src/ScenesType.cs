@@ -1,0 +1,7 @@
+public enum ScenesType
+{
+    SkillScenes,
+    Equip,
+    Config,
+    UI
+}

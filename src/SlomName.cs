@@ -1,0 +1,9 @@
+public enum SlomName
+{
+    LeftHand,
+    RightHand,
+    Head,
+    Back,
+    Around,
+    Body
+}

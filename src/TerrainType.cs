@@ -1,0 +1,9 @@
+public enum TerrainType
+{
+    Role = 0,
+    obstacle = 1,
+    crystal = 2,
+    MapMix = 3,
+    TerrainItem = 4,
+    Null = 5
+}

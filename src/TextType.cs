@@ -1,0 +1,11 @@
+public enum TextType
+{
+    AddHp,
+    SubHp,
+    AddMp,
+    SubMP,
+    Crit,
+    Cash,
+    Coin,
+    CasterHp
+}

@@ -1,0 +1,48 @@
+namespace ProtoBuf.Serializers
+{
+    using System;
+    using Meta;
+#if FEAT_IKVM
+    using Type = IKVM.Reflection.Type;
+    using IKVM.Reflection;
+#else
+    using System.Reflection.Emit;
+#endif
+
+    sealed class UInt32Serializer : IProtoSerializer
+    {
+        static readonly System.Type expectedType = typeof(uint);
+#if FEAT_COMPILER
+        public void EmitWrite(CompilerContext ctx, Local valueFrom)
+        {
+            ctx.EmitBasicWrite("WriteUInt32", valueFrom);
+        }
+        public void EmitRead(CompilerContext ctx, Local valueFrom)
+        {
+            ctx.EmitBasicRead("ReadUInt32", ExpectedType);
+            if (valueFrom != null)
+            {
+                ctx.LoadValue(valueFrom);
+                ctx.WriteNullCheckedTail(ExpectedType, this, null);
+            }
+        }
+#endif
+        public UInt32Serializer(ProtoBuf.Meta.TypeModel model)
+        { }
+#if !FEAT_IKVM
+        bool IProtoSerializer.RequiresOldValue { get { return false; } }
+        bool IProtoSerializer.ReturnsValue { get { return true; } }
+#endif
+        public System.Type ExpectedType => expectedType;
+
+        public object Read(object value, ProtoReader source)
+        {
+            return source.ReadUInt32();
+        }
+
+        public void Write(object value, ProtoWriter dest)
+        {
+            ProtoWriter.WriteUInt32((uint)value, dest);
+        }
+    }
+}
