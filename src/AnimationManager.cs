@@ -2,6 +2,7 @@ using LitJson;
 using protobuf;
 using SGF;
 using SGPropClass;
+using Spine;
 using Spine.Unity;
 using System;
 using System.Collections;
@@ -12,6 +13,7 @@ using UnityEngine.UI;
 public class AnimationManager : ManagerBase
 {
     public static AnimationManager Instance;
+    public const string HPAnimationLeft = "Hp_Left", MPAnimationLeft = "Mp_Left", HPAnimationRight = "Hp_Right", MPAnimationRight = "Mp_Right", AnimationCrit = "Crit", AnimationCash = "Cash";//HP/MP数字动画控制器名
 
     SingletonDictionary<AssetBundle> textAssetMgr = new SingletonDictionary<AssetBundle>();           //动画读取管理器
     SingletonDictionary<AssetBundle> atlasAssetMgr = new SingletonDictionary<AssetBundle>();           //动画读取管理器
@@ -543,7 +545,7 @@ public class AnimationManager : ManagerBase
     /// 变更玩家装备
     /// </summary>
     /// <param name="myWeapon">装备列表</param>
-    public void SetMyWeapon(List<protobuf.Item> myWeapon, SkeletonGraphic player, int roleType, RoleBase role = null, bool isHead = false)
+    public void SetMyWeapon(List<protobuf.Item> myWeapon, SkeletonGraphic player, int roleType = 1, RoleBase role = null, bool isHead = false)
     {
         // Attachment names are written into the slot data, so setup pose changes apply only after
         // the second Initialize below rebuilds the skeleton; the first Initialize only makes sure

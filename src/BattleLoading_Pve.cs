@@ -1,6 +1,5 @@
 using cn.sharesdk.unity3d;
 using DG.Tweening;
-using Debuger;
 using protobuf;
 using System;
 using System.Collections.Generic;

@@ -1,21 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-public enum SlgBattleState
-{
-    RoleMoveRule,
-    RoleAddExp,
-    RoleLevelUp,
-    RoleBlink,
-    RoleHpMpText,
-    CrystalHpText,
-    CrystalLevel,
-    UpdateOutput,
-    UpdateCrystalInfo,
-    RoleTextAddRes,
-    TerrainResources,
-    RoleChangeEquip,
-    TimesUpTower,
-}
 public abstract class BattleTree
 {
 

@@ -133,7 +133,7 @@ public class Battle_NewPlayerLogic  {
 				AnimationManager.Instance.SetMyWeapon2(weaponItem1,BattleManager.Instance.roleBase.GetAnimator().GetSg2(),BattleManager.Instance.roleBase);
 				// Keeps a deep copy so later changes to timeEquip1 do not alter the stored first
 				// weapon.
-				BattleManager.Instance.roleBase.firstSurWeaopn = Game.Tools.Untils.DeepCopy(timeEquip1);
+				BattleManager.Instance.roleBase.firstSurWeaopn = Untils.DeepCopy(timeEquip1);
 				BattleManager.Instance.roleBase.Skill.UpdateConfigSkillId();
 				//刷新装备属性
 				MsgCenter.Instance.SendToMsg(new MsgBase((ushort)MsgALL.RefreshItemVales));

@@ -429,7 +429,7 @@ public class EffectManager : ManagerBase
     /// key is given. Prefab mode makes a fresh instance under the object named "Canvas" at its
     /// origin. WebBundle returns null.
     /// </summary>
-    public GameObject ShowEffect(string name, string key, float time)
+    public GameObject ShowEffect(string name, string key = "", float time = -1f)
     {
         switch (GameManager.Instance.LoadType)
         {

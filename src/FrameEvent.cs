@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate void FrameEventDele(object data);
-
 /// <summary>
 /// Multicast wrapper. Adding the same handler twice makes it run twice per Play.
 /// </summary>

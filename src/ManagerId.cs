@@ -5,6 +5,7 @@
 public enum ManagerId
 {
     GameManager = 0,
+    Game = GameManager,
     UIManager = 2000,
     AudioManager = 4000,
     NPCManager = 6000,

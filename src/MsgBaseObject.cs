@@ -22,7 +22,7 @@ public class MsgBaseObject:MsgBase
     /// Only this constructor fills data3 to data5. The other constructors leave them null, and
     /// leave unused callbacks null.
     /// </summary>
-    public MsgBaseObject(ushort id,object tempData,object tempData1=null,object tempData2 = null, object tempData3 = null, object tempData4 = null, object tempData5 = null,Action t_Action=null)
+    public MsgBaseObject(ushort id,object tempData=null,object tempData1=null,object tempData2 = null, object tempData3 = null, object tempData4 = null, object tempData5 = null,Action t_Action=null)
     {
         this.msgId = id;
         this.data = tempData;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LitJson;
 using protobuf;
 using System;
-using Utils;
 
 /// <summary>
 /// 个人信息管理

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Applies server updates to the player's state through PlayerManager. Only ids listed in Start are

@@ -10,5 +10,8 @@ public enum ShaderMsg
     Ghost,//鬼影
     WaterWave,//水波
     WaterBlur,//水波模糊
-    MoveLight//光线流动
+    MoveLight,//光线流动
+    // The handlers' names for the same messages.
+    GREYSHADER = Grayer, NORMAL = Return, BRIDGE = Bright, STOCK = Strock,
+    GHOST = Ghost, WATER_WAVE = WaterWave, WATER_BLUR = WaterBlur, BLINK = MoveLight
 }

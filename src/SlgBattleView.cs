@@ -1,6 +1,5 @@
 using cn.sharesdk.unity3d;
 using DG.Tweening;
-using Debuger;
 using Spine.Unity;
 using Spine.Unity.MeshGeneration;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using cn.sharesdk.unity3d;
 using DG.Tweening;
-using Debuger;
 using Spine.Unity;
 using Spine.Unity.MeshGeneration;
 using System;
@@ -144,7 +143,7 @@ public class SlgBattleView_Pve : SlgBattleBaseView
                                 {
                                     for (int h = 0; h < BattleManager.res.Count; h++)
                                     { //右键菜单动作加载
-                                        BattleManager.Instance.ProcessMenu(SlgBattleState.TerrainResources, BattleManager.Instance.roleBase, (ushort)BattleManager.res[h]);
+                                        BattleManager.Instance.ProcessMenu(SlgBattleState.TerrainResources, BattleManager.Instance.roleBase, BattleManager.res[h]);
                                     }
                                 }
                                 
@@ -165,7 +164,7 @@ public class SlgBattleView_Pve : SlgBattleBaseView
                         }));//初始化地图
                     }));//初始化方便异步加载的对象
 
-                }), strSkillAnim);
+                }, strSkillAnim));
             }));
         }));
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger;
 using protobuf;
 using UnityEngine.UI;
 

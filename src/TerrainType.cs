@@ -5,5 +5,6 @@ public enum TerrainType
     crystal = 2,
     MapMix = 3,
     TerrainItem = 4,
-    Null = 5
+    Null = 5,
+    all = Role//a cell holding a unit
 }

@@ -1,5 +1,4 @@
 using System;
-using Debuger;
 using protobuf;
 using UnityEngine;
 using UnityEngine.UI;

@@ -539,7 +539,7 @@ public class UISkillPanelLogic : UIBase
     /// <summary>
     /// 异步加载加速初始化调用
     /// </summary>
-    public override IEnumerator SynLoad(System.Action action = null)
+    public override IEnumerator SynLoad(Action action = null)
     {
         // Yielding once delays the lookups by a frame, so this setup runs after the caller's own
         // frame work.

@@ -26,3 +26,4 @@ public class Untils
         return (T)retval;
     }
 }
+namespace Game.Tools { }//named by using lines; Untils itself is global

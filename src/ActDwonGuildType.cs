@@ -1,0 +1,4 @@
+public enum ActDwonGuildType
+{
+    _102 = 102
+}

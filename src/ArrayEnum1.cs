@@ -1,0 +1,8 @@
+/// <summary>
+/// Equip state sent with InterimMsg.EquipOK; the same numbers as BagItemStatus.
+/// </summary>
+public enum ArrayEnum1
+{
+    UnEquip = (int)BagItemStatus.pack,
+    Equip = (int)BagItemStatus.equip
+}

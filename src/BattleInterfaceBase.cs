@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the battle-state handlers kept by BattleManager.
+/// </summary>
+public interface BattleInterfaceBase
+{
+}

@@ -1,0 +1,4 @@
+public enum Camera_Move_Type
+{
+    MOVE
+}

@@ -1,0 +1,4 @@
+public enum CreateOpenType
+{
+    NewBattle = (int)SceneMsg.SceneLoad//(scene)
+}

@@ -1,0 +1,4 @@
+public enum JumpCtrlType
+{
+    gettask = 2445//no listener
+}

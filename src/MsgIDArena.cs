@@ -1,0 +1,4 @@
+public enum MsgID
+{
+    ARENA50V50 = 2637//no listener
+}

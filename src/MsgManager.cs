@@ -1,0 +1,4 @@
+public enum MsgManager
+{
+    PUBROOM = 2283//(List<RoomB>) = BattleEvent.RefreshBasisData
+}

@@ -1,0 +1,4 @@
+public enum NetEvent
+{
+    CloseTip = 2444//no listener
+}

@@ -1,0 +1,4 @@
+public enum NetWorkEvent
+{
+    ExitRole = SlgBattleEvent.EXIT_BATTLE//(uid)
+}

@@ -1,0 +1,4 @@
+public enum PAEnum
+{
+    CHOOSE_FUNC = (int)MusicEventMsg.Music_UISD//(sound, seconds)
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// Room and battle scene events sent by TcpReciveEvent.
+/// </summary>
+public enum SceneEvent
+{
+    ClearRoomInfo = 2226,//room closed / left
+    UpdateReadyStatus = NetRegister.RespOptionGotoBattle,//(int)
+    RoomStartFight = 2432,//no listener
+    RefreshMyselfLevel = 2433,//no listener
+    UpdateMyselfMoney = 2252,//(cash): in-battle shop
+    RefreshMyselfHpMp = 2434,//no listener
+    UpDateBasisInfo = 2435,//no listener
+    UpdateCrystalHp = SlgBattleEvent.UPDATE_CRYSTAL,//(List<Sj>, team)
+    CloseCameraClick = 2437,//no listener
+    RefreshWeaponBar = 2404,//no listener
+    RefreshSkillLevel = 2438//no listener
+}

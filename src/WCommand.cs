@@ -1,0 +1,32 @@
+/// <summary>
+/// 3v3 / 50v50 battle ids (consts). Loader ids as in MsgText; crystal ids as CrystalInfo sends.
+/// </summary>
+public class WCommand
+{
+    public const ushort sBattleStart = 2280;//all loaded
+    public const ushort cSetCamera = (ushort)MusicEventMsg.Music_InBattle;//(bgm)
+    public const ushort cSendReadCompleteCommand = (ushort)NetWorkEventMsg_CS.LoadingOK_CS;
+    public const ushort sProcess = 2491;//no sender
+    public const ushort sRange = 2492;//no sender
+    public const ushort sCryState = MsgDefine.CrystalMsg;//(id, state, team)
+    public const ushort sReceiveHp = MsgDefine.CrystalHpMsg;//(id, float)
+    public const ushort sReceiveMp = 2494;//no sender
+    public const ushort cRoleKill = 2495;//no sender
+    public const ushort sGameTime = 2496;//no sender
+    public const ushort sGameResult_3V3 = 2428;//(Server247) = BattleEvent.RoleChangeEquip
+    public const ushort sGame3_Role = 2497;//no sender
+    public const ushort cMovePath = 2510;//cMovePath..cFinish: no sender
+    public const ushort cMovePathResult = 2511;
+    public const ushort cMovePathBack = 2512;
+    public const ushort cBackPathResult = 2513;
+    public const ushort cNTT = 2514;
+    public const ushort cSkill1 = 2515;
+    public const ushort cSkill2 = 2516;
+    public const ushort cSkill3 = 2517;
+    public const ushort cSkill4 = 2518;
+    public const ushort cPassive = 2519;
+    public const ushort cChiose = 2520;
+    public const ushort cFinish = 2521;
+    public const ushort cShowBirth = 2522;//no listener
+    public const ushort cLoadComplete = (ushort)NetWorkEventMsg_CS.LoadingOK_CS;
+}

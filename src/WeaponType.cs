@@ -1,0 +1,11 @@
+/// <summary>
+/// Bag filter of the role panel. Only compared.
+/// </summary>
+public enum WeaponType
+{
+    Weapon,
+    Armor,
+    Rings,
+    Head,
+    Wings
+}

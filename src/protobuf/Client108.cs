@@ -1,0 +1,41 @@
+using System;
+
+namespace protobuf
+{
+	/// <summary>
+	/// Normal shop request.
+	/// </summary>
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Client108")]
+	public partial class Client108 : global::ProtoBuf.IExtensible
+	{
+		private int _rid;
+		private int _id;
+		private int _num;
+		private global::ProtoBuf.IExtension extensionObject;
+
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"rid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int rid
+		{
+			get { return this._rid; }
+			set { this._rid = value; }
+		}
+
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int id
+		{
+			get { return this._id; }
+			set { this._id = value; }
+		}
+
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int num
+		{
+			get { return this._num; }
+			set { this._num = value; }
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing); }
+	}
+
+}

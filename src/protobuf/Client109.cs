@@ -1,0 +1,33 @@
+using System;
+
+namespace protobuf
+{
+	/// <summary>
+	/// Diamond shop request.
+	/// </summary>
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Client109")]
+	public partial class Client109 : global::ProtoBuf.IExtensible
+	{
+		private int _id;
+		private int _num;
+		private global::ProtoBuf.IExtension extensionObject;
+
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int id
+		{
+			get { return this._id; }
+			set { this._id = value; }
+		}
+
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int num
+		{
+			get { return this._num; }
+			set { this._num = value; }
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing); }
+	}
+
+}

@@ -1,0 +1,33 @@
+using System;
+
+namespace protobuf
+{
+	/// <summary>
+	/// Survival join request.
+	/// </summary>
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Client251")]
+	public partial class Client251 : global::ProtoBuf.IExtensible
+	{
+		private int _type;
+		private int _id;
+		private global::ProtoBuf.IExtension extensionObject;
+
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int type
+		{
+			get { return this._type; }
+			set { this._type = value; }
+		}
+
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int id
+		{
+			get { return this._id; }
+			set { this._id = value; }
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing); }
+	}
+
+}

@@ -1,0 +1,42 @@
+// Stand-in for the game server's storage: accounts and users in memory only, lost on exit.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using protobuf;
+
+public static class Store
+{
+	public class Account { public string password; public User user; }
+
+	public static readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+	static int lastUserId = 10000;
+	static int firstTaskId = 1;
+
+	/// <summary>Reads the client's config sheets (AssetsResources/Config/SerializableSet) when found;
+	/// GAMESERVER_CONFIG names another path.</summary>
+	public static void LoadConfig()
+	{
+		string path = Environment.GetEnvironmentVariable("GAMESERVER_CONFIG");
+		if (string.IsNullOrEmpty(path)) path = Path.Combine(AppContext.BaseDirectory, "../../../../../AssetsResources/Config/SerializableSet");
+		if (!File.Exists(path)) { Console.WriteLine("no config at " + path); return; }
+		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+		{
+			JsonElement tasks = doc.RootElement.GetProperty("MissionRates");
+			if (tasks.GetArrayLength() > 0) firstTaskId = tasks[0].GetProperty("ID").GetInt32();
+		}
+		Console.WriteLine("config " + Path.GetFullPath(path));
+	}
+
+	/// <summary>A new account's user: no body chosen yet (0), so the client shows its first-character picker.</summary>
+	public static User NewUser(string username)
+	{
+		User u = new User();
+		u.id = ++lastUserId;
+		u.username = username;
+		u.nickname = "";
+		u.level = 1;
+		u.daytask = new DayTask { id = firstTaskId };
+		return u;
+	}
+}

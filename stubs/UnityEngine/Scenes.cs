@@ -1,0 +1,92 @@
+// Stand-in for the Unity engine (UnityEngine.SceneManagement and the scripts prefabs/scenes carry): not the engine; just enough for the project's code to run here.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine.SceneManagement
+{
+	public static class SceneManager
+	{
+		// As in Unity the load happens at the end of the current frame.
+		public static void LoadScene(string sceneName) { Views.pending.Add((sceneName, null)); }
+		public static AsyncOperation LoadSceneAsync(string sceneName)
+		{
+			var op = new AsyncOperation();
+			Views.pending.Add((sceneName, op));
+			return op;
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	// Assets/views.txt (Application.dataPath + "/views.txt") says which of the project's scripts each placeholder
+	// prefab and each scene carries, one entry a line ('#' starts a comment):
+	//   PREFAB: Script, Script@child/path, ...          added, in order, to each clone of the placeholder prefab PREFAB
+	//   scene SCENE[/ROOT]: Script, Script@child/path    on loading SCENE, a placeholder root object ROOT (default SCENE)
+	//                                                    holding these scripts; several lines make several roots
+	// "Script@child/path" puts the script on the child at that path (made if missing). Scripts are found by type name.
+	internal static class Views
+	{
+		internal static readonly List<(string, AsyncOperation)> pending = new List<(string, AsyncOperation)>();
+		internal static string current;
+
+		static IEnumerable<(string key, string[] scripts)> Entries()
+		{
+			string file = Files.Resolve(Application.dataPath + "/views.txt");
+			if (file == null) yield break;
+			foreach (var raw in File.ReadAllLines(file))
+			{
+				string line = raw.Split('#')[0].Trim();
+				int i = line.IndexOf(':');
+				if (i <= 0) continue;
+				yield return (line.Substring(0, i).Trim(), line.Substring(i + 1).Split(',').Select(s => s.Trim()).Where(s => s != "").ToArray());
+			}
+		}
+
+		static void Add(GameObject root, string[] scripts)
+		{
+			foreach (var s in scripts)
+			{
+				var parts = s.Split(new[] { '@' }, 2);
+				var t = Scripts.Find(parts[0].Trim());
+				if (t == null) { Debug.LogError("views.txt: no script named " + parts[0]); continue; }
+				var g = parts.Length > 1 ? root.transform.Find(parts[1].Trim()).gameObject : root;
+				if (g.GetComponent(t, false) == null) g.AddComponent(t);
+			}
+		}
+
+		internal static void Dress(GameObject clone, string prefab)
+		{
+			foreach (var e in Entries()) if (e.key == prefab) Add(clone, e.scripts);
+		}
+
+		internal static void LoadScene(string name)
+		{
+			foreach (var r in Engine.roots.ToArray()) if (!r.dontDestroy) Engine.DestroyNow(r);
+			current = name;
+			bool found = false;
+			foreach (var e in Entries())
+			{
+				if (!e.key.StartsWith("scene ")) continue;
+				var sr = e.key.Substring(6).Trim().Split(new[] { '/' }, 2);
+				if (sr[0] != name) continue;
+				found = true;
+				Add(new GameObject(sr.Length > 1 ? sr[1] : name, true, true, null), e.scripts);
+			}
+			if (!found) Debug.LogWarning("views.txt: scene " + name + " has no entry");
+		}
+
+		internal static void RunPendingLoad()
+		{
+			while (pending.Count > 0)
+			{
+				var (name, op) = pending[0];
+				pending.RemoveAt(0);
+				LoadScene(name);
+				op?.Finish();
+			}
+		}
+	}
+}
