@@ -5,10 +5,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.UI;
 
 static class Program
 {
@@ -47,26 +45,12 @@ static class Program
 			case "wait": waitUntil = Time.time + float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture); break;
 			case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
 			case "scene": EngineHost.LoadScene(w[1]); break;
-			case "show": foreach (var r in EngineHost.Roots()) Show(r.transform, r.name); foreach (var l in EngineHost.GuiLabels) Console.WriteLine("gui: " + l); break;
+			case "show": foreach (var l in EngineHost.Screen()) Console.WriteLine(l); break;
 			case "click": if (go == null) Console.WriteLine("no object " + w[1]); else EngineHost.Click(go); break;
 			case "type": if (go == null) Console.WriteLine("no object " + w[1]); else EngineHost.Type(go, w.Length > 2 ? w[2] : ""); break;
 			default: Console.WriteLine("unknown: " + line); break;
 		}
 		return true;
-	}
-
-	// The "screen": each active object that holds a Text, InputField, Toggle or Button, with its path and text.
-	static void Show(Transform t, string path)
-	{
-		if (!t.gameObject.activeInHierarchy) return;
-		var input = t.GetComponents<InputField>().FirstOrDefault();
-		var text = t.GetComponents<Text>().FirstOrDefault();
-		var toggle = t.GetComponents<Toggle>().FirstOrDefault();
-		if (input != null) Console.WriteLine(path + " [input] " + input.text);
-		else if (toggle != null) Console.WriteLine(path + " [toggle " + (toggle.isOn ? "on" : "off") + "]");
-		else if (t.GetComponents<Button>().Any()) Console.WriteLine(path + " [button]" + (text != null ? " " + text.text : ""));
-		else if (text != null && !string.IsNullOrEmpty(text.text)) Console.WriteLine(path + " [text] " + text.text);
-		for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), path + "/" + t.GetChild(i).name);
 	}
 
 	static string FindRoot()

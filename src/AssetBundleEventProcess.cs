@@ -25,7 +25,7 @@ public class AssetBundleEventProcess : AssetBase
                     msgbase.action1();
                 }
                 break;
-            case 10001: break;
+            case 10001: AssetBundleManager.Instance.ShowPanel((string)((MsgBaseObject)msg).data); break;
             case 10002: break;
             case 10003: break;
             case 10004://拿到资源信息

@@ -274,10 +274,7 @@ public class NetWorkNetSocket
     /// </summary>
     public void Close()
     {
-        if (threadConnect != null)
-        {
-            threadConnect.Abort();
-        }
+        // Closing the socket ends the receive thread's blocking Receive (.NET has no Thread.Abort).
         this.Destory();
         clientSocket = null;
     }
@@ -286,10 +283,13 @@ public class NetWorkNetSocket
     {
         // The callback runs on the receive thread once per complete packet. The id passed up is
         // the header id plus 12500, so header id 100 becomes 12600.
+        // Unity logs an exception that ends this thread (a closed or reset socket); .NET would end the process.
+        try {
         unPacket.ReciveUnPacket(clientSocket, () =>
         {
             callBackrecv(true, ErrorSocket.RecvUnSucessUnKnow, string.Empty, unPacket.body, (ushort)(unPacket.GetMsgId() + 12500));
         });
+        } catch (Exception e) { Debuger.Log(e.Message); }
     }
     #endregion 线程
     /// <summary>

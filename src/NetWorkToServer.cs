@@ -303,9 +303,8 @@ public class NetWorkToServer
     {
         if (sucess)
         {
-            // Throws if the connection never succeeded, because sendThread is made only on connect
-            // success.
-            sendThread.Abort();
+            // The closed socket ends the send loop (.NET has no Thread.Abort); this waits for it.
+            sendThread.Join();
         }
         else
         {

@@ -3,8 +3,8 @@ using UnityEngine;
 public class UIStartGameLogin :UIBase {
     private void Start()
     {
-        // Asks the message system to open the login panel as soon as the scene starts.
-        UIStartShow();
+        // Loads the config tables, then asks the message system to open the login panel.
+        StartCoroutine(AssetBundleManager.Instance.LoadAssetBundleConfig(UIStartShow));
     }
 
     /// <summary>
@@ -14,5 +14,6 @@ public class UIStartGameLogin :UIBase {
     {
         //开始的UI显示
         SendMsg(new MsgBaseObject(10001,"Panel_Login"));
+        SendMsg(new MsgBase(12001));//连接服务器
     }
 }

@@ -2,18 +2,26 @@
 // Ids and status codes are the ones the client's TcpSendMsgEvent / TcpReciveEvent use.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using protobuf;
 
-public static class Handlers
+/// <summary>Marks a handler of Handlers (in any of its files) with the request id it answers.</summary>
+[AttributeUsage(AttributeTargets.Method)]
+public class RequestAttribute : Attribute { public short id; public RequestAttribute(short id) { this.id = id; } }
+
+public static partial class Handlers
 {
-	public static readonly Dictionary<short, Action<Session, byte[]>> Map = new Dictionary<short, Action<Session, byte[]>>
+	public static readonly Dictionary<short, Action<Session, byte[]>> Map = new Dictionary<short, Action<Session, byte[]>>();
+
+	static Handlers()
 	{
-		{ 100, Login },
-		{ 101, Register },
-		{ 105, Heartbeat },
-	};
+		foreach (var m in typeof(Handlers).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+			foreach (RequestAttribute r in m.GetCustomAttributes(typeof(RequestAttribute), false))
+				Map[r.id] = (Action<Session, byte[]>)Delegate.CreateDelegate(typeof(Action<Session, byte[]>), m);
+	}
 
 	// 100: status 1 with the user; 0 for an unknown name or a wrong password (client: "账号或密码错误").
+	[Request(100)]
 	static void Login(Session s, byte[] body)
 	{
 		Client100 req = Session.Read<Client100>(body);
@@ -26,6 +34,7 @@ public static class Handlers
 	}
 
 	// 101: status 1 with the new user; 3 when the name is taken (client: "用户名已经存在").
+	[Request(101)]
 	static void Register(Session s, byte[] body)
 	{
 		Client101 req = Session.Read<Client101>(body);
@@ -45,5 +54,6 @@ public static class Handlers
 	}
 
 	// 105: the client ignores any reply to its heartbeat, so none is sent.
+	[Request(105)]
 	static void Heartbeat(Session s, byte[] body) { }
 }

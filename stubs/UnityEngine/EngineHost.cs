@@ -17,6 +17,33 @@ namespace UnityEngine
 		public static void PressKey(KeyCode k) { Input.pending.Add(k); }
 		public static IEnumerable<GameObject> Roots() { return Engine.roots.Where(g => g.activeInHierarchy).ToArray(); }
 		public static void LoadScene(string name) { Views.LoadScene(name); }
+		// Ends the running game (every root object, DontDestroyOnLoad ones too), as quitting the player would.
+		public static void Reset()
+		{
+			foreach (var r in Engine.roots.ToArray()) Engine.DestroyNow(r);
+			Engine.coroutines.Clear(); Engine.timers.Clear(); Views.pending.Clear();
+		}
+
+		// The "screen": each active object that holds a Text, InputField, Toggle or Button, with its path and text.
+		public static List<string> Screen()
+		{
+			var lines = new List<string>();
+			foreach (var r in Roots()) Show(r.transform, r.name, lines);
+			foreach (var l in GuiLabels) lines.Add("gui: " + l);
+			return lines;
+		}
+		static void Show(Transform t, string path, List<string> lines)
+		{
+			if (!t.gameObject.activeInHierarchy) return;
+			var input = t.GetComponents<InputField>().FirstOrDefault();
+			var text = t.GetComponents<Text>().FirstOrDefault();
+			var toggle = t.GetComponents<Toggle>().FirstOrDefault();
+			if (input != null) lines.Add(path + " [input] " + input.text);
+			else if (toggle != null) lines.Add(path + " [toggle " + (toggle.isOn ? "on" : "off") + "]");
+			else if (t.GetComponents<Button>().Any()) lines.Add(path + " [button]" + (text != null ? " " + text.text : ""));
+			else if (text != null && !string.IsNullOrEmpty(text.text)) lines.Add(path + " [text] " + text.text);
+			for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), path + "/" + t.GetChild(i).name, lines);
+		}
 
 		// The object at "root/child/..." under the loaded roots (active or not), or null.
 		public static GameObject Find(string path)

@@ -17,6 +17,8 @@ namespace UnityEngine
 			lock (cache)
 			{
 				if (cache.TryGetValue(name, out var t)) return t;
+				// Unity loads every script assembly at start: here, those beside the program.
+				foreach (var f in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll")) try { Assembly.Load(AssemblyName.GetAssemblyName(f)); } catch (Exception) { }
 				foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
 				{
 					Type[] ts;
@@ -44,7 +46,7 @@ namespace UnityEngine
 			if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsGenericType) return false;
 			return t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false);
 		}
-		internal static bool EngineType(Type t) { return t.Assembly == typeof(Object).Assembly; }
+		internal static bool EngineType(Type t) { return t.Assembly == typeof(Object).Assembly && t.Namespace.StartsWith("UnityEngine"); }
 	}
 
 	internal static class Placeholders

@@ -1,0 +1,99 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// Runs the game for the tests as the host does: the game server stand-in on this machine, the first
+/// scene, frames, and the user's clicks and typing. The game runs on a copy of Assets and AssetsResources,
+/// so the files it writes (Login.txt, FirstPlay.txt) stay out of the repo.
+/// </summary>
+public static class Play
+{
+	static Process server;
+	static string root;
+	public static readonly string Repo = FindRepo();
+
+	/// <summary>Starts the game anew from its first scene (or the one named).</summary>
+	public static void Start(string scene = "GameLogin")
+	{
+		EnsureServer();
+		if (root == null) root = CopyRepo();
+		File.Delete(Path.Combine(root, "AssetsResources", "Login.txt"));
+		File.Delete(Path.Combine(root, "AssetsResources", "FirstPlay.txt"));
+		Application.dataPath = Path.Combine(root, "Assets");
+		EngineHost.Reset();
+		// A new run of the program: its config tables start empty again.
+		foreach (System.Type t in typeof(MsgCenter).Assembly.GetTypes())
+			if (t.GetMethod("GetDictionary", System.Type.EmptyTypes)?.Invoke(null, null) is System.Collections.IDictionary d) d.Clear();
+		EngineHost.LoadScene(scene);
+	}
+
+	public static string ResourceFile(string name) { return Path.Combine(root, "AssetsResources", name); }
+
+	/// <summary>Runs frames until cond holds (true) or the time is up (false).</summary>
+	public static bool Until(Func<bool> cond, float seconds = 10)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		while (DateTime.UtcNow < end)
+		{
+			EngineHost.Frame();
+			if (cond()) return true;
+			Thread.Sleep(2);
+		}
+		return false;
+	}
+
+	public static void Frames(int n) { for (int i = 0; i < n; i++) { EngineHost.Frame(); Thread.Sleep(1); } }
+
+	public static GameObject Find(string path) { return EngineHost.Find(path); }
+	public static void Click(string path) { EngineHost.Click(Need(path)); }
+	public static void Type(string path, string text) { EngineHost.Type(Need(path), text); }
+	static GameObject Need(string path) { GameObject go = Find(path); if (go == null) throw new Exception("no object " + path); return go; }
+
+	/// <summary>The screen as the host's show prints it.</summary>
+	public static string Screen() { return string.Join("\n", EngineHost.Screen()); }
+	public static bool Shows(string text) { return EngineHost.Screen().Any(l => l.Contains(text)); }
+
+	/// <summary>A name no earlier run used, for new accounts.</summary>
+	public static string NewName(string prefix) { return prefix + DateTime.UtcNow.Ticks % 100000000; }
+
+	static void EnsureServer()
+	{
+		if (Listening()) return;
+		string dll = Path.Combine(Repo, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+		server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
+		server.OutputDataReceived += (s, e) => { };
+		server.BeginOutputReadLine();
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
+		for (int i = 0; i < 100 && !Listening(); i++) Thread.Sleep(100);
+	}
+
+	static bool Listening()
+	{
+		try { using (var c = new TcpClient("127.0.0.1", 82)) return true; } catch (SocketException) { return false; }
+	}
+
+	static string CopyRepo()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+		foreach (string sub in new[] { "Assets", "AssetsResources" })
+			foreach (string f in Directory.GetFiles(Path.Combine(Repo, sub), "*", SearchOption.AllDirectories))
+			{
+				string to = Path.Combine(dir, Path.GetRelativePath(Repo, f));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(f, to, true);
+			}
+		return dir;
+	}
+
+	static string FindRepo()
+	{
+		var d = new DirectoryInfo(AppContext.BaseDirectory);
+		while (d != null && !Directory.Exists(Path.Combine(d.FullName, "AssetsResources"))) d = d.Parent;
+		return d.FullName;
+	}
+}
