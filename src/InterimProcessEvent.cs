@@ -7,7 +7,7 @@ public class InterimProcessEvent : UIBase
 {
     public override void OnAwake()
     {
-        msgIds = new ushort[] { (ushort)InterimMsg.EquipOK, (ushort)InterimMsg.SetLeftRightHand, (ushort)InterimMsg.GetGoods };
+        msgIds = new ushort[] { (ushort)InterimMsg.EquipOK, (ushort)InterimMsg.EquipDoubleClick, (ushort)InterimMsg.SetLeftRightHand, (ushort)InterimMsg.GetGoods };
         RegistSelf(this, msgIds);
     }
 
@@ -17,6 +17,7 @@ public class InterimProcessEvent : UIBase
         switch (msg.msgId)
         {
             case (ushort)InterimMsg.EquipOK://(pid, status)
+            case (ushort)InterimMsg.EquipDoubleClick://(pid, status)
                 SendMsg(new MsgBaseObject(12027, tmp.data, tmp.data1));
                 break;
             case (ushort)InterimMsg.SetLeftRightHand://(hand, pid)

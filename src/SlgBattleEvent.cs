@@ -14,5 +14,5 @@ public class SlgBattleEvent
     public const ushort SORT = 2051;//(List<Sort>...) = BattleEvent.UpdateBasisScore
     public const ushort MOVE_ROLEBASE = 2584;//(terrain key): sent and heard by the view
     public const ushort MAP_CRYSTAL = 2585;//sent and heard by the view
-    public const ushort INITROOM = 2586;//no listener
+    public const ushort INITROOM = (ushort)PlayerMsg.InitRoleInfoList;//(List<WarUser>) = BattleEvent.SetFight
 }

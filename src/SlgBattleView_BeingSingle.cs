@@ -398,6 +398,7 @@ public class SlgBattleView_BeingSingle : SlgBattleBaseView {
 		// The quick-equip buttons get their listeners here, once. The pids they send are read from
 		// InterimManager at this moment.
 		InitFirstEqu();
+		AliveEgg.GetComponent<Button>().onClick.AddListener(()=>{ SendMsg(new MsgBaseObject((ushort)12054, PlayerManager.Instance.currentRoomId)); AliveEgg.gameObject.SetActive(false); });
 
 
 		// Closing the map disables every pooled friend and enemy icon. The next open then starts

@@ -1239,11 +1239,11 @@ public class TcpReciveEvent :NetWorkBase {
                 {
                     if (roleBase.IsMyself())
                     {
-                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, server261);
+                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, new Server277 { waruser = server261.user, num = roleBase.ReliveNum });
                     }
                     else
                     {
-                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, server261);
+                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, new Server277 { waruser = server261.user, num = roleBase.ReliveNum });
                     }
                 }
 			}break;
@@ -1596,7 +1596,7 @@ public class TcpReciveEvent :NetWorkBase {
                 MsgBaseObject msgobj = (MsgBaseObject)tmpmsg;
                 byte[] data = (byte[])msgobj.data;
                 Server285 server285 = ProtobuferTool.Deserialize<Server285>(data);
-                SendMsg(new MsgBaseObject((ushort)BattleEvent.GradingPanel, server285.waruser));
+                SendMsg(new MsgBaseObject((ushort)BattleEvent.GradingPanel, new List<WarUser> { server285.waruser }));
             }
             break;
         #endregion
