@@ -634,14 +634,18 @@ public class TerrainManager : ManagerBase
                 break;
             case MapType.MapPve:
                 MapSheet map1 = MapSheet.Get(mapId);
+                GetTerrainBeingSingle().AllRoleLayer(map1.MapX + map1.MapY);
                 for (int y = 0; y < map1.MapX; y++)
                 {
                     for (int x = 0; x < map1.MapY; x++)
                     {
                         string key = y + "," + x;
-                        AddTerrain(key, new TerrainValue(null, true, null, TerrainType.Null, null));
+                        GameObject TempGo = new GameObject();
+                        GetTerrainBeingSingle().SetRoleLayerParent((x + y).ToString(), TempGo);
+                        AddTerrain(key, new TerrainValue(null, true, null, TerrainType.Null, TempGo));
                     }
                 }
+                GetTerrainBeingSingle().AllRoleLayerSort();
                 break;
             case MapType.Map10V10:
                 break;
@@ -649,14 +653,18 @@ public class TerrainManager : ManagerBase
                 break;
             case MapType.Map50V50:
                 MapSheet map2 = MapSheet.Get(mapId);
+                GetTerrainBeingSingle().AllRoleLayer(map2.MapX + map2.MapY);
                 for (int y = 0; y < map2.MapX; y++)
                 {
                     for (int x = 0; x < map2.MapY; x++)
                     {
                         string key = y + "," + x;
-                        AddTerrain(key, new TerrainValue(null, true, null, TerrainType.Null, null));
+                        GameObject TempGo = new GameObject();
+                        GetTerrainBeingSingle().SetRoleLayerParent((x + y).ToString(), TempGo);
+                        AddTerrain(key, new TerrainValue(null, true, null, TerrainType.Null, TempGo));
                     }
                 }
+                GetTerrainBeingSingle().AllRoleLayerSort();
 
                 Dictionary<string, MapDatas> temp1 = new Dictionary<string, MapDatas>();
                 temp1 = GetMapObstacleDic<MapDatas>(type, "Obstacle", 0, 0);
