@@ -1596,7 +1596,7 @@ public class TcpReciveEvent :NetWorkBase {
                 MsgBaseObject msgobj = (MsgBaseObject)tmpmsg;
                 byte[] data = (byte[])msgobj.data;
                 Server285 server285 = ProtobuferTool.Deserialize<Server285>(data);
-                SendMsg(new MsgBaseObject((ushort)BattleEvent.GradingPanel, new List<WarUser> { server285.waruser }));
+                SendMsg(new MsgBaseObject((ushort)BattleEvent.GradingPanel, server285.waruser));
             }
             break;
         #endregion
