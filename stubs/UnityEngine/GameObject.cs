@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> comps = new List<Component>();
 		internal bool self = true, inScene, lenient, dontDestroy;
-		internal string prefabName; // set on a placeholder prefab asset: its views.txt entry applies to its clones
+		internal string prefabName; // set on a placeholder prefab asset (and kept by its clones): its views.txt entry applies to its clones
 		public int layer;
 		public string tag = "Untagged";
 		public Transform transform { get; }

@@ -72,6 +72,7 @@ namespace UnityEngine
 		// placeholder child named after the field holding what it asks for; null arrays/lists become empty, strings "".
 		internal static void FillFields(Component c)
 		{
+			if (c is AudioSource a && a.clip == null) a.clip = new AudioClip { name = c.gameObject.prefabName ?? c.gameObject.name }; // a prefab's source holds its clip
 			if (Scripts.EngineType(c.GetType()) || depth > 4) return;
 			depth++;
 			try
@@ -114,7 +115,7 @@ namespace UnityEngine
 
 		static GameObject Tree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name, true, src.lenient, parent) { layer = src.layer, tag = src.tag };
+			var g = new GameObject(src.name, true, src.lenient, parent) { layer = src.layer, tag = src.tag, prefabName = src.prefabName };
 			g.self = src.self;
 			map[src] = g; map[src.transform] = g.transform;
 			Transform s = src.transform, d = g.transform;
