@@ -65,6 +65,7 @@ public class CameraLogic : CameraBase
                 moveMaxY = 920;
                 break;
             case 18003://城镇
+            case 18005://PvE (CameraMoveRangePve)
                  moveMixX = -4300;
                  moveMaxX = 2200;
                  moveMixY = -3800;
@@ -173,8 +174,7 @@ public class CameraLogic : CameraBase
         // This is the same transform as camera1, so zoom and pan move one object.
         cameraPos = camera1.transform;
         cameraCurrentPos = camera1.transform.position;
-        // 18005 has no case here.
-        msgIds = new ushort[] { 18001,  18002, 18006, 18003, 18004 };
+        msgIds = new ushort[] { 18001,  18002, 18006, 18003, 18004, 18005 };
         RegistSelf(this, msgIds);
     }
     private void OnDestroy()

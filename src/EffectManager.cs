@@ -339,10 +339,9 @@ public class EffectManager : ManagerBase
     //非缓存机制，手动加载
     public string[] EffectAll()
     {
-        // This reads the project folder through Application.dataPath, so it only finds files where
-        // that folder exists on disk. Names are returned without the .prefab extension.
-        string path = Application.dataPath + "/AssetBundle/MainAssets/Effect";
-        string[] file = System.IO.Directory.GetFiles(path, "*.prefab");
+        // The effect bundles that ship under ResourceFolder/Effect, by name.
+        string path = GameManager.Instance.ResourceFolder + "Effect";
+        string[] file = System.IO.Directory.GetFiles(path);
         string[] effect = new string[file.Length];
         for (int i = 0; i < effect.Length; i++)
         {

@@ -410,7 +410,7 @@ public class SlgBattleView_50V50 : SlgBattleBaseView
         {
             if (r.IsMyself())
             {
-                SendMsg(new MsgBaseObject(MsgBaseEvent.CHANGE_SCENE, UIWidth.GameTown));
+                SendMsg(new MsgBaseObject(MsgBaseEvent.CHANGE_SCENE, UIWidth.GameTown.ToString()));
             }
             else
             {
