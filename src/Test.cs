@@ -153,7 +153,7 @@ public class Test : MonoBehaviour, IPointerClickHandler
             {
                 // The integer Random.Range excludes its upper bound, so the ids fall in 1..35.
                 int aaaa = UnityEngine.Random.Range(1, 36);
-                protobuf.Client303 msgToServer = new protobuf.Client303();
+                protobuf.Client301 msgToServer = new protobuf.Client301();
                 msgToServer.id = aaaa;
                 byte[] bytes = ProtobuferTool.Serialize(msgToServer);
                 byte[] data = CloseSendBag.BuildDataPackage((int)NetWorkProtoMsgID.SkillLevelUp, bytes);
