@@ -55,5 +55,5 @@ public static partial class Handlers
 
 	// 105: the client ignores any reply to its heartbeat, so none is sent.
 	[Request(105)]
-	static void Heartbeat(Session s, byte[] body) { }
+	static void Heartbeat(Session s, byte[] body) { Console.WriteLine("heartbeat " + (s.user != null ? s.user.username : "-")); }
 }
