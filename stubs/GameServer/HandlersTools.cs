@@ -10,13 +10,13 @@ public static partial class Handlers
 	// Survival waiting rooms by size code (Client251.id): user id -> prepared, loaded.
 	static readonly Dictionary<int, Dictionary<int, bool[]>> survival = new Dictionary<int, Dictionary<int, bool[]>>();
 
-	// 0: adds num of a currency: type 3 diamonds (coin), otherwise cash. No reply (the client reads none).
+	// 0: adds num of a currency: type 1 gold (cash), 3 diamonds (coin); the user has no field for 2 (silver). No reply (the client reads none).
 	[Request(0)]
 	static void AddMoney(Session s, byte[] body)
 	{
 		Client0 req = Session.Read<Client0>(body);
 		if (s.user == null) { Console.WriteLine("add money: not logged in"); return; }
-		if (req.type == 3) s.user.coin += req.num; else s.user.cash += req.num;
+		if (req.type == 1) s.user.cash += req.num; else if (req.type == 3) s.user.coin += req.num;
 		Console.WriteLine("add money " + s.user.username + " type " + req.type + " +" + req.num + " -> cash " + s.user.cash + " coin " + s.user.coin);
 	}
 
@@ -49,6 +49,7 @@ public static partial class Handlers
 			if (s.user.skills.Any(k => k.id == req.id)) rep.status = 3;
 			else { s.user.skills.Add(new Skill { id = req.id, level = 1 }); s.user.jskills.Add(req.id); rep.status = 1; }
 			rep.cash = s.user.cash; rep.coin = s.user.coin;
+			Console.WriteLine("skill unlock " + s.user.username + " " + req.id + " -> " + rep.status);
 		}
 		s.Send(300, rep);
 	}
