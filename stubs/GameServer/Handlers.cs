@@ -17,7 +17,7 @@ public static partial class Handlers
 	{
 		foreach (var m in typeof(Handlers).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			foreach (RequestAttribute r in m.GetCustomAttributes(typeof(RequestAttribute), false))
-				Map.Add(r.id, // one handler per id: a second one for the same id stops the start (Action<Session, byte[]>)Delegate.CreateDelegate(typeof(Action<Session, byte[]>), m));
+				Map.Add(r.id, (Action<Session, byte[]>)Delegate.CreateDelegate(typeof(Action<Session, byte[]>), m)); // a second handler for an id stops the start
 	}
 
 	// 100: status 1 with the user; 0 for an unknown name or a wrong password (client: "账号或密码错误").
