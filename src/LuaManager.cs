@@ -55,6 +55,7 @@ public class LuaManager : ManagerBase
 		{
 			luaAwake();
 		}
+		if (luaHotfix != null) luaHotfix();
     }
 	/// <summary>
 	/// The message id is passed through the static msgId, which Lua reads during the call, so it

@@ -18,6 +18,7 @@ public class TcpReciveEvent :NetWorkBase {
     /// changes. Status values the code does not test for fall through silently.
     /// </summary>
     public override void ProcessEvent(MsgBase tmpmsg) {
+        LuaManager.Instance.SendCallLua(tmpmsg);
         switch (tmpmsg.msgId) {
 
 		case (ushort)TcpFix.Server000:

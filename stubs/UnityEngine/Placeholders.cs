@@ -69,7 +69,8 @@ namespace UnityEngine
 		}
 
 		// A component added to a lenient object: each still-null serialized field of an engine object type gets a
-		// placeholder child named after the field holding what it asks for; null arrays/lists become empty, strings "".
+		// placeholder child named after the field holding what it asks for, an asset field the file Assets/<Script>/<field>.<ext>
+		// (the asset the scene assigns) or else a blank placeholder; null arrays/lists become empty, strings "".
 		internal static void FillFields(Component c)
 		{
 			if (Scripts.EngineType(c.GetType()) || depth > 4) return;
@@ -84,7 +85,11 @@ namespace UnityEngine
 					if (t == typeof(GameObject)) v = c.transform.Find(f.Name).gameObject;
 					else if (typeof(Transform).IsAssignableFrom(t)) v = c.transform.Find(f.Name);
 					else if (typeof(Component).IsAssignableFrom(t)) v = CanAdd(t) ? c.transform.Find(f.Name).gameObject.GetComponent(t) : null;
-					else if (typeof(Object).IsAssignableFrom(t)) v = Asset(t, f.Name);
+					else if (typeof(Object).IsAssignableFrom(t))
+					{
+						string file = Files.Resolve(Application.dataPath + "/" + c.GetType().Name + "/" + f.Name, true);
+						v = file != null ? Files.Make(t, f.Name, System.IO.File.ReadAllBytes(file)) : Asset(t, f.Name);
+					}
 					else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
 					else if (t == typeof(string)) v = "";
 					else if (t.IsGenericType || typeof(Events.UnityEventBase).IsAssignableFrom(t)) v = Activator.CreateInstance(t);

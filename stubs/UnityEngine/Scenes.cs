@@ -66,15 +66,17 @@ namespace UnityEngine
 		{
 			foreach (var r in Engine.roots.ToArray()) if (!r.dontDestroy) Engine.DestroyNow(r);
 			current = name;
-			bool found = false;
+			var made = new Dictionary<string, GameObject>(); // lines naming one root add to one object
 			foreach (var e in Entries())
 			{
 				if (!e.key.StartsWith("scene ")) continue;
 				var sr = e.key.Substring(6).Trim().Split(new[] { '/' }, 2);
 				if (sr[0] != name) continue;
-				found = true;
-				Add(new GameObject(sr.Length > 1 ? sr[1] : name, true, true, null), e.scripts);
+				string root = sr.Length > 1 ? sr[1] : name;
+				if (!made.TryGetValue(root, out var g)) made[root] = g = new GameObject(root, true, true, null);
+				Add(g, e.scripts);
 			}
+			bool found = made.Count > 0;
 			if (!found) Debug.LogWarning("views.txt: scene " + name + " has no entry");
 		}
 

@@ -17,9 +17,17 @@ namespace XLua
 		public int errorFuncRef;
 		public LuaTable Global;
 
-		// Lua side of the stand-in: the error trampoline for C# functions, protected get/set, and the metatable closures Utils builds.
+		// Lua side of the stand-in: print to the engine log as xLua's ("LUA: ..."), CS.<type> by reflection for types without a wrapper
+		// (NLua's), the error trampoline for C# functions, protected get/set, and the metatable closures Utils builds.
 		const string Helpers = @"
-CS = CS or {}
+local log = print
+function print(...) local t = table.pack(...) for i = 1, t.n do t[i] = tostring(t[i]) end log(table.concat(t, '\t')) end
+local function ns(fqn) return setmetatable({}, {__index = function(t, k)
+	local name = fqn and fqn .. '.' .. k or k
+	local v = luanet.import_type(name) or ns(name)
+	rawset(t, k, v) return v
+end}) end
+CS = ns()
 local H = {}
 local function chk(ok, ...) if ok then return ... end error((...), 0) end
 function H.wrap(cf) return function(...) return chk(cf(...)) end end
@@ -48,6 +56,8 @@ return H";
 			L = s.Handle;
 			translator = new ObjectTranslator(this);
 			ObjectTranslatorPool.Instance.Add(L, translator);
+			lua.RegisterFunction("print", null, typeof(LuaEnv).GetMethod(nameof(Print), BindingFlags.NonPublic | BindingFlags.Static));
+			foreach (var a in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)) lua.DoString("luanet.load_assembly('" + a.GetName().Name + "')");
 			s.LoadString(Helpers, "xlua-standin");
 			s.Call(0, 1);
 			helpersRef = s.Ref(LuaRegistry.Index);
@@ -64,6 +74,8 @@ return H";
 				if (m != null) m.Invoke(null, new object[] { L });
 			}
 		}
+
+		static void Print(string s) { UnityEngine.Debug.Log("LUA: " + s); }
 
 		public LuaTable NewTable()
 		{
