@@ -65,10 +65,11 @@ public static class Play
 	{
 		if (Listening()) return;
 		string dll = Path.Combine(Repo, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-		server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
+		var start = new ProcessStartInfo("dotnet", "\"" + dll + "\"") { RedirectStandardOutput = true, UseShellExecute = false };
+		start.Environment["GAMESERVER_PARENT"] = Environment.ProcessId.ToString();
+		server = Process.Start(start);
 		server.OutputDataReceived += (s, e) => { };
 		server.BeginOutputReadLine();
-		AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
 		for (int i = 0; i < 100 && !Listening(); i++) Thread.Sleep(100);
 	}
 

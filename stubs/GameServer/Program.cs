@@ -15,6 +15,9 @@ public static class Program
 		string p = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAMESERVER_PORT");
 		int port = string.IsNullOrEmpty(p) ? 82 : int.Parse(p);
 		Store.LoadConfig();
+		// Started by the tests: ends with the process that started it.
+		string parent = Environment.GetEnvironmentVariable("GAMESERVER_PARENT");
+		if (!string.IsNullOrEmpty(parent)) new Thread(() => { System.Diagnostics.Process.GetProcessById(int.Parse(parent)).WaitForExit(); Environment.Exit(0); }) { IsBackground = true }.Start();
 		TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
 		Console.WriteLine("listening on 127.0.0.1:" + port);
