@@ -21,6 +21,8 @@ public class AchieveDetal : MonoBehaviour {
 		num = transform.Find ("num").GetComponent<Text>();
 		rate = transform.Find ("jindutiao").GetComponent<Image>();
 		buttons = transform.Find ("awardGrid").GetComponentsInChildren<UIMoveEmptyScript>();
+		// Slot k of a type's row holds the achievement (Type - 3) * 5 + 3 + k (see InitAward); its icon claims it.
+		for (int i = 0; i < buttons.Length; i++) { int k = i; buttons[i].transform.Find("icon").GetComponent<Button>().onClick.AddListener(() => MsgCenter.Instance.SendToMsg(new MsgBaseObject(12046, (thisType - 3) * 5 + 3 + k))); }
 	}
 	
 	// Use this for initialization

@@ -1808,9 +1808,7 @@ public class TcpReciveEvent :NetWorkBase {
                     int num = server302.num;
                     MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)BagEvent.SkillLevalUp, skill));
                     MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)BagEvent.SkillNeed, id,num));
-                    // Only the skill is passed here, while Server301 sends points and skill to the
-                    // same event.
-                    MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)SkillsEvent.FreshBattleSkillLevel, skill));
+                    MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgDefine.SKillIntensifySuccess, skill));
                     Debuger.Log("升级成功");
                 }
                 else if (status == 2)

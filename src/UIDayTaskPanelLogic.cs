@@ -44,6 +44,7 @@ public class UIDayTaskPanelLogic : UIBase
     void MainTask(bool arg0)
     {
         if (!arg0) return;
+        UIManager.Instance.ShowModule(UIEnum.Panel_Achieve).GetComponent<UIBase>().Show();
     }
 
     void DayTask(bool arg0)

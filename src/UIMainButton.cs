@@ -289,17 +289,21 @@ public class UIMainButton : UIBase
     }
 
     /// <summary>
-    /// Placeholder steps. They only continue the chain, so achieveBase, taskUbase, pvpUbase and
-    /// arenaUbase stay unassigned.
+    /// Loaded like the rank panel (not shown before hiding). ShowPvp and ShowArena are placeholder
+    /// steps that only continue the chain, so pvpUbase and arenaUbase stay unassigned.
     /// </summary>
     void ShowAchieve(Action action = null)
     {
-        action?.Invoke();
+        GameObject go = UIManager.Instance.ShowModule(UIEnum.Panel_Achieve);
+        achieveBase = go.GetComponent<UIBase>();
+        StartCoroutine(achieveBase.SynLoad(() => { go.gameObject.SetActive(false); action?.Invoke(); }));
     }
 
     void ShowTask(Action action = null)
     {
-        action?.Invoke();
+        GameObject go = UIManager.Instance.ShowModule(UIEnum.Panel_Task);
+        taskUbase = go.GetComponent<UIBase>();
+        StartCoroutine(taskUbase.SynLoad(() => { go.gameObject.SetActive(false); action?.Invoke(); }));
     }
 
     void ShowRank(Action action = null)
@@ -363,7 +367,7 @@ public class UIMainButton : UIBase
 
     void Button_Task()
     {
-        achieveBase.Show();
+        taskUbase.Show();
         MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)UIMsgID.ePlayBtnSound, "button", 1f));
     }
 
