@@ -10,15 +10,7 @@ public static partial class Handlers
 	// Survival waiting rooms by size code (Client251.id): user id -> prepared, loaded.
 	static readonly Dictionary<int, Dictionary<int, bool[]>> survival = new Dictionary<int, Dictionary<int, bool[]>>();
 
-	// 0: adds num of a currency: type 1 gold (cash), 3 diamonds (coin); the user has no field for 2 (silver). No reply (the client reads none).
-	[Request(0)]
-	static void AddMoney(Session s, byte[] body)
-	{
-		Client0 req = Session.Read<Client0>(body);
-		if (s.user == null) { Console.WriteLine("add money: not logged in"); return; }
-		if (req.type == 1) s.user.cash += req.num; else if (req.type == 3) s.user.coin += req.num;
-		Console.WriteLine("add money " + s.user.username + " type " + req.type + " +" + req.num + " -> cash " + s.user.cash + " coin " + s.user.coin);
-	}
+	// 0 (add money), 300 and 301 (skills): see HandlersTown.cs.
 
 	// 120: status 1 with the user; 2 for an empty name, 3 when another user has it.
 	[Request(120)]
@@ -36,34 +28,6 @@ public static partial class Handlers
 			}
 		Console.WriteLine("name " + req.nickname + " body " + req.body + " -> " + rep.status);
 		s.Send(120, rep);
-	}
-
-	// 300: status 1 with the id and the user's money; 3 when already unlocked.
-	[Request(300)]
-	static void SkillUnlock(Session s, byte[] body)
-	{
-		Client300 req = Session.Read<Client300>(body);
-		Server300 rep = new Server300 { id = req.id };
-		if (s.user != null)
-		{
-			if (s.user.skills.Any(k => k.id == req.id)) rep.status = 3;
-			else { s.user.skills.Add(new Skill { id = req.id, level = 1 }); s.user.jskills.Add(req.id); rep.status = 1; }
-			rep.cash = s.user.cash; rep.coin = s.user.coin;
-			Console.WriteLine("skill unlock " + s.user.username + " " + req.id + " -> " + rep.status);
-		}
-		s.Send(300, rep);
-	}
-
-	// 301: status 1 with the skill one level up; 0 for a skill not unlocked.
-	[Request(301)]
-	static void SkillLevelUp(Session s, byte[] body)
-	{
-		Client301 req = Session.Read<Client301>(body);
-		Server301 rep = new Server301();
-		Skill k = s.user == null ? null : s.user.skills.FirstOrDefault(x => x.id == req.id);
-		if (k != null) { k.level++; rep.status = 1; rep.skill = k; rep.skilldots = s.user.skilldots; }
-		Console.WriteLine("skill level up " + req.id + " -> " + rep.status);
-		s.Send(301, rep);
 	}
 
 	// 251: joins the survival room of that size code: status 1, 0 when not logged in.

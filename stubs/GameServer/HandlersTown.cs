@@ -31,14 +31,15 @@ public static partial class Handlers
 	}
 	static int Interlocked() { return System.Threading.Interlocked.Increment(ref lastItemId); }
 
-	// 0: the add-money request (UIBigMap: type 1 cash, 2 coin, 3 skill dots); answered with the money update 250 (no uid) or 121.
+	// 0: the add-money request (UIBigMap, Test: type 1 gold = cash, 3 diamonds = coin; the user has no field for 2, silver);
+	// answered with the money update 250 (no uid), as the client reads a money change.
 	[Request(0)]
 	static void AddMoney(Session s, byte[] body)
 	{
 		Client0 req = Session.Read<Client0>(body);
 		User u = s.user;
-		if (req.type == 3) { u.skilldots += req.num; s.Send(121, new Server121 { level = u.level, skilldot = u.skilldots, exp = u.exp }); return; }
-		if (req.type == 1) u.cash += req.num; else if (req.type == 2) u.coin += req.num;
+		if (u == null) return;
+		if (req.type == 1) u.cash += req.num; else if (req.type == 3) u.coin += req.num;
 		s.Send(250, new Server250 { cash = u.cash, coin = u.coin });
 	}
 
