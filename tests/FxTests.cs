@@ -13,11 +13,14 @@ public class FxTests
 	static void Send(ushort id, object data, object data1 = null) { MsgCenter.Instance.SendToMsg(new MsgBaseObject(id, data, data1)); }
 
 	[Fact]
-	public void LoginScreenPlaysItsMusicAndUiSoundsPlayUnderEachName()
+	public void LoginAndTownPlayTheirMusicAndUiSoundsPlayUnderEachName()
 	{
 		Play.Start();
 		Assert.True(Play.Until(() => Sound("login") != null));
 		Assert.Equal(0.4f, Sound("login").volume);
+		Send((ushort)MsgQueueId.RegisterAccount, Play.NewName("fx"), "password1");
+		Assert.True(Play.Until(() => Sound("bgmmap0") != null, 20)); // the town's music
+		Assert.Null(Sound("login"));
 		foreach (ushort id in new[] { (ushort)UISoundID.msg_SoundPlay, (ushort)NotifyEvents.PlayEffect, MsgDefine.PlayButtonAudio,
 			MsgIdConst.ADDSOUNDMATCH, GameMsg.Mine_SOUND, (ushort)UserType.FirstPlayerPlayaudio })
 		{
