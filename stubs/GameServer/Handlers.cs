@@ -17,7 +17,7 @@ public static partial class Handlers
 	{
 		foreach (var m in typeof(Handlers).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			foreach (RequestAttribute r in m.GetCustomAttributes(typeof(RequestAttribute), false))
-				Map[r.id] = (Action<Session, byte[]>)Delegate.CreateDelegate(typeof(Action<Session, byte[]>), m);
+				Map.Add(r.id, (Action<Session, byte[]>)Delegate.CreateDelegate(typeof(Action<Session, byte[]>), m)); // a second handler for an id stops the start
 	}
 
 	// 100: status 1 with the user; 0 for an unknown name or a wrong password (client: "账号或密码错误").
@@ -55,5 +55,5 @@ public static partial class Handlers
 
 	// 105: the client ignores any reply to its heartbeat, so none is sent.
 	[Request(105)]
-	static void Heartbeat(Session s, byte[] body) { }
+	static void Heartbeat(Session s, byte[] body) { Console.WriteLine("heartbeat " + (s.user != null ? s.user.username : "-")); }
 }

@@ -69,9 +69,11 @@ namespace UnityEngine
 		}
 
 		// A component added to a lenient object: each still-null serialized field of an engine object type gets a
-		// placeholder child named after the field holding what it asks for; null arrays/lists become empty, strings "".
+		// placeholder child named after the field holding what it asks for, an asset field the file Assets/<Script>/<field>.<ext>
+		// (the asset the scene assigns) or else a blank placeholder; null arrays/lists become empty, strings "".
 		internal static void FillFields(Component c)
 		{
+			if (c is AudioSource a && a.clip == null) a.clip = new AudioClip { name = c.gameObject.prefabName ?? c.gameObject.name }; // a prefab's source holds its clip
 			if (Scripts.EngineType(c.GetType()) || depth > 4) return;
 			depth++;
 			try
@@ -84,7 +86,11 @@ namespace UnityEngine
 					if (t == typeof(GameObject)) v = c.transform.Find(f.Name).gameObject;
 					else if (typeof(Transform).IsAssignableFrom(t)) v = c.transform.Find(f.Name);
 					else if (typeof(Component).IsAssignableFrom(t)) v = CanAdd(t) ? c.transform.Find(f.Name).gameObject.GetComponent(t) : null;
-					else if (typeof(Object).IsAssignableFrom(t)) v = Asset(t, f.Name);
+					else if (typeof(Object).IsAssignableFrom(t))
+					{
+						string file = Files.Resolve(Application.dataPath + "/" + c.GetType().Name + "/" + f.Name, true);
+						v = file != null ? Files.Make(t, f.Name, System.IO.File.ReadAllBytes(file)) : Asset(t, f.Name);
+					}
 					else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
 					else if (t == typeof(string)) v = "";
 					else if (t.IsGenericType || typeof(Events.UnityEventBase).IsAssignableFrom(t)) v = Activator.CreateInstance(t);
@@ -114,7 +120,7 @@ namespace UnityEngine
 
 		static GameObject Tree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name, true, src.lenient, parent) { layer = src.layer, tag = src.tag };
+			var g = new GameObject(src.name, true, src.lenient, parent) { layer = src.layer, tag = src.tag, prefabName = src.prefabName };
 			g.self = src.self;
 			map[src] = g; map[src.transform] = g.transform;
 			Transform s = src.transform, d = g.transform;
