@@ -469,12 +469,12 @@ public class UIRoleBasePanelLogic : UIBase
     }
 
     /// <summary>
-    /// Confirms the body type picked from the cost prompt. PlayerChangeBodyTypeResult applies the
+    /// Unlocks the body type picked from the cost prompt. PlayerGetBodyTypeResult applies the
     /// result.
     /// </summary>
     private void CostSure()
     {
-        SendMsg(new MsgBaseObject((ushort)NotifyEvents.ClientRequestChangeBodyType, chooseBodyType));
+        SendMsg(new MsgBaseObject((ushort)NotifyEvents.ClientRequestGetBodyType, chooseBodyType));
         MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)NotifyEvents.PlayEffect, "skilllvup", 1f));//播放音效
     }
 
@@ -485,11 +485,11 @@ public class UIRoleBasePanelLogic : UIBase
     }
 
     /// <summary>
-    /// Sends the chosen body type from the grid. PlayerGetBodyTypeResult applies the result.
+    /// Changes to the chosen body type from the grid. PlayerChangeBodyTypeResult applies the result.
     /// </summary>
     private void BodySure()
     {
-        SendMsg(new MsgBaseObject((ushort)NotifyEvents.ClientRequestGetBodyType, chooseBodyType));
+        SendMsg(new MsgBaseObject((ushort)NotifyEvents.ClientRequestChangeBodyType, chooseBodyType));
         MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)NotifyEvents.PlayEffect, "button", 1f));//播放音效
     }
 

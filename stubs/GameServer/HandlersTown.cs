@@ -25,7 +25,7 @@ public static partial class Handlers
 		List<Item> list = new List<Item>();
 		int type = int.Parse(g.GetProperty("Type").GetString());
 		for (int i = 0; i < (g.GetProperty("Sole").GetInt32() == 1 ? num : 1); i++)
-			list.Add(new Item { id = Interlocked(), gid = gid, type = type, pos = 0, qhlevel = "0", num = g.GetProperty("Sole").GetInt32() == 1 ? 1 : num });
+			list.Add(new Item { id = Interlocked(), gid = gid, type = type, pos = 0, qhlevel = type <= 7 ? "1=0,2=0,3=0,4=0" : "0", num = g.GetProperty("Sole").GetInt32() == 1 ? 1 : num });
 		u.items.AddRange(list);
 		return list;
 	}
