@@ -52,4 +52,20 @@ public class TownTests
 		Play.Click("Canvas/Panel_Task(Clone)/RefreshTask");
 		Assert.True(Play.Until(() => Play.Shows("击杀10个敌人")), Play.Screen());
 	}
+	const string Role = "Canvas/Panel_RoleBase(Clone)/";
+
+	[Fact]
+	public void PanelsRefuseWithoutMoneyOrDots()
+	{
+		InTown();
+		Play.Click("Canvas/MainButton/roleBase");
+		Play.Click(Role + "Bag/RoleDetal/ChangeBody");
+		Play.Click(Role + "Bag/RoleDetal/bodychoose/bodyGrid/bodytype2");
+		Play.Click(Role + "Bag/RoleDetal/bodychoose/bodyCost/sure");
+		Assert.True(Play.Until(() => Play.Shows("钻石不足")), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillLevel, 1));
+		Assert.True(Play.Until(() => Play.Shows("技能未解锁")), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 2));
+		Assert.True(Play.Until(() => Play.Shows("没钱啦")), Play.Screen());
+	}
 }
