@@ -20,19 +20,21 @@ public static partial class Handlers
 		Console.WriteLine("add money " + s.user.username + " type " + req.type + " +" + req.num + " -> cash " + s.user.cash + " coin " + s.user.coin);
 	}
 
-	// 120: status 1 with the user; 2 for an empty name, 3 when another user has it.
+	// 120: status 1 with the user (body stored and unlocked); 2 for an empty name or a body that is no AbilitySheet row, 3 when another user has the name.
 	[Request(120)]
 	static void FirstBodyChoose(Session s, byte[] body)
 	{
 		Client120 req = Session.Read<Client120>(body);
 		Server120 rep = new Server120();
+		bool known = Store.config.ValueKind == System.Text.Json.JsonValueKind.Object
+			&& Store.config.GetProperty("Abilitys").EnumerateArray().Any(a => a.GetProperty("Body").GetString() == req.body.ToString());
 		if (s.user == null) rep.status = 0;
-		else if (string.IsNullOrEmpty(req.nickname)) rep.status = 2;
+		else if (string.IsNullOrEmpty(req.nickname) || !known) rep.status = 2;
 		else
 			lock (Store.accounts)
 			{
 				if (Store.accounts.Values.Any(a => a.user != s.user && a.user.nickname == req.nickname)) rep.status = 3;
-				else { s.user.body = req.body; s.user.nickname = req.nickname; rep.status = 1; rep.user = s.user; }
+				else { s.user.body = req.body; s.user.nickname = req.nickname; if (!s.user.jbodys.Contains(req.body)) s.user.jbodys.Add(req.body); rep.status = 1; rep.user = s.user; }
 			}
 		Console.WriteLine("name " + req.nickname + " body " + req.body + " -> " + rep.status);
 		s.Send(120, rep);
