@@ -177,7 +177,7 @@ public class UILoginTcp : UIBase
     {
         if (CanQuickLogin())
         {
-            string[] str = FileReadWrite.ReadFile("login.txt", GameManager.Instance.ResourceFolder).Split(',');
+            string[] str = FileReadWrite.ReadFile("Login.txt", GameManager.Instance.ResourceFolder).Split(',');
             MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.VerifyAccountLogin, str[0], str[1]));
         }
     }

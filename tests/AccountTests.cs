@@ -41,7 +41,12 @@ public class AccountTests
 			System.Console.WriteLine("step " + Battle_NewPlayerLogic.processId);
 		}
 		Play.Click(Guide + "Mask");
-		Play.Until(() => false, 8);
+		const string G2 = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/FirstPlay(Clone)/";
+		Assert.True(Play.Until(() => Play.Shows("这是战场")), Play.Screen());
+		for (int i = 11; i < 15; i++) { Play.Click(G2 + "Mask"); Play.Frames(2); System.Console.WriteLine("step " + Battle_NewPlayerLogic.processId); }
+		Play.Click("Canvas/Panel_UINewBattleField(Clone)/Main Camera/Camera/Canvas2/BattleUI/RoleSkill/XiuXi_S");
+		Play.Until(() => Battle_NewPlayerLogic.processId == 15, 15);
+		System.Console.WriteLine("step " + Battle_NewPlayerLogic.processId + " state " + BattleManager.Instance.roleBase.currentBattleState);
 		System.Console.WriteLine(Play.Screen());
 	}
 }
