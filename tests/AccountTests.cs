@@ -1,52 +1,139 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 // Account jobs from the program's start: register, login, quick login, first class and nickname, tutorial guide.
 public class AccountTests
 {
-	const string Reg = "Canvas/Panel_Login(Clone)/Buttons/RegisterBg/";
+	const string Buttons = "Canvas/Panel_Login(Clone)/Buttons/";
+	const string Reg = Buttons + "RegisterBg/";
 	const string First = "Canvas/BigMap/FirstChoose/";
-	const string Guide = "Canvas/FirstPlay(Clone)/";
+	const string Field = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/";
 
-	static string Register(string password = "password1")
+	static void Register(string name, string password, string again)
 	{
-		string name = Play.NewName("acc");
 		Play.Start();
 		Assert.True(Play.Until(() => Play.Shows(Reg + "sure")), Play.Screen());
 		Play.Type(Reg + "InputNumber", name);
 		Play.Type(Reg + "InputPassWord", password);
-		Play.Type(Reg + "InputPasswordAgain", password);
+		Play.Type(Reg + "InputPasswordAgain", again);
 		Play.Click(Reg + "sure");
+	}
+
+	static string NewAccount()
+	{
+		string name = Play.NewName("acc");
+		Register(name, "password1", "password1");
+		Assert.True(Play.Until(() => Play.Shows(First + "Sure")), Play.Screen());
 		return name;
 	}
 
+	static bool Refused(string text) { return Play.Until(() => Play.Shows(text), 3); }
+
 	static void ChooseClass(string nick)
 	{
-		Assert.True(Play.Until(() => Play.Shows(First + "Sure")), Play.Screen());
 		Play.Click(First + "TypeGrid/tp3");
 		Play.Type(First + "InputName", nick);
 		Play.Click(First + "Sure");
 	}
 
 	[Fact]
-	public void Explore()
+	public void RegisterLogsInAndLoadsTheTown()
 	{
-		Register();
+		string name = NewAccount();
+		Assert.Equal(name, PlayerManager.Instance.user.username);
+		Assert.True(NetWorkManager.Instance.isHeartBeat);
+		Assert.Equal(name + ",password1", File.ReadAllText(Play.ResourceFile("Login.txt")));
+	}
+
+	[Fact]
+	public void LoginWithIdAndPasswordLoadsTheTown()
+	{
+		string name = NewAccount();
+		File.Delete(Play.ResourceFile("Login.txt"));
+		Play.Start();
+		Assert.True(Play.Until(() => Play.Shows(Buttons + "ChangeLogin")), Play.Screen());
+		Play.Click(Buttons + "ChangeLogin");
+		Play.Type(Buttons + "LoginBg/InputNumber", name);
+		Play.Type(Buttons + "LoginBg/InputPassWord", "password1");
+		Play.Click(Buttons + "LoginBg/login");
+		Assert.True(Play.Until(() => Play.Shows(First + "Sure")), Play.Screen());
+		Assert.Equal(name, PlayerManager.Instance.user.username);
+	}
+
+	[Fact]
+	public void QuickLoginUsesTheSavedAccount()
+	{
+		string name = NewAccount();
+		string saved = File.ReadAllText(Play.ResourceFile("Login.txt"));
+		Play.Start();
+		File.WriteAllText(Play.ResourceFile("Login.txt"), saved); // before the login panel opens
+		Assert.True(Play.Until(() => Play.Shows(Buttons + "GotoLogin")), Play.Screen());
+		Play.Click(Buttons + "GotoLogin");
+		Assert.True(Play.Until(() => Play.Shows(First + "Sure")), Play.Screen());
+		Assert.Equal(name, PlayerManager.Instance.user.username);
+	}
+
+	[Fact]
+	public void FirstClassAndNicknameAreStoredAndTheGuideStarts()
+	{
+		NewAccount();
+		string nick = Play.NewName("n");
+		ChooseClass(nick);
+		Assert.True(Play.Until(() => Play.Shows("欢迎来到新手引导")), Play.Screen());
+		Assert.Equal(3, PlayerManager.Instance.currentBodyType);
+		Assert.Equal(nick, PlayerManager.Instance.user.nickname);
+		Assert.Equal("1", File.ReadAllText(Play.ResourceFile("FirstPlay.txt")));
+	}
+
+	[Fact]
+	public void TheGuideLeadsIntoTheTutorialBattleAndBackToTown()
+	{
+		NewAccount();
 		ChooseClass(Play.NewName("n"));
 		Assert.True(Play.Until(() => Play.Shows("欢迎来到新手引导")), Play.Screen());
-		for (int i = 1; i < 10; i++)
+		for (int step = 1; step < 10; step++)
 		{
-			if (i == 2 || i == 4) MsgCenter.Instance.SendToMsg(new MsgBase(2292)); else Play.Click(Guide + "Mask");
-			Play.Frames(2);
-			System.Console.WriteLine("step " + Battle_NewPlayerLogic.processId);
+			// Steps 2 and 4 wait for the town menu's role button and the role panel's skill tab (town jobs): their message.
+			if (step == 2 || step == 4) MsgCenter.Instance.SendToMsg(new MsgBase((ushort)UIMsgID.eFirstPlayNext));
+			else Play.Click("Canvas/FirstPlay(Clone)/Mask");
+			Assert.Equal(step + 1, Battle_NewPlayerLogic.processId);
 		}
-		Play.Click(Guide + "Mask");
-		const string G2 = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/FirstPlay(Clone)/";
+		Play.Click("Canvas/FirstPlay(Clone)/Mask");
 		Assert.True(Play.Until(() => Play.Shows("这是战场")), Play.Screen());
-		for (int i = 11; i < 15; i++) { Play.Click(G2 + "Mask"); Play.Frames(2); System.Console.WriteLine("step " + Battle_NewPlayerLogic.processId); }
-		Play.Click("Canvas/Panel_UINewBattleField(Clone)/Main Camera/Camera/Canvas2/BattleUI/RoleSkill/XiuXi_S");
-		Play.Until(() => Battle_NewPlayerLogic.processId == 15, 15);
-		System.Console.WriteLine("step " + Battle_NewPlayerLogic.processId + " state " + BattleManager.Instance.roleBase.currentBattleState);
-		System.Console.WriteLine(Play.Screen());
+		Assert.True(Play.Shows("Player/19/10/木桩"), Play.Screen());
+		for (int step = 11; step < 14; step++) Play.Click(Field + "FirstPlay(Clone)/Mask");
+		Play.Click(Field + "Camera/Canvas2/BattleUI/RoleSkill/XiuXi_S"); // rest: the action bar runs and halts at a third
+		Assert.True(Play.Until(() => Battle_NewPlayerLogic.isPause == 1), Play.Screen());
+		Play.Click(Field + "FirstPlay(Clone)/Mask");
+		Assert.True(Play.Until(() => Play.Shows("点击高亮格子移动")), Play.Screen());
+		// The last step (as a resumed guide sends it); its click leaves the tutorial battle for the town.
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)UIMsgID.eIsFirstPlayID, 24));
+		Play.Click(Field + "FirstPlay(Clone)/Mask");
+		Assert.True(Play.Until(() => Play.Find("Canvas/BigMap") != null), Play.Screen());
+		Assert.Equal("25", File.ReadAllText(Play.ResourceFile("FirstPlay.txt")));
+	}
+
+	[Fact]
+	public void RefusalsShowTheirText()
+	{
+		Register("short", "password1", "password1");
+		Assert.True(Refused("账号至少8位"), Play.Screen());
+		Register(Play.NewName("acc"), "short", "short");
+		Assert.True(Refused("密码不能少于8位"), Play.Screen());
+		Register(Play.NewName("acc"), "password1", "password2");
+		Assert.True(Refused("两次密码输入不一致"), Play.Screen());
+		Play.Start();
+		Play.Until(() => Play.Shows(Buttons + "ChangeLogin"));
+		Play.Click(Buttons + "ChangeLogin");
+		Play.Click(Buttons + "LoginBg/login");
+		Assert.True(Refused("账号和密码不能为空"), Play.Screen());
+		Play.Type(Buttons + "LoginBg/InputNumber", Play.NewName("nobody"));
+		Play.Type(Buttons + "LoginBg/InputPassWord", "password1");
+		Play.Click(Buttons + "LoginBg/login");
+		Assert.True(Refused("账号或密码错误"), Play.Screen());
+		NewAccount();
+		ChooseClass("abc");
+		Assert.True(Refused("角色昵称不符合要求"), Play.Screen());
 	}
 }
