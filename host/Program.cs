@@ -36,6 +36,7 @@ static class Program
 	static bool Run(string line, ref float waitUntil)
 	{
 		string[] w = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length > 2 && w[0] == "click") w = new[] { w[0], w[1] + " " + w[2] }; // a path may hold spaces ("Main Camera")
 		if (w.Length == 0 || w[0].StartsWith("#")) return true;
 		Console.WriteLine("> " + line);
 		GameObject go = w.Length > 1 && (w[0] == "click" || w[0] == "type") ? EngineHost.Find(w[1]) : null;

@@ -92,11 +92,13 @@ public class AccountTests
 		NewAccount();
 		ChooseClass(Play.NewName("n"));
 		Assert.True(Play.Until(() => Play.Shows("欢迎来到新手引导")), Play.Screen());
+		// Steps 2, 4 and 8 advance by the town menu's role button, the role panel's skill tab and its back button.
+		string[] clicks = { "FirstPlay(Clone)/Mask", "MainButton/roleBase", "FirstPlay(Clone)/Mask", "Panel_RoleBase(Clone)/LeftButton/SkillButton",
+			"FirstPlay(Clone)/Mask", "FirstPlay(Clone)/Mask", "FirstPlay(Clone)/Mask", "Panel_RoleBase(Clone)/Back/BtnBack", "FirstPlay(Clone)/Mask" };
 		for (int step = 1; step < 10; step++)
 		{
-			// Steps 2 and 4 wait for the town menu's role button and the role panel's skill tab (town jobs): their message.
-			if (step == 2 || step == 4) MsgCenter.Instance.SendToMsg(new MsgBase((ushort)UIMsgID.eFirstPlayNext));
-			else Play.Click("Canvas/FirstPlay(Clone)/Mask");
+			Play.Click("Canvas/" + clicks[step - 1]);
+			Play.Frames(1);
 			Assert.Equal(step + 1, Battle_NewPlayerLogic.processId);
 		}
 		Play.Click("Canvas/FirstPlay(Clone)/Mask");
