@@ -604,6 +604,7 @@ public class TerrainManager : ManagerBase
         {
             case MapType.Map3V3:
                 MapSheet map = MapSheet.Get(mapId);
+                GetTerrainBeingSingle().AllRoleLayer(map.MapX + map.MapY);
                 for (int y = 0; y < map.MapX; y++)
                 {
                     for (int x = 0; x < map.MapY; x++)
@@ -612,9 +613,12 @@ public class TerrainManager : ManagerBase
                         // Outer index runs to MapX and comes first in the key, so keys read
                         // "row,column" over MapX × MapY cells.
                         string key = y + "," + x;
-                        AddTerrain(key, new TerrainValue(null, true, null, TerrainType.Null, null));
+                        GameObject TempGo = new GameObject();
+                        GetTerrainBeingSingle().SetRoleLayerParent((x + y).ToString(), TempGo);
+                        AddTerrain(key, new TerrainValue(null, true, null, TerrainType.Null, TempGo));
                     }
                 }
+                GetTerrainBeingSingle().AllRoleLayerSort();
 
                 Dictionary<string, MapDatas> temp = new Dictionary<string, MapDatas>();
                 temp = GetMapObstacleDic<MapDatas>(type, "Obstacle", 0, 0);
