@@ -12,6 +12,8 @@ public static class Store
 	public static readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
 	static int lastUserId = 10000;
 	static int firstTaskId = 1;
+	/// <summary>The config sheets (SerializableSet's JSON root), when found.</summary>
+	public static JsonElement config;
 
 	/// <summary>Reads the client's config sheets (AssetsResources/Config/SerializableSet) when found;
 	/// GAMESERVER_CONFIG names another path.</summary>
@@ -22,6 +24,7 @@ public static class Store
 		if (!File.Exists(path)) { Console.WriteLine("no config at " + path); return; }
 		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
 		{
+			config = doc.RootElement.Clone();
 			JsonElement tasks = doc.RootElement.GetProperty("MissionRates");
 			if (tasks.GetArrayLength() > 0) firstTaskId = tasks[0].GetProperty("ID").GetInt32();
 		}
