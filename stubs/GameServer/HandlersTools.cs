@@ -67,7 +67,6 @@ public static partial class Handlers
 	}
 
 	// 251: joins the survival room of that size code: status 1, 0 when not logged in.
-	[Request(251)]
 	static void JoinSurvival(Session s, byte[] body)
 	{
 		Client251 req = Session.Read<Client251>(body);
@@ -87,7 +86,6 @@ public static partial class Handlers
 	[Request(252)]
 	static void SurvivalPrepare(Session s, byte[] body) { Client252 req = Session.Read<Client252>(body); Mark(s, req.id, 0, "prepared"); }
 
-	[Request(238)]
 	static void LoadingOK(Session s, byte[] body) { Client238 req = Session.Read<Client238>(body); Mark(s, req.id, 1, "loaded"); }
 
 	static void Mark(Session s, int room, int what, string name)

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using protobuf;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+// Battles: a 3v3 room of the game (player A) and a second player B on its own connection, started by the room's
+// host; the NewBattle scene, the actions of A's role as the player does them, and what B's actions show A.
+public class BattleTests
+{
+	const string UI = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/Camera/Canvas2/BattleUI/";
+	readonly ITestOutputHelper o;
+	public BattleTests(ITestOutputHelper o) { this.o = o; }
+
+	/// <summary>The second player: framed messages over its own socket, with the project's framing and protobuf.</summary>
+	public class Other
+	{
+		readonly TcpClient tcp = new TcpClient("127.0.0.1", 82);
+		public readonly List<(int id, byte[] body)> got = new List<(int, byte[])>();
+		public int uid;
+		public Other(string name)
+		{
+			new Thread(Read) { IsBackground = true }.Start();
+			Send(101, new Client101 { username = name, password = "pw", channel = 2 });
+			uid = Wait<Server101>(101).user.id;
+			Send(120, new Client120 { body = 1, nickname = name });
+			Wait<Server120>(120);
+		}
+		public void Send(short id, ProtoBuf.IExtensible m) { byte[] p = CloseSendBag.BuildDataPackage(id, ProtobuferTool.Serialize(m)); tcp.GetStream().Write(p, 0, p.Length); }
+		public T Wait<T>(int id, Func<T, bool> ok = null) where T : ProtoBuf.IExtensible
+		{
+			for (int i = 0; i < 500; i++)
+			{
+				lock (got) foreach (var g in got) if (g.id == id) { T t = ProtobuferTool.Deserialize<T>(g.body); if (ok == null || ok(t)) { got.Remove(g); return t; } }
+				Thread.Sleep(10);
+			}
+			throw new Exception("no " + id);
+		}
+		void Read()
+		{
+			try
+			{
+				NetworkStream s = tcp.GetStream(); byte[] h = new byte[4];
+				while (true)
+				{
+					s.ReadExactly(h, 0, 4);
+					byte[] b = new byte[h[2] << 8 | h[3]];
+					s.ReadExactly(b, 0, b.Length);
+					lock (got) got.Add(((short)(h[0] << 8 | h[1]), b));
+				}
+			}
+			catch (Exception) { }
+		}
+	}
+
+	/// <summary>Player A (the game) and B in one 3v3 room; B (host) starts it; both are loaded.</summary>
+	static Other Battle(ITestOutputHelper o = null)
+	{
+		Play.Start();
+		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
+		string name = Play.NewName("a");
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, name, "password1"));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.username == name));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.CHANGENAME, 1, name));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.nickname == name));
+		Other b = new Other(Play.NewName("b"));
+		b.Send(200, new Client200 { map = 1, name = "r", password = "", rid = 0, lx = 0 });
+		int room = b.Wait<Server200>(200).room.id;
+		PlayerManager.Instance.currentRoomId = room;
+		BattleManager.mapType = MapType.Map3V3;
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgMacro.C2G_RoomJoin, room, ""));
+		b.Wait<Server209>(209);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)NetRegister.ReqPrepareOrCancel, room));
+		b.Wait<Server211>(211);
+		b.Send(208, new Client208 { id = room });
+		b.Wait<Server212>(212);
+		b.Send(238, new Client238 { id = room });
+		Assert.True(Play.Until(() => Play.Shows("BattleLoading_3V3(Clone)/My/bg/1/process [text] 100%"), 20), Play.Screen());
+		return b;
+	}
+
+	[Fact]
+	public void EntersAndLoadsThe3v3()
+	{
+		Other b = Battle();
+		b.Wait<Server239>(240);
+		Assert.True(Play.Until(() => !Play.Shows("BattleLoading_3V3"), 10), Play.Screen());
+		o.WriteLine(Play.Screen());
+	}
+}
