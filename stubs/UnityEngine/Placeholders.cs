@@ -73,6 +73,7 @@ namespace UnityEngine
 		// (the asset the scene assigns) or else a blank placeholder; null arrays/lists become empty, strings "".
 		internal static void FillFields(Component c)
 		{
+			if (c is AudioSource a && a.clip == null) a.clip = new AudioClip { name = c.gameObject.prefabName ?? c.gameObject.name }; // a prefab's source holds its clip
 			if (Scripts.EngineType(c.GetType()) || depth > 4) return;
 			depth++;
 			try
@@ -119,7 +120,7 @@ namespace UnityEngine
 
 		static GameObject Tree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name, true, src.lenient, parent) { layer = src.layer, tag = src.tag };
+			var g = new GameObject(src.name, true, src.lenient, parent) { layer = src.layer, tag = src.tag, prefabName = src.prefabName };
 			g.self = src.self;
 			map[src] = g; map[src.transform] = g.transform;
 			Transform s = src.transform, d = g.transform;
