@@ -75,6 +75,32 @@ public abstract class SlgBattleBaseView : UIBase
             case 2044://读条进度 0-1
                 readBar.fillAmount = (float)((MsgBaseObject)msg).data;
                 break;
+            case (ushort)SlgMsg.TERRAIN_MOVE_RANGE://可移动的格子 (List<MoveNode>, name)
+                ShowMoveRange((List<MoveNode>)((MsgBaseObject)msg).data);
+                break;
+            case (ushort)SlgMsg.TERRAIN_CLOSE_RANGE:
+                foreach (GameObject go in terrainList) go.SetActive(false);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Puts the move tiles on the local role's reachable cells, each named by its key; a click on one
+    /// asks the server to walk the path there (12014).
+    /// </summary>
+    void ShowMoveRange(List<MoveNode> nodes)
+    {
+        RoleBase role = BattleManager.Instance.roleBase;
+        for (int i = 0; i < nodes.Count && i < terrainList.Count; i++)
+        {
+            string key = nodes[i].key;
+            GameObject go = terrainList[i];
+            go.name = key;
+            TerrainManager.Instance.SetTerrainPos(key, go, TransType.Move);
+            go.SetActive(true);
+            Button btn = go.GetComponent<Button>();
+            btn.onClick.RemoveAllListeners();
+            btn.onClick.AddListener(() => SendMsg(new MsgBaseObject(12014, PlayerManager.Instance.currentRoomId, role.GetPathList(TerrainManager.Instance.terrainValue, key))));
         }
     }
 
@@ -169,7 +195,7 @@ public abstract class SlgBattleBaseView : UIBase
 
     public IEnumerator AddSynListMoveGameObject(List<GameObject> list, int count = 100, Action action = null)
     {
-        return AddSyn<Image>(list, "MoveGrid", count, action);
+        return AddSyn<Button>(list, "MoveGrid", count, action);
     }
 
     public IEnumerator AddSynListSkillButton(List<GameObject> list, int count, Action action)

@@ -5,10 +5,10 @@ public enum SlgMsg
     SET_FOG_VIEW_RANGE = 2008,//(terrain key), as the views send 2008
     JOY_TOUCH_OPEN = 2604,//no listener
     CRYSTAL_ADD_MONEY = 2605,//no listener
-    CLOSE_BATTLE_UI_INFO = 2606,//no listener
+    CLOSE_BATTLE_UI_INFO = 2606,//own role died: the 3v3 death timer (WCommand.cRoleKill)
     CLOSE_BATTLE_UI = 2607,//no listener
-    TERRAIN_MOVE_RANGE = 2608,//no listener
-    TERRAIN_CLOSE_RANGE = 2609,//no listener
+    TERRAIN_MOVE_RANGE = 2608,//(List<MoveNode>, name): the views put the move tiles there
+    TERRAIN_CLOSE_RANGE = 2609,//(name): the views hide the move tiles
     OPEN_REALSE_MAGIC = 2610,//no listener
     OPEN_HEZUONENGLIANGUI = 2611,//no listener
     NEW_PLAYER_GUIDE = (int)MsgQueueId.CommandFirstPlayerNextLogic,//next guide step

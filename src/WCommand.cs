@@ -11,8 +11,8 @@ public class WCommand
     public const ushort sCryState = MsgDefine.CrystalMsg;//(id, state, team)
     public const ushort sReceiveHp = MsgDefine.CrystalHpMsg;//(id, float)
     public const ushort sReceiveMp = 2494;//no sender
-    public const ushort cRoleKill = 2495;//no sender
-    public const ushort sGameTime = 2496;//no sender
+    public const ushort cRoleKill = (ushort)SlgMsg.CLOSE_BATTLE_UI_INFO;//own role died (RoleDied)
+    public const ushort sGameTime = MsgText.BEGINBATTLE;//battle begins (loader)
     public const ushort sGameResult_3V3 = 2428;//(Server247) = BattleEvent.RoleChangeEquip
     public const ushort sGame3_Role = 2497;//no sender
     public const ushort cMovePath = 2510;//cMovePath..cFinish: no sender

@@ -92,4 +92,19 @@ public class BattleTests
 		Assert.True(Play.Until(() => !Play.Shows("BattleLoading_3V3"), 10), Play.Screen());
 		o.WriteLine(Play.Screen());
 	}
+
+	static RoleBase Me { get { return BattleManager.Instance.roleBase; } }
+
+	[Fact]
+	public void TheLocalRoleMovesWhereThePlayerClicks()
+	{
+		Other b = Battle();
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+		Assert.Equal("10,1", Me.terrainKey);
+		Assert.False(Play.Shows("gridBg/5,1 [button]"));   // 5 cells away: past the move range 4
+		Play.Click("Canvas/Panel_UINewBattleField(Clone)/gridBg/6,1");
+		Assert.Equal(Me.id, b.Wait<Server221>(221).uid);
+		Assert.True(Play.Until(() => Me.terrainKey == "6,1" && Me.currentBattleState == SlgBattleState.RoleMoveRule, 10), Me.terrainKey + " " + Me.currentBattleState);
+		Assert.False(Play.Shows("gridBg/7,1 [button]"));
+	}
 }

@@ -58,7 +58,8 @@ public static partial class Handlers
 		return bt.over ? null : bt;
 	}
 
-	// 238 loaded: 239 {uid} to all; when everyone has loaded, 240 to all and the battle's clock starts. Outside a
+	// 238 loaded: 239 {uid} to all; when everyone has loaded, 240 and each role's first action bar (223) to all;
+	// the battle's clock starts. Outside a
 	// room battle: the test bot's survival loading (HandlersTools).
 	[Request(238)]
 	static void Loaded(Session s, byte[] body)
@@ -72,6 +73,7 @@ public static partial class Handlers
 			if (bt.fighters.All(x => x.loaded))
 			{
 				bt.All(240, new Server239());
+				foreach (Fighter x in bt.fighters) x.s.Send(223, new Server223 { uid = x.w.uid, type = 1, time = Bar(x) });
 				if (bt.lx == 0) bt.timer = new Timer(o => { lock (bt) End(bt); }, null, bt.seconds * 1000, Timeout.Infinite);
 			}
 		}
@@ -100,6 +102,9 @@ public static partial class Handlers
 		}
 	}
 
+	// A role's action bar in ms: 1 s at Act 100, shorter the higher its Act.
+	static int Bar(Fighter f) { return 100000 / Math.Max(1, f.w.act); }
+
 	// 222 rest (1) / defend (2): the role's action bar again, 223 to the member.
 	[Request(222)]
 	static void Rest(Session s, byte[] body)
@@ -108,7 +113,7 @@ public static partial class Handlers
 		Battle bt = BattleOf(s); if (bt == null) return;
 		Fighter f = bt.Of(s);
 		s.Send(222, new Server222 { status = 1 });
-		s.Send(223, new Server223 { uid = f.w.uid, type = req.type, time = f.w.time });
+		s.Send(223, new Server223 { uid = f.w.uid, type = req.type, time = Bar(f) });
 	}
 
 	// 262 the action bar ended: nothing to answer.
