@@ -44,6 +44,7 @@ public abstract class SlgBattleBaseView : UIBase
         my = transform.Find(BattleUI + "my").GetComponent<RoleInfoView>();
         other = transform.Find(BattleUI + "other").GetComponent<RoleInfoView>();
         openBag = transform.Find(BattleUI + "openBag");
+        openBag.GetComponent<Button>().onClick.AddListener(() => UIManager.Instance.ShowModule(UIEnum.Panel_Shop));//战斗商店
         roleHead = transform.Find(BattleUI + "my/MyroleHead");
         AliveEgg = transform.Find(BattleUI + "AliveEgg");
         AliveEgg.gameObject.SetActive(false);

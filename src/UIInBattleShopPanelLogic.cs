@@ -462,7 +462,7 @@ public class UIInBattleShopPanelLogic : UIBase {
                 }
                 break;
             case ShopType.RMBShop:
-                SendMsg((new MsgBaseObject(12036, currentChooseBag,1)));
+                SendMsg((new MsgBaseObject(12037, currentChooseBag,1)));
                 break;
         }
 

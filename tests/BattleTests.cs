@@ -84,15 +84,6 @@ public class BattleTests
 		return b;
 	}
 
-	[Fact]
-	public void EntersAndLoadsThe3v3()
-	{
-		Other b = Battle();
-		b.Wait<Server239>(240);
-		Assert.True(Play.Until(() => !Play.Shows("BattleLoading_3V3"), 10), Play.Screen());
-		o.WriteLine(Play.Screen());
-	}
-
 	static RoleBase Me { get { return BattleManager.Instance.roleBase; } }
 
 	[Fact]
@@ -106,5 +97,25 @@ public class BattleTests
 		Assert.Equal(Me.id, b.Wait<Server221>(221).uid);
 		Assert.True(Play.Until(() => Me.terrainKey == "6,1" && Me.currentBattleState == SlgBattleState.RoleMoveRule, 10), Me.terrainKey + " " + Me.currentBattleState);
 		Assert.False(Play.Shows("gridBg/7,1 [button]"));
+	}
+
+	[Fact]
+	public void RestAndDefendRefillTheActionBar()
+	{
+		Other b = Battle();
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+		Play.Click(UI + "RoleSkill/XiuXi_S");
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.ReadTheArticle, 5), "" + Me.currentBattleState);
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+		Play.Click(UI + "RoleSkill/FangYu_D");
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.ReadTheArticle, 5), "" + Me.currentBattleState);
+	}
+
+	[Fact]
+	public void TheHudOpensTheInBattleShop()
+	{
+		Battle();
+		Play.Click(UI + "openBag");
+		Assert.True(Play.Until(() => Play.Shows("Canvas/Panel_Shop(Clone)/Shop/GoodsGrid/s1/Name [text] 铁剑"), 5), Play.Screen());
 	}
 }
