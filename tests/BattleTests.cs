@@ -118,4 +118,14 @@ public class BattleTests
 		Play.Click(UI + "openBag");
 		Assert.True(Play.Until(() => Play.Shows("Canvas/Panel_Shop(Clone)/Shop/GoodsGrid/s1/Name [text] 铁剑"), 5), Play.Screen());
 	}
+
+	[Fact]
+	public void ChatGoesToEveryMemberAndShowsOverTheSender()
+	{
+		Other b = Battle();
+		Play.Type(UI + "BattleChat/Input", "hello b");
+		Play.Click(UI + "BattleChat/Send");
+		Assert.Equal("hello b", b.Wait<Server210>(210).sms.msg);
+		Assert.True(Play.Until(() => Play.Shows("hello b"), 5), Play.Screen());
+	}
 }
