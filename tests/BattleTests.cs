@@ -58,17 +58,22 @@ public class BattleTests
 		}
 	}
 
+	static string a;   // the two players' accounts, made once
+	static Other b;
+
 	/// <summary>Player A (the game) and B in one 3v3 room; B (host) starts it; both are loaded.</summary>
-	static Other Battle(ITestOutputHelper o = null)
+	static Other Battle()
 	{
 		Play.Start();
 		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
-		string name = Play.NewName("a");
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, name, "password1"));
-		Assert.True(Play.Until(() => PlayerManager.Instance.user.username == name));
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.CHANGENAME, 1, name));
-		Assert.True(Play.Until(() => PlayerManager.Instance.user.nickname == name));
-		Other b = new Other(Play.NewName("b"));
+		bool first = a == null;
+		if (first) a = Play.NewName("a");
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)(first ? MsgQueueId.RegisterAccount : MsgQueueId.VerifyAccountLogin), a, "password1"));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.username == a));
+		if (first) MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.CHANGENAME, 1, a));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.nickname == a));
+		if (b == null) b = new Other(Play.NewName("b"));
+		lock (b.got) b.got.Clear();
 		b.Send(200, new Client200 { map = 1, name = "r", password = "", rid = 0, lx = 0 });
 		int room = b.Wait<Server200>(200).room.id;
 		PlayerManager.Instance.currentRoomId = room;

@@ -16,7 +16,7 @@ public class Battle
 	public Timer timer;
 	public Fighter Of(Session s) { return fighters.FirstOrDefault(f => f.s == s); }
 	public Fighter Of(int uid) { return fighters.FirstOrDefault(f => f.w.uid == uid); }
-	public void All(short id, global::ProtoBuf.IExtensible m) { foreach (Fighter f in fighters) f.s.Send(id, m); }
+	public void All(short id, global::ProtoBuf.IExtensible m) { foreach (Fighter f in fighters) try { f.s.Send(id, m); } catch (Exception) { } }
 }
 
 public class Fighter { public Session s; public WarUser w; public bool loaded; public int kills, deaths; public List<int> skills = new List<int>(); }
@@ -38,7 +38,7 @@ public static partial class Handlers
 		{
 			GameRoom r;
 			lock (GameRoom.all) r = GameRoom.Of(s);
-			if (!battles.TryGetValue(s, out bt) || bt.over && r != null && r.id != bt.room)
+			if (!battles.TryGetValue(s, out bt) || r != null && r.id != bt.room)
 				lock (GameRoom.all)
 				{
 					if (r == null || !r.started || r.mine || r.size != 0) return null;
