@@ -1,4 +1,4 @@
 public enum MsgID
 {
-    ARENA50V50 = 2637//no listener
+    ARENA50V50 = 12051//(rid) the 50v50 room list request (270)
 }

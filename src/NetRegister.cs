@@ -9,7 +9,7 @@ public class NetRegister
     public const ushort RespOptionGotoBattle = 2420;//(int) = SceneEvent.UpdateReadyStatus
     public const ushort RespKickOut = 2421;//no sender
     public const ushort RespLeaveRoom = 2226;//= SceneEvent.ClearRoomInfo
-    public const ushort ReqRefreshRoom = 12100;//no payload, no TcpSendMsgEvent case
+    public const ushort ReqRefreshRoom = 2229;//no payload: the room list re-requests its page (UIPvpRoomAPanelLogic 2229)
     public const ushort ReqKick = (ushort)NetWorkEventMsg_CS.KickPlayer_CS;//(rid, uid)
     public const ushort ReqLeaveRoom = (ushort)NetWorkEventMsg_CS.GoBackRoom_CS;//(rid)
     public const ushort ReqGotoBattle = (ushort)NetWorkEventMsg_CS.HostGameStart_CS;

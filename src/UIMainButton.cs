@@ -94,6 +94,8 @@ public class UIMainButton : UIBase
         survival.onClick.AddListener(Button_Survival);
         organize = transform.Find("organize").GetComponent<Button>();
         organize.onClick.AddListener(Button_Organize);
+        transform.Find("pvp").GetComponent<Button>().onClick.AddListener(Button_BattleStart);
+        transform.Find("arena").GetComponent<Button>().onClick.AddListener(Button_Arena_50V50);
         QQnum = transform.Find("QQnum");
         QQback = transform.Find("QQnum/QQBack").GetComponent<Button>();
         QQback.onClick.AddListener(Button_QQBack);
@@ -289,8 +291,8 @@ public class UIMainButton : UIBase
     }
 
     /// <summary>
-    /// Placeholder steps. They only continue the chain, so achieveBase, taskUbase, pvpUbase and
-    /// arenaUbase stay unassigned.
+    /// Placeholder steps. They only continue the chain, so achieveBase and taskUbase stay unassigned
+    /// (pvpUbase is set on the first Button_BattleStart).
     /// </summary>
     void ShowAchieve(Action action = null)
     {
@@ -335,7 +337,14 @@ public class UIMainButton : UIBase
 
     void ShowArena(Action action = null)
     {
-        action?.Invoke();
+        GameObject go = UIManager.Instance.ShowModule(UIEnum.Panel_Arena_50V50);
+        arenaUbase = go.GetComponent<UIBase>();
+        StartCoroutine(arenaUbase.SynLoad(() =>
+        {
+            arenaUbase.Show();
+            go.gameObject.SetActive(false);
+            action?.Invoke();
+        }));
     }
 
     /// <summary>
@@ -357,7 +366,9 @@ public class UIMainButton : UIBase
 
     void Button_BattleStart()
     {
-        pvpUbase.Show();
+        // The PvP panel loads on its first opening, not in the chain: its room view would take the survival and PvE room pushes (2220) first.
+        if (pvpUbase == null) { pvpUbase = UIManager.Instance.ShowModule(UIEnum.Panel_PvpRoomA).GetComponent<UIBase>(); StartCoroutine(pvpUbase.SynLoad(pvpUbase.Show)); }
+        else pvpUbase.Show();
         MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)UIMsgID.ePlayBtnSound, "button", 1f));
     }
 

@@ -117,6 +117,7 @@ public class UIPvpRoomAPanelLogic : UIBase
         room = transform.Find("Room");
         prepare = transform.Find("Prepare");
         prepareScr = GetComponentInChildren<UIPvpRoomAPrepare>();
+        StartCoroutine(prepareScr.SynLoad());
 
         close = transform.Find("close").GetComponent<Button>();
         //房间类型
