@@ -291,8 +291,8 @@ public class UIMainButton : UIBase
     }
 
     /// <summary>
-    /// Placeholder steps. They only continue the chain, so achieveBase and taskUbase stay unassigned
-    /// (pvpUbase is set on the first Button_BattleStart).
+    /// Placeholder steps. They only continue the chain, so achieveBase, taskUbase, pvpUbase and
+    /// arenaUbase stay unassigned.
     /// </summary>
     void ShowAchieve(Action action = null)
     {
