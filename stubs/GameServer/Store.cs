@@ -12,8 +12,7 @@ public static class Store
 	public static readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
 	static int lastUserId = 10000;
 	static int firstTaskId = 1;
-	/// <summary>The config sheets (SerializableSet's JSON root), when found.</summary>
-	public static JsonElement config;
+	public static JsonElement config; // the config sheets, when found
 
 	/// <summary>Reads the client's config sheets (AssetsResources/Config/SerializableSet) when found;
 	/// GAMESERVER_CONFIG names another path.</summary>
@@ -22,12 +21,9 @@ public static class Store
 		string path = Environment.GetEnvironmentVariable("GAMESERVER_CONFIG");
 		if (string.IsNullOrEmpty(path)) path = Path.Combine(AppContext.BaseDirectory, "../../../../../AssetsResources/Config/SerializableSet");
 		if (!File.Exists(path)) { Console.WriteLine("no config at " + path); return; }
-		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
-		{
-			config = doc.RootElement.Clone();
-			JsonElement tasks = doc.RootElement.GetProperty("MissionRates");
-			if (tasks.GetArrayLength() > 0) firstTaskId = tasks[0].GetProperty("ID").GetInt32();
-		}
+		config = JsonDocument.Parse(File.ReadAllText(path)).RootElement;
+		JsonElement tasks = config.GetProperty("MissionRates");
+		if (tasks.GetArrayLength() > 0) firstTaskId = tasks[0].GetProperty("ID").GetInt32();
 		Console.WriteLine("config " + Path.GetFullPath(path));
 	}
 
