@@ -92,7 +92,7 @@ public static partial class Handlers
 	{
 		GameRoom old = GameRoom.Of(s);
 		if (old != null && old != room) { old.Leave(s); old.Push(209, new Server209 { room = old.ToRoom() }); }
-		if (!room.a.Contains(s) && !room.b.Contains(s)) (room.lx == 0 && room.b.Count < room.a.Count ? room.b : room.a).Add(s);
+		if (!room.a.Contains(s) && !room.b.Contains(s)) (room.lx == 0 && room.size == 0 && room.b.Count < room.a.Count ? room.b : room.a).Add(s);
 		if (room.host == 0) room.host = s.user.id;
 	}
 
@@ -299,7 +299,7 @@ public static partial class Handlers
 			if (row.ValueKind != JsonValueKind.Object || s.user == null) { s.Send(251, new Server251 { status = 0 }); return; }
 			GameRoom r = GameRoom.all.Values.FirstOrDefault(x => x.size == req.id && !x.started && x.Members.Count() < Capacity(x)) ?? new GameRoom { size = req.id };
 			Join(r, s);
-			s.Send(251, new Server251 { status = 1 });
+			JoinSurvival(s, body); // 251 status 1, and the member's marks for 252/238 (HandlersTools)
 			r.Push(209, new Server209 { room = r.ToRoom() });
 			if (r.Members.Count() < Int(row, "PlayerMin", 2)) return;
 			r.started = true;

@@ -66,8 +66,7 @@ public static partial class Handlers
 		s.Send(301, rep);
 	}
 
-	// 251: joins the survival room of that size code: status 1, 0 when not logged in.
-	[Request(251)]
+	// 251 (called by HandlersRooms' SurvivalJoin): joins the survival room of that size code: status 1, 0 when not logged in.
 	static void JoinSurvival(Session s, byte[] body)
 	{
 		Client251 req = Session.Read<Client251>(body);
