@@ -32,7 +32,7 @@ public static partial class Handlers
 		s.Send(120, rep);
 	}
 
-	// 251: joins the survival room of that size code: status 1, 0 when not logged in.
+	// 251 (called by HandlersRooms' SurvivalJoin): joins the survival room of that size code: status 1, 0 when not logged in.
 	static void JoinSurvival(Session s, byte[] body)
 	{
 		Client251 req = Session.Read<Client251>(body);
