@@ -43,6 +43,8 @@ public class TownTests
 	{
 		InTown();
 		string name = PlayerManager.Instance.user.username;
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000000000)); // the richest: on page 1
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash == 1000000000));
 		Play.Click("Canvas/MainButton/rank");
 		Play.Click("Canvas/Panel_RankList(Clone)/buttonGrid/gold");
 		Assert.True(Play.Until(() => Play.Shows("myRank/rankNum [text] ") && Play.Shows("[text] " + name)), Play.Screen());
