@@ -45,3 +45,27 @@ public class NetworkTests
 		Assert.True(Play.Until(() => Play.Shows("用户名已经存在")), Play.Screen());
 	}
 }
+
+// A dropped connection: the town shows the return prompt, and "back" connects again and logs in with the saved account.
+public class ReconnectTests
+{
+	[Fact]
+	public void ADropShowsTheReturnPromptAndBackLogsInAgain()
+	{
+		string name = Play.NewName("drop");
+		Play.Start();
+		Assert.True(Play.Until(() => Play.Shows("RegisterBg/sure")));
+		const string R = "Canvas/Panel_Login(Clone)/Buttons/RegisterBg/";
+		Play.Type(R + "InputNumber", name);
+		Play.Type(R + "InputPassWord", "password1");
+		Play.Type(R + "InputPasswordAgain", "password1");
+		Play.Click(R + "sure");
+		Assert.True(Play.Until(() => Play.Shows("Canvas/BigMap/FirstChoose/Sure")), Play.Screen());
+		Play.RestartServer();
+		// The heartbeats (every 45 s of game time) find the connection gone.
+		Assert.True(Play.Until(() => Play.Find("Canvas/GoBackGame(Clone)") != null, 30), Play.Screen());
+		Play.RegisterRaw(name, "password1");
+		Play.Click("Canvas/GoBackGame(Clone)/back");
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.username == name && Play.Shows("Canvas/BigMap/FirstChoose/Sure")), Play.Screen());
+	}
+}

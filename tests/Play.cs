@@ -61,6 +61,26 @@ public static class Play
 	/// <summary>A name no earlier run used, for new accounts.</summary>
 	public static string NewName(string prefix) { return prefix + DateTime.UtcNow.Ticks % 100000000; }
 
+	/// <summary>Stops the server stand-in and starts a new one: connections drop and its accounts are gone.</summary>
+	public static void RestartServer()
+	{
+		server.Kill();
+		server.WaitForExit();
+		EnsureServer();
+	}
+
+	/// <summary>Registers an account as the client's 101 does (the password's MD5), on a connection of its own.</summary>
+	public static void RegisterRaw(string name, string password)
+	{
+		byte[] body = ProtobuferTool.Serialize(new protobuf.Client101 { username = name, password = NetWorkManager.Instance.GetMd5Hash(password), channel = 2 });
+		using (var c = new TcpClient("127.0.0.1", 82))
+		{
+			byte[] data = CloseSendBag.BuildDataPackage(101, body);
+			c.GetStream().Write(data, 0, data.Length);
+			c.GetStream().ReadExactly(new byte[4], 0, 4);
+		}
+	}
+
 	static void EnsureServer()
 	{
 		if (Listening()) return;

@@ -8,16 +8,7 @@ using Xunit;
 public class ToolTests
 {
 	// The bot's accounts exist on the server (registered as the client's 101 does; the login panel takes 8+ letters only).
-	static void RegisterBotAccount(string name)
-	{
-		byte[] body = ProtobuferTool.Serialize(new protobuf.Client101 { username = name, password = NetWorkManager.Instance.GetMd5Hash("PASSWORD_PLACEHOLDER"), channel = 2 });
-		using (var c = new TcpClient("127.0.0.1", 82))
-		{
-			byte[] data = CloseSendBag.BuildDataPackage(101, body);
-			c.GetStream().Write(data, 0, data.Length);
-			c.GetStream().ReadExactly(new byte[4], 0, 4);
-		}
-	}
+	static void RegisterBotAccount(string name) { Play.RegisterRaw(name, "PASSWORD_PLACEHOLDER"); }
 
 	static void TestScene()
 	{
