@@ -43,6 +43,8 @@ public class TownTests
 	{
 		InTown();
 		string name = PlayerManager.Instance.user.username;
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000000000)); // the richest: on page 1
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash == 1000000000));
 		Play.Click("Canvas/MainButton/rank");
 		Play.Click("Canvas/Panel_RankList(Clone)/buttonGrid/gold");
 		Assert.True(Play.Until(() => Play.Shows("myRank/rankNum [text] ") && Play.Shows("[text] " + name)), Play.Screen());
@@ -51,5 +53,21 @@ public class TownTests
 		Assert.False(Play.Find("Canvas/Panel_Task(Clone)/GetAward").GetComponent<UnityEngine.UI.Button>().interactable); // not done yet
 		Play.Click("Canvas/Panel_Task(Clone)/RefreshTask");
 		Assert.True(Play.Until(() => Play.Shows("击杀10个敌人")), Play.Screen());
+	}
+	const string Role = "Canvas/Panel_RoleBase(Clone)/";
+
+	[Fact]
+	public void PanelsRefuseWithoutMoneyOrDots()
+	{
+		InTown();
+		Play.Click("Canvas/MainButton/roleBase");
+		Play.Click(Role + "Bag/RoleDetal/ChangeBody");
+		Play.Click(Role + "Bag/RoleDetal/bodychoose/bodyGrid/bodytype2");
+		Play.Click(Role + "Bag/RoleDetal/bodychoose/bodyCost/sure");
+		Assert.True(Play.Until(() => Play.Shows("钻石不足")), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillLevel, 1));
+		Assert.True(Play.Until(() => Play.Shows("技能未解锁")), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 2));
+		Assert.True(Play.Until(() => Play.Shows("没钱啦")), Play.Screen());
 	}
 }
