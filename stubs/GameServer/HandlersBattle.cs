@@ -162,6 +162,7 @@ public static partial class Handlers
 				if (t.w.hp == 0) dead.Add(t);
 			}
 			bt.All(230, hit);
+			if (bt.lx < 0) ModeSkill(bt, f, req.xy, area, pAtk + mAtk, dead);
 			foreach (Fighter t in dead)
 			{
 				t.deaths++; f.kills++;

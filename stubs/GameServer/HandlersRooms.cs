@@ -313,7 +313,7 @@ public static partial class Handlers
 	{
 		int n = Int(row, "MapSize", 20);
 		Server254 rep = new Server254 { map = r.size, submap = 1 };
-		List<Session> ms = r.a.ToList();
+		List<Session> ms = r.Members.ToList();
 		for (int i = 0; i < ms.Count; i++)
 		{
 			WarUser w = War(ms[i], i + 1, (2 + (i * 5) % (n - 4)) + "," + (2 + (i * 7) % (n - 4)));
@@ -326,6 +326,7 @@ public static partial class Handlers
 			}
 			rep.warusers.Add(w);
 		}
+		ModeStarted(r, rep.warusers, start: rep);
 		return rep;
 	}
 
@@ -377,6 +378,7 @@ public static partial class Handlers
 			for (int i = 0; i < r.b.Count; i++) start.warusers.Add(War(r.b[i], 2, Cell(rows, cols, 2, i)));
 			for (int sj = 5; sj <= 7; sj++) start.sjs.Add(new Sj { id = sj, hp = MineCrystalHp, status = 0 });
 			s.Send(272, start);
+			ModeStarted(r, start.warusers, start.sjs, s);
 		}
 	}
 }
