@@ -57,4 +57,48 @@ public class BattleModeTests
 		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/Survival"), 20), Play.Screen());
 	}
 
+
+	[Fact]
+	public void PveRoomLoadsItsMapAndAResourceIsTakenOnce()
+	{
+		InTown();
+		// The PvE panel's own messages (its chapter button fails: UIBigMap.PveUbase is never set): create "pve" as
+		// chapter 1 easy (room type 1), prepare, start.
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_RoomCreat, 1, "pve", "", 0, PlayerManager.PveNum));
+		Assert.True(Play.Until(() => PlayerManager.Instance.currentRoomId != 0 && BattleManager.mapType == MapType.MapPve), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_PveRoomPrepare, PlayerManager.Instance.currentRoomId));
+		Play.Frames(20);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_PveRoomStart, PlayerManager.Instance.currentRoomId));
+		Assert.True(Loaded<BattleLoading_Pve>(), Play.Screen());
+		Assert.Equal(1, BattleManager.MapId); // PveMaps 1 (chapter 1, easy): its map 4
+		// The action bar's end on a resource cell (RoleReadTheArticleOver) asks for it: 283, then 284 to all.
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12056, 1));
+		Assert.True(Play.Until(() => Play.Shows("领取木材")), Play.Screen());
+		int wood = PlayerManager.Instance.user.wood;
+		Assert.True(wood >= 10 && wood <= 20, "wood " + wood);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12056, 1));
+		Assert.True(Play.Until(() => Play.Shows("领取失败")), Play.Screen()); // taken already
+	}
+
+	// The rules the modes rest on: a survival pickup goes to everyone once; the survival map holds the row's items.
+	[Fact]
+	public void SurvivalItemsLieOnTheMapAndAPickupIsTakenOnce()
+	{
+		InTown();
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
+		Play.Click("Canvas/MainButton/Survival");
+		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		b.Send(251, new Client251 { type = 1, id = 1 });
+		Server254 start = b.Wait<Server254>(254);
+		b.Send(238, new Client238());
+		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		Assert.Equal(7, start.items.Count); // PvpRoomcs 1 EquipStart "2=2|5=2|10=3"
+		long pid = BattleManager.beingItem.items[0].pid;
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12026, pid, 1)); // the action bar's end on its cell
+		Assert.Equal(PlayerManager.Instance.user.id, b.Wait<Server258>(258).uid);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12026, pid, 1));
+		Play.Frames(20);
+		b.Send(282, new Client282()); b.Wait<Server282>(282); // a round trip after the second request
+		lock (b.got) Assert.DoesNotContain(b.got, g => g.id == 258); // taken already: no second pickup
+	}
 }
