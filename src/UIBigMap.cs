@@ -109,12 +109,21 @@ public class UIBigMap : UIBase {
 	}
 
 	/// <summary>
-	/// Waits one second before finding children, wiring buttons and registering for messages.
-	/// Messages sent before registration at the end are not received, and button handlers cannot
-	/// run before they are wired.
+	/// Registers for messages, then waits one second before finding children and wiring buttons.
+	/// Button handlers cannot run before they are wired.
 	/// </summary>
 	public IEnumerator StarOnAwake()
 	{
+		// Registration comes first: the town menu hands over the PvE panel (ADDPVEUIBASE) as soon as
+		// its preload ends, which can be within the second. SHOWCHOOSEIMAE follows the Sure button,
+		// so it never runs against unassigned fields. OnDestroy uses a null msgIds to tell that this
+		// point was never reached.
+		msgIds = new ushort[]{ 
+			(ushort)MsgIdConst.SHOWCHOOSEIMAE,
+			(ushort)MsgIdConst.ADDPVEUIBASE,
+			(ushort)MsgIdConst.SHOWGOBACK
+		};
+		RegistSelf (this, msgIds);
 		yield return new WaitForSeconds (1f);
 		 ShowMapEffect ();
 		firstChoose = transform.Find ("FirstChoose");
@@ -229,14 +238,6 @@ public class UIBigMap : UIBase {
 		choose2.gameObject.SetActive (false);
 		choose3.gameObject.SetActive (false);
 
-		// Registration comes last, so ProcessEvent never runs against unassigned fields. OnDestroy
-		// uses a null msgIds to tell that this point was never reached.
-		msgIds = new ushort[]{ 
-			(ushort)MsgIdConst.SHOWCHOOSEIMAE,
-			(ushort)MsgIdConst.ADDPVEUIBASE,
-			(ushort)MsgIdConst.SHOWGOBACK
-		};
-		RegistSelf (this, msgIds);
 
 	}
 
@@ -694,8 +695,8 @@ public class UIBigMap : UIBase {
 	}
 
 	/// <summary>
-	/// If the screen is destroyed within the first second, msgIds is still null. In that case
-	/// neither unregistration nor ClearAll runs, and the map effect already created stays in place.
+	/// If the screen is destroyed before its coroutine starts, msgIds is still null. In that case
+	/// neither unregistration nor ClearAll runs.
 	/// </summary>
 	void OnDestroy(){
 		if (msgIds != null) {

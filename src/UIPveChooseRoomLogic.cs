@@ -556,15 +556,16 @@ public class UIPveChooseRoomLogic : UIBase
 
     void FirstInit()
     {
-        SkeletonGraphic origin = roleGrid.GetComponentInChildren<SkeletonGraphic>();
+        SkeletonGraphic origin = roleGrid.GetComponentInChildren<SkeletonGraphic>(true);
         // Slot 0 keeps the original asset and each later slot gets its own copy, so per-slot
         // weapon and skin changes do not affect one another.
+        // The slots are searched inactive too: Show hides the room view before a reopening.
         for (int i = 1;i<pveRoles.Length;i++)
         {
             int j = i;
             Spine.Unity.SkeletonDataAsset newData =
             GameObject.Instantiate(origin.skeletonDataAsset) as Spine.Unity.SkeletonDataAsset;
-            pveRoles[j].GetComponentInChildren<SkeletonGraphic>().skeletonDataAsset = newData;
+            pveRoles[j].GetComponentInChildren<SkeletonGraphic>(true).skeletonDataAsset = newData;
         }
     }
 

@@ -1886,7 +1886,7 @@ public class UISkillPanelLogic : UIBase
         int skillid = skillId;
         if (level != 1)
         {
-            skillid = skillid - level;
+            skillid = skillid - level + 1;
         }
         if (str != "0")
         {
@@ -1941,7 +1941,7 @@ public class UISkillPanelLogic : UIBase
         int skillid = skillId;
         if (level != 1)
         {
-            skillid = skillid - level;
+            skillid = skillid - level + 1;
         }
         // 1 fills HP cost, 2 MP cost, 3 cooldown. The row label is written on each pass but stays
         // the same.

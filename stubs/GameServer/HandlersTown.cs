@@ -31,7 +31,8 @@ public static partial class Handlers
 	}
 	static int Interlocked() { return System.Threading.Interlocked.Increment(ref lastItemId); }
 
-	// 0: the add-money request (UIBigMap, Test: type 1 gold = cash, 3 diamonds = coin; the user has no field for 2, silver);
+	// 0: the add-money request (UIBigMap btn1/btn2, Test): type 1 gold = cash; 3 diamonds = coin, and 2 (Test's "silver", no field
+	// of its own; the map's second money button) = coin too, the user's other money;
 	// answered with the money update 250 (no uid), as the client reads a money change.
 	[Request(0)]
 	static void AddMoney(Session s, byte[] body)
@@ -39,7 +40,7 @@ public static partial class Handlers
 		Client0 req = Session.Read<Client0>(body);
 		User u = s.user;
 		if (u == null) return;
-		if (req.type == 1) u.cash += req.num; else if (req.type == 3) u.coin += req.num;
+		if (req.type == 1) u.cash += req.num; else if (req.type == 2 || req.type == 3) u.coin += req.num;
 		s.Send(250, new Server250 { cash = u.cash, coin = u.coin });
 	}
 

@@ -97,7 +97,7 @@ public static partial class Handlers
 		User u = s.user;
 		Skill sk = u.skills.FirstOrDefault(k => k.id == req.id && k.level > 0);
 		JsonElement gem = Row("SkillGems", req.pos);
-		Item mat = Has(gem) ? u.items.FirstOrDefault(i => i.gid.ToString() == gem.GetProperty("Item").ToString() && i.num > 0) : null;
+		Item mat = Has(gem) ? u.items.FirstOrDefault(i => i.gid.ToString() == gem.GetProperty("GemID").ToString() && i.num > 0) : null;
 		Server302 rep = new Server302();
 		if (sk == null) rep.status = 2;
 		else if (Qh(sk, req.pos) == 1) rep.status = 3;
