@@ -70,4 +70,77 @@ public class TownTests
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 2));
 		Assert.True(Play.Until(() => Play.Shows("没钱啦")), Play.Screen());
 	}
+
+	const string Skill = Role + "SkillPanel/";
+
+	[Fact]
+	public void SkillTreeUnlocksLevelsIntensifiesSwitchesAndResets()
+	{
+		InTown();
+		Assert.True(Play.Until(() => Play.Shows("BigMap/Chapters/btn1"))); // the map wires its buttons a second after it wakes
+		Play.Click("Canvas/BigMap/btn2"); // the map's second money button: diamonds
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.diamo == 100000));
+		Play.Click("Canvas/MainButton/shop");
+		Play.Click(Shops + "LeftButton/RMBShop");
+		Play.Click(Shops + "BtnGrid/PropShop");
+		Play.Click(Shops + "GoodsGrid/s2"); // 技能宝石, the SkillGems material
+		Play.Click(Shops + "Buy");
+		Play.Type(Shops + "InputNum/InputField", "1");
+		Play.Click(Shops + "InputNum/Sure");
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.diamo == 99995), Play.Screen());
+		Play.Click(Shops + "close");
+		Play.Click("Canvas/MainButton/roleBase");
+		Play.Click(Role + "LeftButton/SkillButton");
+		Play.Click(Skill + "skillIconGrid/s1");
+		Play.Click(Skill + "SkillDetal/Introduce/showDetalValue");
+		Assert.True(Play.Shows("allLevelvalue/info1/5 [text] 50"), Play.Screen()); // 重击's level-5 row
+		Play.Click(Skill + "SkillDetal/unlocked");
+		Assert.True(Play.Until(() => Play.Shows("解锁成功")), Play.Screen());
+		Play.Click(Skill + "SkillDetal/LevelUp"); // the new user's one skill dot
+		Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(1)), Play.Screen());
+		Play.Click("Canvas/MainButton/roleBase");
+		Play.Click(Role + "LeftButton/SkillButton");
+		Play.Click(Skill + "skillIconGrid/s2");
+		Play.Click(Skill + "skillIconGrid/s1");
+		Play.Click(Skill + "SkillDetal/IntensifyTypeGrid/Type1");
+		Play.Click(Skill + "skillIntensifySure/buy");
+		Assert.True(Play.Until(() => PlayerManager.Instance.usedSkills.Exists(k => k.id == 1 && k.qh1 == 1)), Play.Screen());
+		Play.Click(Skill + "SkillDetal/IntensifyTypeGrid/Type1");
+		Play.Click(Skill + "SkillDetal/IntensifyTypeGrid/Type1"); // an owned colour: switch to it
+		Assert.True(Play.Until(() => Play.Shows("intensifyInfo [text] 红色强化")), Play.Screen());
+		Play.Click(Skill + "SkillLearned/reset");
+		Assert.True(Play.Until(() => Play.Shows("SkillDots [text] 1")), Play.Screen());
+	}
+
+	[Fact]
+	public void BigMapChapterOpensThePveRoomPanelAgain()
+	{
+		InTown();
+		Assert.True(Play.Until(() => Play.Shows("BigMap/Chapters/btn1")));
+		for (int i = 0; i < 2; i++)
+		{
+			Play.Click("Canvas/BigMap/Chapters/btn1");
+			Play.Click("Canvas/BigMap/Chapters/Chapter1");
+			Assert.True(Play.Shows("Panel_PveChoosRoom(Clone)/chooseDiff/easy"), Play.Screen());
+			Play.Click("Canvas/Panel_PveChoosRoom(Clone)/Close");
+		}
+		Play.Click("Canvas/BigMap/btn1");
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash == 1000000));
+	}
+
+	[Fact]
+	public void AchievementIsClaimedOnceWhenReached()
+	{
+		InTown();
+		Assert.True(Play.Until(() => Play.Shows("BigMap/Chapters/btn1")));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(12046, 3)); // level 2: not yet
+		Assert.True(Play.Until(() => Play.Shows("成就尚未达标")), Play.Screen());
+		Play.Type("Canvas/BigMap/FirstChoose/InputName", Play.NewName("ach"));
+		Play.Click("Canvas/BigMap/FirstChoose/Sure"); // 创建角色
+		Assert.True(Play.Until(() => !Play.Shows("FirstChoose/Sure")), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(12046, 2));
+		Assert.True(Play.Until(() => Play.Shows("领取成功") && PlayerManager.Instance.user.cash == 100), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(12046, 2));
+		Assert.True(Play.Until(() => Play.Shows("奖励已领取")), Play.Screen());
+	}
 }

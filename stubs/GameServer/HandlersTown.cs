@@ -125,6 +125,7 @@ public static partial class Handlers
 	{
 		Client131 req = Session.Read<Client131>(body);
 		User u = s.user;
+		UpdateCjs(u);
 		Cj cj = u.cjs.FirstOrDefault(c => c.id == req.id);
 		JsonElement a = Row("Achievements", req.id);
 		Server131 rep = new Server131();
