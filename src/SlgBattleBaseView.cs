@@ -82,6 +82,38 @@ public abstract class SlgBattleBaseView : UIBase
             case (ushort)SlgMsg.TERRAIN_CLOSE_RANGE:
                 foreach (GameObject go in terrainList) go.SetActive(false);
                 break;
+            case GameMsg.Mine_GREEN_NODE://技能可选的格子 (List<MoveNode>, skillId, name): a click chooses the cell
+                int skillId = (int)((MsgBaseObject)msg).data1;
+                ShowSkillRange((List<MoveNode>)((MsgBaseObject)msg).data, key => { skillKey = key; BattleManager.Instance.ProcessMenu(SlgBattleState.SkillChioseRange, BattleManager.Instance.roleBase, new SkillRangeValue { skillId = skillId, chioseKey = key }); });
+                break;
+            case Command.BF_ROLE_SHOW_RANGE_TERRAIN://技能作用的格子 (List<MoveNode>, name, Object): a click confirms the cast there (12017)
+                ShowSkillRange((List<MoveNode>)((MsgBaseObject)msg).data, key => SendMsg(new MsgBaseObject(12017, BattleManager.Instance.roleBase.Skill.currentChioseSkillId, skillKey)));
+                break;
+            case GameMsg.Map_ClearAll:
+            case Command.BF_CLEAR_SHOW_RANGE_TERRAIN:
+                foreach (GameObject go in skillChioseRange) go.SetActive(false);
+                break;
+        }
+    }
+
+    private string skillKey;
+
+    /// <summary>
+    /// Puts the skill tiles on the cells, each named "skill " + its key; a click on one calls click with the key.
+    /// </summary>
+    void ShowSkillRange(List<MoveNode> nodes, Action<string> click)
+    {
+        foreach (GameObject go in skillChioseRange) go.SetActive(false);
+        for (int i = 0; i < nodes.Count && i < skillChioseRange.Count; i++)
+        {
+            string key = nodes[i].key;
+            GameObject go = skillChioseRange[i];
+            go.name = "skill " + key;
+            TerrainManager.Instance.SetTerrainPos(key, go, TransType.SkillRange);
+            go.SetActive(true);
+            Button btn = go.GetComponent<Button>();
+            btn.onClick.RemoveAllListeners();
+            btn.onClick.AddListener(() => click(key));
         }
     }
 

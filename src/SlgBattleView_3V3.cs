@@ -102,7 +102,7 @@ public class SlgBattleView_3V3 : SlgBattleBaseView
         msgIds = new ushort[] { WCommand.cRoleKill,WCommand.cMovePath, WCommand.cMovePathResult, WCommand.cMovePathBack, WCommand.cBackPathResult,
         WCommand.cNTT, WCommand.cSkill1, WCommand.cSkill2, WCommand.cSkill3, WCommand.cSkill4, WCommand.cPassive,WCommand.cChiose,
         WCommand.cFinish, WCommand.sGameTime,WCommand.sGameResult_3V3, 2043, 2044, 2046, 2047, WCommand.sGame3_Role,
-        (ushort)SlgMsg.TERRAIN_MOVE_RANGE, (ushort)SlgMsg.TERRAIN_CLOSE_RANGE};
+        (ushort)SlgMsg.TERRAIN_MOVE_RANGE, (ushort)SlgMsg.TERRAIN_CLOSE_RANGE, GameMsg.Mine_GREEN_NODE, Command.BF_ROLE_SHOW_RANGE_TERRAIN, GameMsg.Map_ClearAll, Command.BF_CLEAR_SHOW_RANGE_TERRAIN};
         // Counters start at the text "0" to match the zeroed blueNum and redNum.
         SetRedCount(0);
         SetBlueCount(0);

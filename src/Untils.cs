@@ -15,12 +15,11 @@ public class Untils
         object retval;
         using (MemoryStream ms = new MemoryStream())
         {
-            BinaryFormatter bf = new BinaryFormatter();
-            // Every type in the object graph must be marked [Serializable], or Serialize throws
-            // SerializationException.
-            bf.Serialize(ms, obj);
+            // .NET 10 has no BinaryFormatter: the copy goes through JSON of the public fields.
+            System.Text.Json.JsonSerializerOptions bf = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
+            System.Text.Json.JsonSerializer.Serialize(ms, obj, bf);
             ms.Seek(0, SeekOrigin.Begin);
-            retval = bf.Deserialize(ms);
+            retval = System.Text.Json.JsonSerializer.Deserialize<T>(ms, bf);
             ms.Close();
         }
         return (T)retval;

@@ -62,7 +62,7 @@ public class BattleTests
 	static Other b;
 
 	/// <summary>Player A (the game) and B in one 3v3 room; B (host) starts it; both are loaded.</summary>
-	static Other Battle()
+	static Other Battle(Action inTown = null)
 	{
 		Play.Start();
 		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
@@ -72,6 +72,7 @@ public class BattleTests
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.username == a));
 		if (first) MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.CHANGENAME, 1, a));
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.nickname == a));
+		if (inTown != null) inTown();
 		if (b == null) b = new Other(Play.NewName("b"));
 		lock (b.got) b.got.Clear();
 		b.Send(200, new Client200 { map = 1, name = "r", password = "", rid = 0, lx = 0 });
@@ -132,5 +133,35 @@ public class BattleTests
 		Play.Click(UI + "BattleChat/Send");
 		Assert.Equal("hello b", b.Wait<Server210>(210).sms.msg);
 		Assert.True(Play.Until(() => Play.Shows("hello b"), 5), Play.Screen());
+	}
+
+	/// <summary>A learns skill type 1 in town (unlock 300 with cash, one level 301), so it fills battle slot 1.</summary>
+	static void LearnSkill1()
+	{
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 1));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillLevel, 1));
+		Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(1)), string.Join(",", PlayerManager.Instance.LearnSkill));
+	}
+	const string Grid = "Canvas/Panel_UINewBattleField(Clone)/gridBg/";
+
+	[Fact]
+	public void ARangedSkillFromSlot1HitsTheChosenCell()
+	{
+		Other b = Battle(LearnSkill1);
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+		Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add("9,1");
+		b.Send(220, go);
+		RoleBase other = BattleManager.Instance.GetRoleBaseByName(b.uid);
+		Assert.True(Play.Until(() => other.terrainKey == "9,1", 10), other.terrainKey);
+		int hp = other.Hp;
+		Play.Click(UI + "RoleSkill/Skill1");
+		Assert.True(Play.Until(() => Play.Shows("gridBg/skill 9,1 [button]"), 5), Play.Screen());
+		Play.Click(Grid + "skill 9,1");   // choose the cell: the skill's area shows
+		Assert.Equal(SlgBattleState.SkillChioseRange, Me.currentBattleState);
+		Play.Click(Grid + "skill 9,1");   // confirm: 12017 → 226
+		Server230 hit = b.Wait<Server230>(230);
+		Assert.Equal(b.uid, hit.kills[0].uid);
+		Assert.True(Play.Until(() => other.Hp == hit.kills[0].hp && other.Hp < hp, 10), other.Hp + " " + hp);
 	}
 }

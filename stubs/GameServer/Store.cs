@@ -35,6 +35,7 @@ public static class Store
 		u.username = username;
 		u.nickname = "";
 		u.level = 1;
+		u.skilldots = u.level;   // a skill dot a level
 		u.daytask = new DayTask { id = firstTaskId };
 		return u;
 	}
