@@ -87,7 +87,7 @@ public abstract class SlgBattleBaseView : UIBase
 
     /// <summary>
     /// Puts the move tiles on the local role's reachable cells, each named by its key; a click on one
-    /// asks the server to walk the path there (12014).
+    /// asks the server to walk the path there (12014); the tutorial walks it offline.
     /// </summary>
     void ShowMoveRange(List<MoveNode> nodes)
     {
@@ -101,7 +101,12 @@ public abstract class SlgBattleBaseView : UIBase
             go.SetActive(true);
             Button btn = go.GetComponent<Button>();
             btn.onClick.RemoveAllListeners();
-            btn.onClick.AddListener(() => SendMsg(new MsgBaseObject(12014, PlayerManager.Instance.currentRoomId, role.GetPathList(TerrainManager.Instance.terrainValue, key))));
+            btn.onClick.AddListener(() =>
+            {
+                List<string> path = role.GetPathList(TerrainManager.Instance.terrainValue, key);
+                if (BattleManager.mapType == MapType.MapNewPlayer) Battle_NewPlayerLogic.SendNewPlayerLogic(BattleLogicType.Move, path);//新手: offline
+                else SendMsg(new MsgBaseObject(12014, PlayerManager.Instance.currentRoomId, path));
+            });
         }
     }
 
