@@ -109,6 +109,9 @@ public class AccountTests
 		Assert.True(Play.Until(() => Battle_NewPlayerLogic.isPause == 1), Play.Screen());
 		Play.Click(Field + "FirstPlay(Clone)/Mask");
 		Assert.True(Play.Until(() => Play.Shows("点击高亮格子移动")), Play.Screen());
+		Play.Click("Canvas/Panel_UINewBattleField(Clone)/gridBg/8,10"); // a move tile: the walk runs offline
+		Assert.True(Play.Until(() => Play.Shows("点击空技能格学习技能")), Play.Screen());
+		Assert.True(Play.Shows("Player/18/9/"), Play.Screen());
 		// The last step (as a resumed guide sends it); its click leaves the tutorial battle for the town.
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)UIMsgID.eIsFirstPlayID, 24));
 		Play.Click(Field + "FirstPlay(Clone)/Mask");
