@@ -82,12 +82,44 @@ public abstract class SlgBattleBaseView : UIBase
             case (ushort)SlgMsg.TERRAIN_CLOSE_RANGE:
                 foreach (GameObject go in terrainList) go.SetActive(false);
                 break;
+            case GameMsg.Mine_GREEN_NODE://技能可选的格子 (List<MoveNode>, skillId, name): a click chooses the cell
+                int skillId = (int)((MsgBaseObject)msg).data1;
+                ShowSkillRange((List<MoveNode>)((MsgBaseObject)msg).data, key => { skillKey = key; BattleManager.Instance.ProcessMenu(SlgBattleState.SkillChioseRange, BattleManager.Instance.roleBase, new SkillRangeValue { skillId = skillId, chioseKey = key }); });
+                break;
+            case Command.BF_ROLE_SHOW_RANGE_TERRAIN://技能作用的格子 (List<MoveNode>, name, Object): a click confirms the cast there (12017)
+                ShowSkillRange((List<MoveNode>)((MsgBaseObject)msg).data, key => SendMsg(new MsgBaseObject(12017, BattleManager.Instance.roleBase.Skill.currentChioseSkillId, skillKey)));
+                break;
+            case GameMsg.Map_ClearAll:
+            case Command.BF_CLEAR_SHOW_RANGE_TERRAIN:
+                foreach (GameObject go in skillChioseRange) go.SetActive(false);
+                break;
+        }
+    }
+
+    private string skillKey;
+
+    /// <summary>
+    /// Puts the skill tiles on the cells, each named "skill " + its key; a click on one calls click with the key.
+    /// </summary>
+    void ShowSkillRange(List<MoveNode> nodes, Action<string> click)
+    {
+        foreach (GameObject go in skillChioseRange) go.SetActive(false);
+        for (int i = 0; i < nodes.Count && i < skillChioseRange.Count; i++)
+        {
+            string key = nodes[i].key;
+            GameObject go = skillChioseRange[i];
+            go.name = "skill " + key;
+            TerrainManager.Instance.SetTerrainPos(key, go, TransType.SkillRange);
+            go.SetActive(true);
+            Button btn = go.GetComponent<Button>();
+            btn.onClick.RemoveAllListeners();
+            btn.onClick.AddListener(() => click(key));
         }
     }
 
     /// <summary>
     /// Puts the move tiles on the local role's reachable cells, each named by its key; a click on one
-    /// asks the server to walk the path there (12014).
+    /// asks the server to walk the path there (12014); the tutorial walks it offline.
     /// </summary>
     void ShowMoveRange(List<MoveNode> nodes)
     {
@@ -101,7 +133,12 @@ public abstract class SlgBattleBaseView : UIBase
             go.SetActive(true);
             Button btn = go.GetComponent<Button>();
             btn.onClick.RemoveAllListeners();
-            btn.onClick.AddListener(() => SendMsg(new MsgBaseObject(12014, PlayerManager.Instance.currentRoomId, role.GetPathList(TerrainManager.Instance.terrainValue, key))));
+            btn.onClick.AddListener(() =>
+            {
+                List<string> path = role.GetPathList(TerrainManager.Instance.terrainValue, key);
+                if (BattleManager.mapType == MapType.MapNewPlayer) Battle_NewPlayerLogic.SendNewPlayerLogic(BattleLogicType.Move, path);//新手: offline
+                else SendMsg(new MsgBaseObject(12014, PlayerManager.Instance.currentRoomId, path));
+            });
         }
     }
 
