@@ -59,7 +59,7 @@ public static partial class Handlers
 		if (r.mine)
 		{
 			int every = Int(row, "AwardTime", 60), gain = Int(row, "AwardValue", 0);
-			bool gold = row.ValueKind != JsonValueKind.Object || row.GetProperty("AwardType").ToString() == "1";
+			bool gold = r.id != -5 && (row.ValueKind != JsonValueKind.Object || row.GetProperty("AwardType").ToString() == "1"); // -5: the client's coin room
 			m.timer = new Timer(_ => { lock (GameRoom.all) foreach (Session s in r.Members)
 				{
 					if (gold) s.user.cash += gain; else s.user.coin += gain;

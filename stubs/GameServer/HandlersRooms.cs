@@ -19,6 +19,7 @@ public class GameRoom
 	public readonly List<Session> a = new List<Session>(), b = new List<Session>();
 	public readonly HashSet<int> ready = new HashSet<int>();
 	public GameRoom() { all[id] = this; }
+	public GameRoom(int id) { this.id = id; all[id] = this; }
 	public IEnumerable<Session> Members { get { return a.Concat(b).ToList(); } }
 	public static GameRoom Of(Session s) { return all.Values.FirstOrDefault(r => r.a.Contains(s) || r.b.Contains(s)); }
 	public static GameRoom Get(int id) { GameRoom r; all.TryGetValue(id, out r); return r; }
@@ -330,15 +331,15 @@ public static partial class Handlers
 		return rep;
 	}
 
-	// 270: the 50v50 mine rooms, one a cost kind (bid 1 gold, 2 diamonds, 3 jewels), made on first call; crystals
-	// 5, 6, 7 (the map's map3_sj_N), neutral.
+	// 270: the 50v50 mine rooms, one a cost kind (bid 1 gold, 2 diamonds, 3 jewels), made when missing (a room left empty is gone), with the ids
+	// the client's 274 reads (-4 gold: cash gains, -5 diamonds: coin gains; -6 jewels); crystals 5, 6, 7 (the map's map3_sj_N), neutral.
 	[Request(270)]
 	static void MineRooms(Session s, byte[] body)
 	{
 		Server270 rep = new Server270 { status = 1 };
 		lock (GameRoom.all)
 		{
-			if (!GameRoom.all.Values.Any(r => r.mine)) for (int bid = 1; bid <= 3; bid++) new GameRoom { mine = true, rid = bid, map = 3 };
+			for (int bid = 1; bid <= 3; bid++) if (GameRoom.Get(-3 - bid) == null) new GameRoom(-3 - bid) { mine = true, rid = bid, map = 3 };
 			foreach (GameRoom r in GameRoom.all.Values.Where(r => r.mine).OrderBy(r => r.id))
 			{
 				RoomB rb = new RoomB { id = r.id, bid = r.rid, anum = r.a.Count, bnum = r.b.Count };
@@ -348,7 +349,7 @@ public static partial class Handlers
 		}
 		s.Send(270, rep);
 	}
-	const int MineCrystalHp = 1000; // no sheet column holds it
+	const int MineCrystalHp = 400; // no sheet column holds it: the client's CrystalInfo max hp
 
 	// 271: joins mine room id on side group (1 red, 2 blue): 0 side full (TeamNum, TeamNumGap ahead of the other
 	// side), 2 level below JoinLv, 3 cash below CostValue; 1 takes the cost and sends 272 (the battle) to the member.
