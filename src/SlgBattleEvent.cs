@@ -9,7 +9,7 @@ public class SlgBattleEvent
     public const ushort EXIT_BATTLE = 2040;//(uid) = NetWorkEvent.ExitRole
     public const ushort ALIVE = 2041;//(relives left)
     public const ushort CRYSTAL = 2581;//no sender
-    public const ushort DEAD_INFO = 2582;//no sender
+    public const ushort DEAD_INFO = 2018;//own role died = SlgMsg.CLOSE_BATTLE_UI_INFO (RoleDied)
     public const ushort SHOW_MAP = 2583;//no sender
     public const ushort SORT = 2051;//(List<Sort>...) = BattleEvent.UpdateBasisScore
     public const ushort MOVE_ROLEBASE = 2584;//(terrain key): sent and heard by the view

@@ -5,7 +5,7 @@ public enum SlgMsg
     SET_FOG_VIEW_RANGE = 2008,//(terrain key), as the views send 2008
     JOY_TOUCH_OPEN = 2604,//no listener
     CRYSTAL_ADD_MONEY = 2605,//no listener
-    CLOSE_BATTLE_UI_INFO = 2606,//own role died: the 3v3 death timer (WCommand.cRoleKill)
+    CLOSE_BATTLE_UI_INFO = 2018,//own role died: the death timers (3v3 WCommand.cRoleKill, survival 2018, 50v50 SlgBattleEvent.DEAD_INFO)
     CLOSE_BATTLE_UI = 2607,//no listener
     TERRAIN_MOVE_RANGE = 2608,//(List<MoveNode>, name): the views put the move tiles there
     TERRAIN_CLOSE_RANGE = 2609,//(name): the views hide the move tiles

@@ -297,13 +297,31 @@ public static partial class Handlers
 		{
 			GameRoom r = RoomOf(s, req.id);
 			if (r == null || r.size == 0) return;
-			ModeState m = Mode(r);
-			m.dead.Add(s.user.id);
-			s.Send(290, SurvivalResult(r, m, s));
-			r.Push(276, new Server276 { uid = s.user.id }, s);
-			LeaveMode(r, s);
-			List<Session> alive = r.Members.Where(p => !m.dead.Contains(p.user.id)).ToList();
-			if (alive.Count == 1) { m.dead.Add(alive[0].user.id); alive[0].Send(290, SurvivalResult(r, m, alive[0])); }
+			Mode(r).dead.Add(s.user.id);
+			s.Send(290, SurvivalResult(r, Mode(r), s));
+			Gone(r, s);
+		}
+	}
+
+	// s is out of its mode battle (its result, or its connection closed): 276 to the others; the last one alive of a
+	// survival battle gets its result.
+	static void Gone(GameRoom r, Session s)
+	{
+		ModeState m = Mode(r);
+		m.dead.Add(s.user.id);
+		r.Push(276, new Server276 { uid = s.user.id }, s);
+		LeaveMode(r, s);
+		List<Session> alive = r.Members.Where(p => !m.dead.Contains(p.user.id)).ToList();
+		if (r.size != 0 && alive.Count == 1) { m.dead.Add(alive[0].user.id); alive[0].Send(290, SurvivalResult(r, m, alive[0])); }
+	}
+
+	/// <summary>A connection closed: a member of a started mode battle is gone from it.</summary>
+	public static void Disconnected(Session s)
+	{
+		lock (GameRoom.all)
+		{
+			GameRoom r = GameRoom.Of(s);
+			if (r != null && (r.mine || r.size != 0 && r.started) && Mode(r).users.ContainsKey(s.user.id)) Gone(r, s);
 		}
 	}
 

@@ -56,6 +56,7 @@ public class Session
 		}
 		catch (Exception e) { Console.WriteLine("session error: " + e.Message); }
 		Console.WriteLine("disconnect " + (user != null ? user.username : "-"));
+		if (user != null) Handlers.Disconnected(this);
 		stream.Dispose();
 	}
 
