@@ -101,4 +101,60 @@ public class BattleModeTests
 		b.Send(282, new Client282()); b.Wait<Server282>(282); // a round trip after the second request
 		lock (b.got) Assert.DoesNotContain(b.got, g => g.id == 258); // taken already: no second pickup
 	}
+
+	// A death with relives left only counts down; the last one (no relives, no egg) asks for the result (12028 → 290):
+	// a loss for A, and B, the last one alive, gets its win.
+	[Fact]
+	public void SurvivalRelivesCountDownAndTheLastDeathEndsIt()
+	{
+		InTown();
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
+		Play.Click("Canvas/MainButton/Survival");
+		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		b.Send(251, new Client251 { type = 1, id = 1 });
+		b.Wait<Server254>(254);
+		b.Send(238, new Client238());
+		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		RoleBase me = BattleManager.Instance.roleBase;
+		Assert.Equal(2, me.ReliveNum); // PvpRoomcs 1 Life
+		me.Hp = 0; // a hit to 0 hp: RoleDied → the countdown (2018)
+		Play.Frames(30);
+		Assert.True(me.DiedDJS.gameObject.activeSelf);
+		Assert.False(Play.Shows("SurvivalWin/Win/WinBg"), Play.Screen());
+		me.ReliveNum = 0; // the count 277 leaves after the last relive
+		me.Hp = 0;
+		Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/WinBg")), Play.Screen());
+		Assert.NotEqual(0, b.Wait<Server290>(290).subteam);
+	}
+
+	// Mine rooms: the gold room is -4 (its 274 shows the cash gain); crystals start at the client's 400 hp, take a
+	// skill's damage (PAtk + MAtk + the caster's phyAtk) and turn to the breaker's team at full hp.
+	[Fact]
+	public void MineCrystalsTakeSkillDamageAndTurnToTheTeamThatBreaksThem()
+	{
+		InTown(1000);
+		Play.Click("Canvas/MainButton/arena");
+		Assert.True(Play.Until(() => Play.Shows("RoomGrid/m1/BgType/Gold")), Play.Screen());
+		Play.Frames(60);
+		Play.Click("Canvas/Panel_Arena_50V50(Clone)/RoomGrid/m1/BgType/Gold");
+		Play.Click("Canvas/Panel_Arena_50V50(Clone)/ChooseJoin/JoinRed");
+		Assert.True(Loaded<BattleLoading_50V50>(), Play.Screen());
+		Assert.Equal(-4, PlayerManager.Instance.currentRoomId);
+		CrystalInfo c = BattleManager.Instance.crystal.GetT("5").cryInfo;
+		Assert.Equal(400, c.Hp);
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("mb"));
+		b.Send(0, new Client0 { type = 1, num = 1000 });
+		b.Send(271, new Client271 { id = -4, group = 2 });
+		b.Wait<Server272>(272);
+		Client220 go = new Client220 { id = -4 }; go.xys.Add("5,29"); // beside crystal 5 (map3_sj_5: 5,30 5,31)
+		Play.Frames(5);
+		b.Send(220, go);
+		Assert.Equal(1, b.Wait<Server220>(220).status);
+		b.Send(226, new Client226 { id = -4, skill = 1, xy = "5,30" });
+		Assert.Equal(400 - 60, b.Wait<Server273>(273).sjs[0].hp); // skill 1 PAtk 30 + body 1 PhyAtk 30
+		Assert.True(Play.Until(() => c.Hp == 340), "" + c.Hp);
+		for (int k = 0; k < 6; k++) b.Send(226, new Client226 { id = -4, skill = 1, xy = "5,30" });
+		Assert.Equal(400, b.Wait<Server273>(273, t => t.sjs[0].status == 2).sjs[0].hp);
+		Assert.True(Play.Until(() => c.Team == 2), "" + c.Team);
+	}
 }
