@@ -1,6 +1,6 @@
 /// <summary>
 /// Room and battle events sent by TcpReciveEvent; values are the panels' or views' ids for the
-/// same payload. Every "room changed (Room)" is 2220, "all loaded" (Server240) is 2280.
+/// same payload. A PvP or survival "room changed (Room)" is 2220, a PvE one (lx 1) the PvE panel's, "all loaded" (Server240) is 2280.
 /// </summary>
 public enum BattleEvent
 {
@@ -10,7 +10,7 @@ public enum BattleEvent
     JoinRoom = 2214,//(Room)
     JoinFriendRoom = MsgMacro.PVE_ROOMJOIN_RESULT,//(Room)
     RefreshRoom = 2220,//(Room)
-    RefreshBasis = 2220,
+    RefreshBasis = MsgMacro.PVE_ROOMCHANGE_ROLE,//(Room) lx 1
     RefreshMonopoly = 2220,
     SetFight = (int)PlayerMsg.InitRoleInfoList,//(List<WarUser>)
     ThreeWin = MsgText.ROLELOAD,//(uid) one player loaded

@@ -32,11 +32,11 @@ public class MsgMacro
     public const ushort PVE_ROOMCHANGE_RESULT = 2222;//(List<RoomList>, page, pages) = BattleEvent.UpdateRoomList
     public const ushort PVE_ROOMCREAT_RESULT = 2423;//(Room) = BattleEvent.CreateFriendRoom
     public const ushort PVE_ROOMJOIN_RESULT = 2424;//(Room) = BattleEvent.JoinFriendRoom
-    public const ushort PVE_BUTTON_START = 2425;//no sender
+    public const ushort PVE_BUTTON_START = NetRegister.RespOptionGotoBattle;//(int) Server211
     public const ushort PVE_KICKOUT_RESULT = 2426;//no sender
     public const ushort PVE_LEAVE_RESULT = 2226;//= SceneEvent.ClearRoomInfo
     public const ushort C2G_RoomChange = (ushort)NetWorkEventMsg_CS.GetRoomList_CS;//(type, size, page, lx)
-    public const ushort PVE_ROOMCHANGE_ROLE = 2220;//(Room) = BattleEvent.RefreshRoom
+    public const ushort PVE_ROOMCHANGE_ROLE = 2427;//(Room) = BattleEvent.RefreshBasis
     public const ushort C2G_RoomCreat = (ushort)NetWorkEventMsg_CS.CreatRoom_CS;//(map, name, pwd, rid, lx)
     public const ushort C2G_RoomLeave = (ushort)NetWorkEventMsg_CS.GoBackRoom_CS;//(rid)
     public const ushort C2G_PveRoomStart = (ushort)NetWorkEventMsg_CS.HostGameStart_CS;
