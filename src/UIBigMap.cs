@@ -106,6 +106,7 @@ public class UIBigMap : UIBase {
 	public override void OnAwake ()
 	{
 		StartCoroutine (StarOnAwake ());
+		RegistSelf (this, (ushort)MsgIdConst.ADDPVEUIBASE); // at once: the town menu's preload can hand the PvE panel over within the first second
 	}
 
 	/// <summary>

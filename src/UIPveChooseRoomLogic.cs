@@ -556,7 +556,7 @@ public class UIPveChooseRoomLogic : UIBase
 
     void FirstInit()
     {
-        SkeletonGraphic origin = roleGrid.GetComponentInChildren<SkeletonGraphic>();
+        SkeletonGraphic origin = roleGrid.GetComponentInChildren<SkeletonGraphic>(true); // true: on a later Show the room view is still hidden
         // Slot 0 keeps the original asset and each later slot gets its own copy, so per-slot
         // weapon and skin changes do not affect one another.
         for (int i = 1;i<pveRoles.Length;i++)
