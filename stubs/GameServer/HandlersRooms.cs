@@ -74,7 +74,7 @@ public static partial class Handlers
 		int lv = Math.Max(u.level, 1);
 		JsonElement ab = Row("Abilitys", "Body", u.body == 0 ? 1 : u.body);
 		Func<string, int> st = f => { JsonElement v; return ab.ValueKind == JsonValueKind.Object && ab.TryGetProperty(f, out v) ? v[0].GetInt32() + v[1].GetInt32() * (lv - 1) : 0; };
-		WarUser w = new WarUser { uid = u.id, nickname = u.nickname ?? "", group = group, subteam = group, type = u.body, ulx = 1, level = lv, xy = xy, view = Int(ab, "View", 6),
+		WarUser w = new WarUser { uid = u.id, nickname = u.nickname ?? "", group = group, subteam = group, type = u.body, ulx = 0, level = lv, xy = xy, view = Int(ab, "View", 6),
 			hp = st("HP"), maxhp = st("HP"), mp = st("MP"), maxmp = st("MP"), act = st("Act"), move = st("Move"), phyAtk = st("PhyAtk"), magAtk = st("MagAtk"),
 			phyDef = st("PhyDef"), magDef = st("MagDef"), cri = st("Cri"), criValue = st("CriValue"), conRes = st("ConRes"), hpRec = st("HPRec"), mpRec = st("MPRec") };
 		w.items.AddRange(u.items.Where(i => i.pos != 0));
