@@ -564,7 +564,7 @@ public class UIPveChooseRoomLogic : UIBase
             int j = i;
             Spine.Unity.SkeletonDataAsset newData =
             GameObject.Instantiate(origin.skeletonDataAsset) as Spine.Unity.SkeletonDataAsset;
-            pveRoles[j].GetComponentInChildren<SkeletonGraphic>().skeletonDataAsset = newData;
+            pveRoles[j].GetComponentInChildren<SkeletonGraphic>(true).skeletonDataAsset = newData;
         }
     }
 

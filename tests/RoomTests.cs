@@ -2,9 +2,25 @@ using System.Net.Sockets;
 using protobuf;
 using Xunit;
 
-// Room rules of the server stand-in, met by members on raw connections with the client's own framing and messages.
+// Room jobs from the town: the user's panels, the other members on raw connections with the client's own framing and
+// messages; then the room rules of the server stand-in.
 public class RoomTests
 {
+	const string Pvp = "Canvas/Panel_PvpRoomA(Clone)/", Pve = "Canvas/Panel_PveChoosRoom(Clone)/", Mine = "Canvas/Panel_Arena_50V50(Clone)/";
+
+	static void InTown()
+	{
+		Play.Start();
+		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, Play.NewName("room"), "password1"));
+		Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() != null));
+		Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Play.Screen());
+	}
+
+	static void Click(string path) { Assert.True(Play.Until(() => Play.Shows(path)), Play.Screen()); Play.Click(path); }
+
+	static bool InBattle(MapType map) { return Play.Until(() => Play.Find("Canvas/Panel_UINewBattleField(Clone)") != null && BattleManager.mapType == map); }
+
 	class Member
 	{
 		readonly NetworkStream s;
@@ -25,6 +41,80 @@ public class RoomTests
 			}
 		}
 		byte[] Full(int n) { byte[] b = new byte[n]; for (int i = 0; i < n;) i += s.Read(b, i, n - i); return b; }
+	}
+
+	[Fact]
+	public void PvpRoomIsListedJoinedWithItsPasswordAndStartedByItsHost()
+	{
+		Member host = new Member(Play.NewName("ph"));
+		host.Send(200, new Client200 { map = (int)RoomType.Three, name = "pvp", password = "pw", rid = (int)CostType.Cost10, lx = 0 });
+		int rid = host.Read<Server200>(200).room.id;
+		InTown();
+		Click("Canvas/MainButton/pvp");
+		Assert.True(Play.Until(() => Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
+		Click(Pvp + "Room/chooseTypeGrid/choose10");
+		Assert.True(Play.Until(() => Play.Find(Pvp + "Room/RoomGrid/r1").GetComponent<PvpRoomAMsg>().roomId == rid), Play.Screen());
+		Click(Pvp + "Room/RoomGrid/r1/roomBg");
+		Play.Type(Pvp + "Room/joinNeed/InputPassword", "wrong");
+		Click(Pvp + "Room/joinNeed/sure");
+		Assert.True(Play.Until(() => Play.Shows("房间密码错误")), Play.Screen());
+		Play.Type(Pvp + "Room/joinNeed/InputPassword", "pw");
+		Click(Pvp + "Room/joinNeed/sure");
+		Assert.True(Play.Until(() => Play.Shows(Pvp + "Prepare/roleDetal/prepare")), Play.Screen());
+		Assert.Equal(rid, PlayerManager.Instance.currentRoomId);
+		Click(Pvp + "Prepare/Team1/pos2"); // an empty place of team 1: the change of group
+		Click(Pvp + "Prepare/roleDetal/prepare");
+		Assert.Equal(1, host.Read<Server211>(211).status);
+		host.Send(208, new Client208 { id = rid });
+		Assert.True(InBattle(MapType.Map3V3), Play.Screen());
+	}
+
+	[Fact]
+	public void PveRoomFromTheBigMapsChapterIsJoinedAndStarted()
+	{
+		Member host = new Member(Play.NewName("vh"));
+		host.Send(200, new Client200 { map = 1 + (int)RoomDiffType.Easy, name = "dungeon", password = "", rid = 0, lx = 1 });
+		int rid = host.Read<Server200>(200).room.id;
+		InTown();
+		Assert.True(Play.Until(() => Play.Shows("Canvas/BigMap/Chapters/btn1")), Play.Screen());
+		Click("Canvas/BigMap/Chapters/btn1");
+		Click("Canvas/BigMap/Chapters/Chapter1");
+		Click(Pve + "chooseDiff/easy");
+		Assert.True(Play.Until(() => Play.Shows("roomGrid/r1/roomName [text] dungeon")), Play.Screen());
+		Click(Pve + "room/ChooseRoom/roomGrid/r1/jiaru");
+		Assert.True(Play.Until(() => Play.Shows(Pve + "room/InRoom/prepare")), Play.Screen());
+		Click(Pve + "room/InRoom/prepare");
+		Assert.Equal(1, host.Read<Server211>(211).status);
+		host.Send(208, new Client208 { id = rid });
+		Assert.True(InBattle(MapType.MapPve), Play.Screen());
+	}
+
+	[Fact]
+	public void MineRoomIsJoinedOnceTheCostIsPaid()
+	{
+		InTown();
+		Click("Canvas/MainButton/arena");
+		Assert.True(Play.Until(() => Play.Shows(Mine + "RoomGrid/m1/BgType/Gold")), Play.Screen());
+		Assert.True(Play.Until(() => PlayerManager.Instance.currentRoomId != 0)); // the list is in
+		Click(Mine + "RoomGrid/m1/BgType/Gold");
+		Click(Mine + "ChooseJoin/JoinRed");
+		Assert.True(Play.Until(() => Play.Shows("金钱不足")), Play.Screen());
+		Click("Canvas/BigMap/btn1"); // the big map's money button
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash > 0));
+		Click(Mine + "ChooseJoin/JoinRed");
+		Assert.True(InBattle(MapType.Map50V50), Play.Screen());
+	}
+
+	[Fact]
+	public void ArenaJoinsBlue()
+	{
+		InTown();
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash == 1000));
+		Click("Canvas/MainButton/arena");
+		Assert.True(Play.Until(() => PlayerManager.Instance.currentRoomId != 0)); // the rooms are in
+		Click(Mine + "Arena/lan");
+		Assert.True(InBattle(MapType.Map50V50), Play.Screen());
 	}
 
 	[Fact]
