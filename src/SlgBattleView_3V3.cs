@@ -94,7 +94,7 @@ public class SlgBattleView_3V3 : SlgBattleBaseView
         daojishi = transform.Find("Main Camera/Camera/Canvas2/BattleUI/3V3/topTime/TimeText").GetComponent<Text>();
         diedTime = transform.Find("Main Camera/Camera/Canvas2/BattleUI/3V3/Died").gameObject;
         diedTime.SetActive(false);
-        diedFont = diedTime.GetComponentInChildren<Text>();
+        diedFont = diedTime.GetComponentInChildren<Text>(true);
         blueCount = transform.Find("Main Camera/Camera/Canvas2/BattleUI/3V3/sharen/blue").GetComponent<Text>();
         redCount = transform.Find("Main Camera/Camera/Canvas2/BattleUI/3V3/sharen/red").GetComponent<Text>();
         // Only ids in this list reach ProcessEvent; a new case in the switch also needs its id

@@ -1472,7 +1472,7 @@ public class TcpReciveEvent :NetWorkBase {
                 {
                     if (roleBase.IsMyself())
                     {
-                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, server277);
+                        roleBase.roleAlive.AddRoleQueue(() => BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, server277));
                     }
                     else
                     {

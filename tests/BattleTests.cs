@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
+using System.Text.Json.Nodes;
 using System.Net.Sockets;
 using System.Threading;
 using protobuf;
@@ -163,5 +165,75 @@ public class BattleTests
 		Server230 hit = b.Wait<Server230>(230);
 		Assert.Equal(b.uid, hit.kills[0].uid);
 		Assert.True(Play.Until(() => other.Hp == hit.kills[0].hp && other.Hp < hp, 10), other.Hp + " " + hp);
+	}
+
+	/// <summary>The server stand-in anew on a copy of the config with the test's changes (null: the repo's config);
+	/// the accounts go with the old server.</summary>
+	static void ServerWith(Action<JsonNode> edit)
+	{
+		string path = null;
+		if (edit != null)
+		{
+			JsonNode c = JsonNode.Parse(File.ReadAllText(Path.Combine(Play.Repo, "AssetsResources", "Config", "SerializableSet")));
+			edit(c);
+			File.WriteAllText(path = Path.Combine(Path.GetTempPath(), "battle-config-" + Environment.ProcessId), c.ToJsonString());
+		}
+		Play.Start();
+		Environment.SetEnvironmentVariable("GAMESERVER_CONFIG", path);
+		Play.RestartServer();
+		a = null; b = null;
+	}
+
+	/// <summary>B (group 1) next to A and its skill 1 on A's cell.</summary>
+	static void BHitsA(Other b)
+	{
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+		Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add("9,1");
+		b.Send(220, go);
+		b.Wait<Server225>(225);
+		b.Send(226, new Client226 { id = PlayerManager.Instance.currentRoomId, skill = 1, xy = Me.terrainKey });
+	}
+
+	const string Field = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/";
+
+	[Fact]
+	public void TheKillCountEndsThe3v3OnTheResultPanelAndBackInTown()
+	{
+		ServerWith(c => { c["PvproomAs"][0]["Life"] = 1; c["SlgSkills"][0]["PAtk"] = 99999; });
+		try
+		{
+			Other b = Battle();
+			BHitsA(b);
+			Server247 end = b.Wait<Server247>(247);
+			Assert.Equal((1, 1, 0), (end.team, end.numa, end.numb));
+			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleDied && Me.balance.Que.Count > 0), "" + Me.currentBattleState);
+			EngineHost.FrameTime = 1;   // the client's own 300 s match timer, a tick a frame
+			Assert.True(Play.Until(() => Me.balance.Que.Count == 0, 20), Play.Screen());   // the result waits for it
+			Assert.True(Play.Shows("Panel_Balance(Clone)/shengli [text] 失败") && Play.Shows("Panel_Balance(Clone)/redScore [text] 1"), Play.Screen());
+			Play.Click(Field + "Panel_Balance(Clone)/sure");
+			Assert.True(Play.Until(() => GameObject.Find("Panel_UINewBattleField(Clone)") == null, 10));
+			Assert.True(Play.Until(() => Play.Shows("Canvas/MainButton"), 10), Play.Screen());
+		}
+		finally { EngineHost.FrameTime = 1f / 30f; ServerWith(null); }
+	}
+
+	[Fact]
+	public void TheOwnRoleRelivesAfterItsDeathTimer()
+	{
+		ServerWith(c => c["SlgSkills"][0]["PAtk"] = 99999);
+		try
+		{
+			Other b = Battle();
+			BHitsA(b);
+			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleDied), "" + Me.currentBattleState);
+			Play.Frames(40);
+			Assert.True(Play.Shows("3V3/Died [text] "), Play.Screen());
+			Stopwatch t = Stopwatch.StartNew(); double last = 0;   // the client's clock at the real one's pace, as the player's
+			GameObject died = Play.Find(UI + "3V3/Died");
+			bool back = Play.Until(() => { EngineHost.FrameTime = (float)(t.Elapsed.TotalSeconds - last); last = t.Elapsed.TotalSeconds; return !died.activeSelf; }, 15);
+			Assert.True(back && Me.Hp == Me.MaxHp && Me.ReliveNum == 2, Me.Hp + " " + Me.ReliveNum);
+			Assert.Equal(2, b.Wait<Server277>(277).num);
+		}
+		finally { EngineHost.FrameTime = 1f / 30f; ServerWith(null); }
 	}
 }

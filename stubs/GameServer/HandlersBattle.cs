@@ -19,7 +19,7 @@ public class Battle
 	public void All(short id, global::ProtoBuf.IExtensible m) { foreach (Fighter f in fighters) try { f.s.Send(id, m); } catch (Exception) { } }
 }
 
-public class Fighter { public Session s; public WarUser w; public bool loaded; public int kills, deaths; public List<int> skills = new List<int>(); }
+public class Fighter { public Session s; public WarUser w; public bool loaded; public int kills, deaths, exp, inLv; public List<int> skills = new List<int>(); }
 
 public static partial class Handlers
 {
@@ -165,6 +165,7 @@ public static partial class Handlers
 			foreach (Fighter t in dead)
 			{
 				t.deaths++; f.kills++;
+				GainExp(bt, f, t.w.level);
 				if (f.w.group == 1) bt.a++; else bt.b++;
 				if (t.deaths < bt.lives)
 				{
@@ -174,6 +175,29 @@ public static partial class Handlers
 			}
 			if (bt.lx == 0 && (bt.a >= bt.lives || bt.b >= bt.lives)) End(bt);
 		}
+	}
+
+	// A kill's exp: the victim's level's DeadExp (SlgLvs). 244 the killer's total exp to the killer; each level
+	// filled (LvUpExp totals, as the client counts them) raises the level: 245 the stats at the new level to all.
+	static void GainExp(Battle bt, Fighter f, int lv)
+	{
+		JsonElement? row = BRow("SlgLvs", "Lv", lv.ToString()); if (row == null) return;
+		int gain = row.Value.GetProperty("DeadExp").GetInt32();
+		f.exp += gain; f.inLv += gain;
+		f.s.Send(244, new Server244 { exp = f.exp });
+		for (int cap = Cap(f.w.level); cap > 0 && f.inLv >= cap; cap = Cap(f.w.level))
+		{
+			f.inLv -= cap;
+			WarUser up = War(f.s, f.w.group, f.w.xy, f.w.level + 1);
+			up.subteam = f.w.subteam; up.hp = Math.Min(up.maxhp, f.w.hp + up.maxhp - f.w.maxhp); up.mp = Math.Min(up.maxmp, f.w.mp + up.maxmp - f.w.maxmp);
+			f.w = up;
+			bt.All(245, new Server245 { user = up });
+		}
+	}
+	static int Cap(int lv)
+	{
+		JsonElement? r = BRow("SlgLvs", "Lv", lv.ToString()), q = BRow("SlgLvs", "Lv", (lv - 1).ToString());
+		return r == null ? 0 : r.Value.GetProperty("LvUpExp").GetInt32() - (q == null ? 0 : q.Value.GetProperty("LvUpExp").GetInt32());
 	}
 
 	// The 3v3's end (kill count or time): 247 to each member: the winning group (0 a draw), the kill counts and

@@ -68,10 +68,10 @@ public static partial class Handlers
 	}
 
 	/// <summary>A member's battle unit: stats from the Abilitys row of the body at the user's level, worn items.</summary>
-	static WarUser War(Session s, int group, string xy)
+	static WarUser War(Session s, int group, string xy, int lv = 0)
 	{
 		User u = s.user;
-		int lv = Math.Max(u.level, 1);
+		lv = lv > 0 ? lv : Math.Max(u.level, 1);
 		JsonElement ab = Row("Abilitys", "Body", u.body == 0 ? 1 : u.body);
 		Func<string, int> st = f => { JsonElement v; return ab.ValueKind == JsonValueKind.Object && ab.TryGetProperty(f, out v) ? v[0].GetInt32() + v[1].GetInt32() * (lv - 1) : 0; };
 		WarUser w = new WarUser { uid = u.id, nickname = u.nickname ?? "", group = group, subteam = group, type = u.body, ulx = 1, level = lv, xy = xy, view = Int(ab, "View", 6),
