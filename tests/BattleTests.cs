@@ -194,6 +194,30 @@ public class BattleTests
 		b.Send(226, new Client226 { id = PlayerManager.Instance.currentRoomId, skill = 1, xy = Me.terrainKey });
 	}
 
+	/// <summary>The rules the actions rest on, as B's requests meet them: a path past the move range and a skill past its
+	/// range are refused; a hit takes PAtk + phyAtk - phyDef (x criValue/100 on a crit), which A's client shows.</summary>
+	[Fact]
+	public void MoveRangeSkillRangeAndDamage()
+	{
+		Other b = Battle();
+		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+		RoleBase other = BattleManager.Instance.GetRoleBaseByName(b.uid);
+		int room = PlayerManager.Instance.currentRoomId;
+		Client220 far = new Client220 { id = room };
+		for (int x = 9; x >= 8 - other.MoveRange; x--) far.xys.Add(x + ",1");
+		b.Send(220, far);
+		Assert.Equal(0, b.Wait<Server220>(220).status);
+		b.Send(226, new Client226 { id = room, skill = 1, xy = Me.terrainKey });
+		Assert.Equal(12, b.Wait<Server226>(226).status);
+		int hp = Me.Hp;
+		BHitsA(b);
+		Assert.Equal(1, b.Wait<Server226>(226).status);
+		Server230 hit = b.Wait<Server230>(230);
+		int dmg = 30 + other.AdAtt1 - Me.AdDef1;
+		Assert.Equal(hp - (hit.bjflag == 1 ? dmg * other.CriValue / 100 : dmg), hit.kills[0].hp);
+		Assert.True(Play.Until(() => Me.Hp == hit.kills[0].hp, 10), Me.Hp + " " + hit.kills[0].hp);
+	}
+
 	const string Field = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/";
 
 	[Fact]
