@@ -1240,11 +1240,11 @@ public class TcpReciveEvent :NetWorkBase {
                 {
                     if (roleBase.IsMyself())
                     {
-                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, server261);
+                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, new Server277 { waruser = server261.user, num = roleBase.ReliveNum });
                     }
                     else
                     {
-                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, server261);
+                        BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, new Server277 { waruser = server261.user, num = roleBase.ReliveNum });
                     }
                 }
 			}break;

@@ -1,0 +1,104 @@
+using protobuf;
+using UnityEngine;
+using Xunit;
+
+// The other battle modes from their rooms in the town: the 50v50 mine battle, survival and PvE. A second player
+// (BattleTests.Other) stands on its own connection where a mode needs two.
+public class BattleModeTests
+{
+	const string Field = "Canvas/Panel_UINewBattleField(Clone)/";
+	const string UI = Field + "Main Camera/Camera/Canvas2/BattleUI/";
+
+	static void InTown(int cash = 0)
+	{
+		Play.Start();
+		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
+		string name = Play.NewName("mode");
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, name, "password1"));
+		Assert.True(Play.Until(() => Object.FindObjectOfType<MainInterfaceLoading>() != null));
+		Assert.True(Play.Until(() => Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.CHANGENAME, 1, name));
+		if (cash > 0) MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, cash));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.nickname == name && PlayerManager.Instance.user.cash == cash));
+	}
+
+	static bool Loaded<T>() where T : Object { return Play.Until(() => Object.FindObjectOfType<T>() == null && Object.FindObjectOfType<SlgBattleBaseView>() != null, 30); }
+
+	[Fact]
+	public void MineBattleFromItsRoomShowsTheRanksAndLeavesToTown()
+	{
+		InTown(1000);
+		Play.Click("Canvas/MainButton/arena");
+		Assert.True(Play.Until(() => Play.Shows("RoomGrid/m1/BgType/Gold")), Play.Screen());
+		Play.Frames(60); // the room list (270)
+		Play.Click("Canvas/Panel_Arena_50V50(Clone)/RoomGrid/m1/BgType/Gold");
+		Play.Click("Canvas/Panel_Arena_50V50(Clone)/ChooseJoin/JoinRed");
+		Assert.True(Loaded<BattleLoading_50V50>(), Play.Screen());
+		Play.Click(UI + "50V50/Map_Btn_Close"); // the minimap asks for the ranks (282)
+		Assert.True(Play.Until(() => Play.Shows("RankKill/no1/") && Play.Shows("[text] " + PlayerManager.Instance.user.nickname)), Play.Screen());
+		EngineHost.PressKey(KeyCode.G); // leave: 275 → 276 → the town
+		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/arena"), 20), Play.Screen());
+	}
+
+	[Fact]
+	public void SurvivalEndsWithTheResultAndGoesBackToTown()
+	{
+		InTown();
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
+		Play.Click("Canvas/MainButton/Survival");
+		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		b.Send(251, new Client251 { type = 1, id = 1 });
+		b.Wait<Server254>(254);
+		b.Send(238, new Client238());
+		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		b.Send(290, new Client290()); // B gives up (its result); A is the last one alive
+		Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/winNum [text] 1")), Play.Screen());
+		Play.Click(Field + "Main Camera/Camera/Canvas2/SurvivalWin/Win/WinBg");
+		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/Survival"), 20), Play.Screen());
+	}
+
+
+	[Fact]
+	public void PveRoomLoadsItsMapAndAResourceIsTakenOnce()
+	{
+		InTown();
+		// The PvE panel's own messages (its chapter button fails: UIBigMap.PveUbase is never set): create "pve" as
+		// chapter 1 easy (room type 1), prepare, start.
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_RoomCreat, 1, "pve", "", 0, PlayerManager.PveNum));
+		Assert.True(Play.Until(() => PlayerManager.Instance.currentRoomId != 0 && BattleManager.mapType == MapType.MapPve), Play.Screen());
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_PveRoomPrepare, PlayerManager.Instance.currentRoomId));
+		Play.Frames(20);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_PveRoomStart, PlayerManager.Instance.currentRoomId));
+		Assert.True(Loaded<BattleLoading_Pve>(), Play.Screen());
+		Assert.Equal(1, BattleManager.MapId); // PveMaps 1 (chapter 1, easy): its map 4
+		// The action bar's end on a resource cell (RoleReadTheArticleOver) asks for it: 283, then 284 to all.
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12056, 1));
+		Assert.True(Play.Until(() => Play.Shows("领取木材")), Play.Screen());
+		int wood = PlayerManager.Instance.user.wood;
+		Assert.True(wood >= 10 && wood <= 20, "wood " + wood);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12056, 1));
+		Assert.True(Play.Until(() => Play.Shows("领取失败")), Play.Screen()); // taken already
+	}
+
+	// The rules the modes rest on: a survival pickup goes to everyone once; the survival map holds the row's items.
+	[Fact]
+	public void SurvivalItemsLieOnTheMapAndAPickupIsTakenOnce()
+	{
+		InTown();
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
+		Play.Click("Canvas/MainButton/Survival");
+		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		b.Send(251, new Client251 { type = 1, id = 1 });
+		Server254 start = b.Wait<Server254>(254);
+		b.Send(238, new Client238());
+		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		Assert.Equal(7, start.items.Count); // PvpRoomcs 1 EquipStart "2=2|5=2|10=3"
+		long pid = BattleManager.beingItem.items[0].pid;
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12026, pid, 1)); // the action bar's end on its cell
+		Assert.Equal(PlayerManager.Instance.user.id, b.Wait<Server258>(258).uid);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12026, pid, 1));
+		Play.Frames(20);
+		b.Send(282, new Client282()); b.Wait<Server282>(282); // a round trip after the second request
+		lock (b.got) Assert.DoesNotContain(b.got, g => g.id == 258); // taken already: no second pickup
+	}
+}
