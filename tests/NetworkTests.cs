@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Register and login through the client's own network classes (NetWorkManager, TcpSendMsgEvent,
-// TcpReciveEvent) against the game server stand-in.
+// The server stand-in's refusal of a taken name, through the client's own network classes (NetWorkManager,
+// TcpSendMsgEvent, TcpReciveEvent). Register and login themselves: AccountTests.
 public class NetworkTests
 {
 	static void Connected()
@@ -14,23 +14,6 @@ public class NetworkTests
 	static void Send(MsgQueueId id, string name, string password)
 	{
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)id, name, password));
-	}
-
-	[Fact]
-	public void RegistersThenLogsInAndAWrongPasswordIsRefused()
-	{
-		string name = Play.NewName("net");
-		Connected();
-		Send(MsgQueueId.RegisterAccount, name, "password1");
-		Assert.True(Play.Until(() => PlayerManager.Instance.user.username == name));
-		Assert.True(NetWorkManager.Instance.isHeartBeat);
-		int id = PlayerManager.Instance.user.id;
-
-		Connected();
-		Send(MsgQueueId.VerifyAccountLogin, name, "wrong-password");
-		Assert.True(Play.Until(() => Play.Shows("账号或密码错误")), Play.Screen());
-		Send(MsgQueueId.VerifyAccountLogin, name, "password1");
-		Assert.True(Play.Until(() => PlayerManager.Instance.user.id == id && PlayerManager.Instance.user.username == name));
 	}
 
 	[Fact]
