@@ -309,10 +309,12 @@ public static partial class Handlers
 	{
 		ModeState m = Mode(r);
 		m.dead.Add(s.user.id);
-		r.Push(276, new Server276 { uid = s.user.id }, s);
 		LeaveMode(r, s);
 		List<Session> alive = r.Members.Where(p => !m.dead.Contains(p.user.id)).ToList();
-		if (r.size != 0 && alive.Count == 1) { m.dead.Add(alive[0].user.id); alive[0].Send(290, SurvivalResult(r, m, alive[0])); }
+		Session last = r.size != 0 && alive.Count == 1 ? alive[0] : null;
+		if (last != null) m.dead.Add(last.user.id);
+		foreach (Session p in r.Members)
+			try { p.Send(276, new Server276 { uid = s.user.id }); if (p == last) p.Send(290, SurvivalResult(r, m, p)); } catch (Exception) { } // a member whose connection closed too
 	}
 
 	/// <summary>A connection closed: a member of a started mode battle is gone from it.</summary>
