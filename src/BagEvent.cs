@@ -8,7 +8,7 @@ public enum BagEvent
     BattleCash = (int)PlayerMsg.RefreshCash,//(int)
     AddItem = (int)PlayerMsg.AddGoods,//(Item)
     UpdateCoin = (int)PlayerMsg.RefreshDiamo,//(int)
-    PutEquip = 2439,//no listener
+    PutEquip = (int)CSsysEvent.PlayerEquip,//(List<Equip>) the battle bag after a sale
     QhLevelUp = (int)PlayerMsg.SetEquipIntensify,//(id, string level)
     DestoryItem = (int)PlayerMsg.RemoveGoods,//(id)
     InitClothes = MsgIdConst.SHOWCHOOSEIMAE,//role created: UIBigMap starts the first play

@@ -10,7 +10,7 @@ public enum CSsysEvent
     VipInfo = (int)PlayerMsg.InitSkill,//(User)
     CjInfo = (int)PlayerMsg.InitAchievement,//(List<Cj>, int)
     ChangeTask = (int)PlayerMsg.SetEquipId,//(List<int> worn ids)
-    PlayerEquip = 2403,//(List<Equip>): no listener
+    PlayerEquip = 2403,//(List<Equip>): UIInBattleShopPanelLogic (battle bag)
     UpdateCash = (int)PlayerMsg.RefreshCash,//(int)
     UpDateCoin = (int)PlayerMsg.RefreshDiamo,//(int)
     UpdateShopLog = 2405,//(page, pages, rank, long val, List<Sort>) = NetRegister.RespCharmPage

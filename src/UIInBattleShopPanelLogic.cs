@@ -144,7 +144,7 @@ public class UIInBattleShopPanelLogic : UIBase {
 
     /// <summary>
     /// Handles the message ids registered in OnAwake: 2249 selects a shop item, 2250 completes a
-    /// trade, 2252 updates money only.
+    /// trade, 2252 updates money only, PlayerEquip replaces the battle bag.
     /// </summary>
     public override void ProcessEvent(MsgBase msg)
     {
@@ -185,6 +185,9 @@ public class UIInBattleShopPanelLogic : UIBase {
                 MsgCenter.Instance.SendToMsg(new MsgBaseObject(24011,"getmoney",1f));
                 // The bag is redrawn on the current page because a trade changes its contents.
                 ShowBag(bagPages);
+                break;
+            case (ushort)CSsysEvent.PlayerEquip://(List<Equip>) the battle bag after a trade
+                InterimManager.Instance.GetItemInShop((List<Equip>)((MsgBaseObject)msg).data);
                 break;
             case 2252:
                 MsgBaseObject mssg = (MsgBaseObject)msg;
@@ -277,7 +280,8 @@ public class UIInBattleShopPanelLogic : UIBase {
         msgIds=new ushort[]{
             2249,//选择
             2250,//购买
-            2252
+            2252,
+            (ushort)CSsysEvent.PlayerEquip
         };
         RegistSelf (this,msgIds);
     }

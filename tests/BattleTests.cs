@@ -119,12 +119,25 @@ public class BattleTests
 		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.ReadTheArticle, 5), "" + Me.currentBattleState);
 	}
 
+	const string Shop = "Canvas/Panel_Shop(Clone)/Shop/";
+
+	/// <summary>The HUD's bag opens the shop; 铁剑 (120) bought lands in the battle bag, sold gives a quarter back.</summary>
 	[Fact]
-	public void TheHudOpensTheInBattleShop()
+	public void TheInBattleShopBuysIntoTheBagAndSellsFromIt()
 	{
-		Battle();
+		Battle(() => MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000)));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash >= 1000));
+		int cash = PlayerManager.Instance.user.cash;
 		Play.Click(UI + "openBag");
-		Assert.True(Play.Until(() => Play.Shows("Canvas/Panel_Shop(Clone)/Shop/GoodsGrid/s1/Name [text] 铁剑"), 5), Play.Screen());
+		Assert.True(Play.Until(() => Play.Shows(Shop + "GoodsGrid/s1/Name [text] 铁剑"), 5), Play.Screen());
+		Play.Click(Shop + "GoodsGrid/s1");
+		Play.Click(Shop + "buy");
+		GameObject slot = Play.Find(Shop + "Bag").transform.GetChild(0).gameObject;   // named by the item's pid once shown
+		Assert.True(Play.Until(() => Play.Shows(Shop + "MyProperty/MoneyText [text] " + (cash - 120)) && slot.activeSelf, 5), Play.Screen());
+		EngineHost.Click(slot);
+		Assert.True(Play.Shows(Shop + "Sold/soldCost [text] 30"), Play.Screen());
+		Play.Click(Shop + "Sold");
+		Assert.True(Play.Until(() => Play.Shows(Shop + "MyProperty/MoneyText [text] " + (cash - 90)) && !slot.activeSelf, 5), Play.Screen());
 	}
 
 	[Fact]

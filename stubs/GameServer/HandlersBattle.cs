@@ -229,6 +229,53 @@ public static partial class Handlers
 		s.Send(246, rep);
 	}
 
+	// 108 in a battle (rid its room): the normal shop's item into the member's battle bag (a new pid, not worn) at
+	// GoodsItem.Value each, paid in cash; 0 not in the shop, 2 not enough cash. The reply carries the whole bag.
+	static bool BattleBuy(Session s, Client108 req)
+	{
+		Battle bt = BattleOf(s); if (bt == null || req.rid != bt.room) return false;
+		lock (bt)
+		{
+			Fighter f = bt.Of(s);
+			JsonElement? g = BRow("Shops", "ID", req.id.ToString()) == null ? null : BRow("GoodsItems", "ID", req.id.ToString());
+			int cost = g == null || req.num < 1 ? -1 : g.Value.GetProperty("Value").GetInt32() * req.num;
+			Server108 rep = new Server108 { status = cost < 0 ? 0 : s.user.cash < cost ? 2 : 1 };
+			if (rep.status == 1)
+			{
+				s.user.cash -= cost;
+				for (int i = 0; i < req.num; i++) f.w.equips.Add(new Equip { id = req.id, pid = Interlocked(), status = 0 });
+			}
+			rep.items.AddRange(f.w.equips); rep.cash = s.user.cash;
+			s.Send(108, rep);
+		}
+		return true;
+	}
+
+	// 110 sell from the battle bag {rid, pid}: a quarter of GoodsItem.Value back in cash (the price the shop shows);
+	// 3 no battle in that room, 0 no such item, 2 the item is worn. The reply carries the whole bag.
+	[Request(110)]
+	static void BattleSell(Session s, byte[] body)
+	{
+		Client110 req = Session.Read<Client110>(body);
+		Battle bt = BattleOf(s);
+		Server110 rep = new Server110 { status = 3 };
+		if (bt != null && req.rid == bt.room)
+			lock (bt)
+			{
+				Fighter f = bt.Of(s);
+				Equip e = f.w.equips.FirstOrDefault(q => q.pid == req.pid);
+				rep.status = e == null ? 0 : e.status == 1 ? 2 : 1;
+				if (rep.status == 1)
+				{
+					f.w.equips.Remove(e);
+					s.user.cash += BRow("GoodsItems", "ID", e.id.ToString()).Value.GetProperty("Value").GetInt32() / 4;
+				}
+				rep.items.AddRange(f.w.equips);
+			}
+		rep.cash = s.user.cash;
+		s.Send(110, rep);
+	}
+
 	// 295 emote {msg}: 295 {uid, msg} to every member of the battle.
 	[Request(295)]
 	static void Emote(Session s, byte[] body)

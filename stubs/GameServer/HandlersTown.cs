@@ -49,6 +49,7 @@ public static partial class Handlers
 	static void NormalBuy(Session s, byte[] body)
 	{
 		Client108 req = Session.Read<Client108>(body);
+		if (BattleBuy(s, req)) return;
 		User u = s.user;
 		Server108 rep = new Server108();
 		if (!Has(Row("Shops", req.id)) || req.num < 1) rep.status = 0;
