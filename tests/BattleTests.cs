@@ -180,6 +180,32 @@ public class BattleTests
 		Assert.True(Play.Until(() => other.Hp == hit.kills[0].hp && other.Hp < hp, 10), other.Hp + " " + hp);
 	}
 
+	/// <summary>A new account learns skill type 2 (旋风斩, row 26: range 0, BUFFSelf 1 = PhyAtk +10): pressing and
+	/// releasing slot 1 casts it on its own cell (12017 → 226); its buff (236) reaches the role and its info.</summary>
+	[Fact]
+	public void ARangeZeroSkillCastsOnReleaseAndBuffsItsCaster()
+	{
+		a = null;
+		try
+		{
+			Other b = Battle(() =>
+			{
+				MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000));
+				MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 2, 1));
+				MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillLevel, 2));
+				Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(2)), string.Join(",", PlayerManager.Instance.LearnSkill));
+			});
+			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+			int atk = Me.AdAtt1;
+			Play.Click(UI + "RoleSkill/Skill1");
+			Server227 cast = b.Wait<Server227>(227);
+			Assert.Equal((Me.id, 26, Me.terrainKey), (cast.uid, cast.skill, cast.xy));
+			Assert.True(Play.Until(() => Me.AdAtt1 == atk + 10, 5), Me.AdAtt1 + " " + atk);
+			Assert.Equal("" + (atk + 10), Play.Find(UI + "my/MyroleProperty/top/num/adatt").GetComponent<UnityEngine.UI.Text>().text);
+		}
+		finally { a = null; }
+	}
+
 	/// <summary>The server stand-in anew on a copy of the config with the test's changes (null: the repo's config);
 	/// the accounts go with the old server.</summary>
 	static void ServerWith(Action<JsonNode> edit)

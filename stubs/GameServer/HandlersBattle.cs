@@ -1,5 +1,6 @@
 // Stand-in for the game server's battles: one battle per room. Each member's action is relayed to all members
-// with the pushes the client reads (221/242/225 move, 223 rest, 227/232/230 skill, 239/240 loading, 247 result);
+// with the pushes the client reads (221/242/225 move, 223 rest, 227/232/230 skill, 236/237 buffs, 239/240 loading,
+// 247 result, 108/110 shop);
 // damage and hp/mp come from the skill rows (SlgSkills) and the body rows (Abilitys) of the client's config.
 using System;
 using System.Collections.Generic;
@@ -151,10 +152,11 @@ public static partial class Handlers
 			int area = k.GetProperty("From")[0].GetInt32(), pAtk = k.GetProperty("PAtk").GetInt32(), mAtk = k.GetProperty("MAtk").GetInt32();
 			bool crit = new Random().Next(100) < f.w.cri;
 			Server230 hit = new Server230 { skill = req.skill, uid = f.w.uid, bjflag = crit ? 1 : 0 };
-			List<Fighter> dead = new List<Fighter>();
+			List<Fighter> dead = new List<Fighter>(), struck = new List<Fighter>();
 			foreach (Fighter t in bt.fighters)
 			{
 				if (t.w.group == f.w.group || t.w.hp <= 0 || Grid(t.w.xy, req.xy) > area) continue;
+				struck.Add(t);
 				int dmg = (pAtk > 0 ? Math.Max(1, pAtk + f.w.phyAtk - t.w.phyDef) : 0) + (mAtk > 0 ? Math.Max(1, mAtk + f.w.magAtk - t.w.magDef) : 0);
 				if (crit) dmg = dmg * f.w.criValue / 100;
 				t.w.hp = Math.Max(0, t.w.hp - dmg);
@@ -162,6 +164,7 @@ public static partial class Handlers
 				if (t.w.hp == 0) dead.Add(t);
 			}
 			bt.All(230, hit);
+			Buffs(bt, f, k, struck);
 			if (bt.lx < 0) ModeSkill(bt, f, req.xy, area, pAtk + mAtk, dead);
 			foreach (Fighter t in dead)
 			{
@@ -176,6 +179,34 @@ public static partial class Handlers
 			}
 			if (bt.lx == 0 && (bt.a >= bt.lives || bt.b >= bt.lives)) End(bt);
 		}
+	}
+
+	// A skill's buffs (SlgBuffs ids; "0" none): BUFFSelf on the caster, BUFF on each target struck. The holder's stats
+	// rise by the buff rows: 236 {uid, buffids, the stats} to all; after the longest Continue in action bars of the
+	// holder they fall back: 237 to all.
+	static void Buffs(Battle bt, Fighter f, JsonElement k, List<Fighter> struck)
+	{
+		foreach ((string key, List<Fighter> on) in new[] { ("BUFFSelf", new List<Fighter> { f }), ("BUFF", struck) })
+		{
+			List<JsonElement> rows = k.GetProperty(key).EnumerateArray().Select(x => BRow("SlgBuffs", "ID", x.GetString())).Where(r => r != null).Select(r => r.Value).ToList();
+			if (rows.Count == 0) continue;
+			foreach (Fighter t in on)
+			{
+				Server236 add = new Server236(); add.buffs.Add(Buffed(t, rows, 1));
+				bt.All(236, add);
+				new Timer(o => { lock (bt) { if (bt.over) return; Server237 off = new Server237(); off.buffs.Add(Buffed(t, rows, -1)); bt.All(237, off); } },
+					null, rows.Max(r => r.GetProperty("Continue").GetInt32()) * Bar(t), Timeout.Infinite);
+			}
+		}
+	}
+	static Buff Buffed(Fighter t, List<JsonElement> rows, int sign)
+	{
+		WarUser w = t.w;
+		Func<string, int> d = n => sign * rows.Sum(r => r.GetProperty(n).GetInt32());
+		w.move += d("Move"); w.view += d("View"); w.phyAtk += d("PhyAtk"); w.magAtk += d("MagAtk"); w.phyDef += d("PhyDef"); w.magDef += d("MagDef");
+		w.cri += d("Cri"); w.criValue += d("CriValue"); w.conRes += d("ConRes"); w.hpRec += d("HPRec"); w.mpRec += d("MPRec");
+		return new Buff { uid = w.uid, buffids = string.Join("|", rows.Select(r => r.GetProperty("ID").ToString())), act = w.act, move = w.move, view = w.view,
+			phyAtk = w.phyAtk, magAtk = w.magAtk, phyDef = w.phyDef, magDef = w.magDef, cri = w.cri, criValue = w.criValue, conRes = w.conRes, hpRec = w.hpRec, mpRec = w.mpRec };
 	}
 
 	// A kill's exp: the victim's level's DeadExp (SlgLvs). 244 the killer's total exp to the killer; each level
