@@ -119,12 +119,25 @@ public class BattleTests
 		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.ReadTheArticle, 5), "" + Me.currentBattleState);
 	}
 
+	const string Shop = "Canvas/Panel_Shop(Clone)/Shop/";
+
+	/// <summary>The HUD's bag opens the shop; 铁剑 (120) bought lands in the battle bag, sold gives a quarter back.</summary>
 	[Fact]
-	public void TheHudOpensTheInBattleShop()
+	public void TheInBattleShopBuysIntoTheBagAndSellsFromIt()
 	{
-		Battle();
+		Battle(() => MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000)));
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash >= 1000));
+		int cash = PlayerManager.Instance.user.cash;
 		Play.Click(UI + "openBag");
-		Assert.True(Play.Until(() => Play.Shows("Canvas/Panel_Shop(Clone)/Shop/GoodsGrid/s1/Name [text] 铁剑"), 5), Play.Screen());
+		Assert.True(Play.Until(() => Play.Shows(Shop + "GoodsGrid/s1/Name [text] 铁剑"), 5), Play.Screen());
+		Play.Click(Shop + "GoodsGrid/s1");
+		Play.Click(Shop + "buy");
+		GameObject slot = Play.Find(Shop + "Bag").transform.GetChild(0).gameObject;   // named by the item's pid once shown
+		Assert.True(Play.Until(() => Play.Shows(Shop + "MyProperty/MoneyText [text] " + (cash - 120)) && slot.activeSelf, 5), Play.Screen());
+		EngineHost.Click(slot);
+		Assert.True(Play.Shows(Shop + "Sold/soldCost [text] 30"), Play.Screen());
+		Play.Click(Shop + "Sold");
+		Assert.True(Play.Until(() => Play.Shows(Shop + "MyProperty/MoneyText [text] " + (cash - 90)) && !slot.activeSelf, 5), Play.Screen());
 	}
 
 	[Fact]
@@ -165,6 +178,32 @@ public class BattleTests
 		Server230 hit = b.Wait<Server230>(230);
 		Assert.Equal(b.uid, hit.kills[0].uid);
 		Assert.True(Play.Until(() => other.Hp == hit.kills[0].hp && other.Hp < hp, 10), other.Hp + " " + hp);
+	}
+
+	/// <summary>A new account learns skill type 2 (旋风斩, row 26: range 0, BUFFSelf 1 = PhyAtk +10): pressing and
+	/// releasing slot 1 casts it on its own cell (12017 → 226); its buff (236) reaches the role and its info.</summary>
+	[Fact]
+	public void ARangeZeroSkillCastsOnReleaseAndBuffsItsCaster()
+	{
+		a = null;
+		try
+		{
+			Other b = Battle(() =>
+			{
+				MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000));
+				MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 2, 1));
+				MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillLevel, 2));
+				Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(2)), string.Join(",", PlayerManager.Instance.LearnSkill));
+			});
+			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+			int atk = Me.AdAtt1;
+			Play.Click(UI + "RoleSkill/Skill1");
+			Server227 cast = b.Wait<Server227>(227);
+			Assert.Equal((Me.id, 26, Me.terrainKey), (cast.uid, cast.skill, cast.xy));
+			Assert.True(Play.Until(() => Me.AdAtt1 == atk + 10, 5), Me.AdAtt1 + " " + atk);
+			Assert.Equal("" + (atk + 10), Play.Find(UI + "my/MyroleProperty/top/num/adatt").GetComponent<UnityEngine.UI.Text>().text);
+		}
+		finally { a = null; }
 	}
 
 	/// <summary>The server stand-in anew on a copy of the config with the test's changes (null: the repo's config);
