@@ -13,6 +13,7 @@ public class LuaTests
 	static void Start()
 	{
 		lock (logs) logs.Clear();
+		EngineHost.Reset(); // an ErrorDisplay of an earlier run unregisters the log callback as it goes
 		Application.RegisterLogCallback((m, trace, type) => { lock (logs) logs.Add(m); });
 		Play.Start();
 	}
@@ -38,7 +39,7 @@ public class LuaTests
 		Play.Type(Register + "InputPassWord", "password1");
 		Play.Type(Register + "InputPasswordAgain", "password1");
 		Play.Click(Register + "sure");
-		Assert.True(Play.Until(() => Logged("LUA: TcpReciveMsg\t" + (ushort)TcpFix.Server101)));
+		Assert.True(Play.Until(() => Logged("LUA: TcpReciveMsg\t" + (ushort)TcpFix.Server101)), string.Join("\n", logs));
 	}
 
 	[Fact]
