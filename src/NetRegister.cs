@@ -7,7 +7,7 @@ public class NetRegister
     public const ushort RespOptionChange = 2220;//(Room) = BattleEvent.RefreshRoom
     public const ushort RespOptionChooseRoom = 2419;//(id, name, items, skills) = MsgMacro.C2S_OtherRoleMsg
     public const ushort RespOptionGotoBattle = 2420;//(int) = SceneEvent.UpdateReadyStatus
-    public const ushort RespKickOut = 2421;//no sender
+    public const ushort RespKickOut = 2421;//= SceneEvent.RoomStartFight (Server214)
     public const ushort RespLeaveRoom = 2226;//= SceneEvent.ClearRoomInfo
     public const ushort ReqRefreshRoom = 2229;//no payload: the room list re-requests its page (UIPvpRoomAPanelLogic 2229)
     public const ushort ReqKick = (ushort)NetWorkEventMsg_CS.KickPlayer_CS;//(rid, uid)

@@ -5,7 +5,7 @@ public enum SceneEvent
 {
     ClearRoomInfo = 2226,//room closed / left
     UpdateReadyStatus = NetRegister.RespOptionGotoBattle,//(int)
-    RoomStartFight = 2432,//no listener
+    RoomStartFight = NetRegister.RespKickOut,//Server214: the member is put out of the room
     RefreshMyselfLevel = 2050,//(level): RoleSkillView skill dots
     UpdateMyselfMoney = 2252,//(cash): in-battle shop
     RefreshMyselfHpMp = 2434,//no listener

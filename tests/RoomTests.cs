@@ -70,6 +70,31 @@ public class RoomTests
 	}
 
 	[Fact]
+	public void PvpMemberIsKickedByTheHostThenJoinsAgainAndLeaves()
+	{
+		Member host = new Member(Play.NewName("kh"));
+		host.Send(200, new Client200 { map = (int)RoomType.Three, name = "kick", password = "", rid = (int)CostType.Cost10, lx = 0 });
+		int rid = host.Read<Server200>(200).room.id;
+		InTown();
+		Click("Canvas/MainButton/pvp");
+		Click(Pvp + "Room/chooseTypeGrid/choose10");
+		Assert.True(Play.Until(() => Play.Find(Pvp + "Room/RoomGrid/r1").GetComponent<PvpRoomAMsg>().roomId == rid), Play.Screen());
+		Click(Pvp + "Room/RoomGrid/r1/roomBg");
+		Click(Pvp + "Room/joinNeed/sure");
+		Assert.True(Play.Until(() => Play.Shows(Pvp + "Prepare/roleDetal/leave")), Play.Screen());
+		host.Send(205, new Client205 { id = rid, uid = PlayerManager.Instance.user.id });
+		Assert.True(Play.Until(() => Play.Shows("你被踢了") && Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
+		Click(Pvp + "Room/RoomGrid/r1/roomBg");
+		Click(Pvp + "Room/joinNeed/sure");
+		Click(Pvp + "Prepare/roleDetal/leave");
+		Assert.True(Play.Until(() => Play.Shows("离开了房间") && Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
+		Assert.Single(host.Read<Server209>(209).room.a); // the kick
+		host.Read<Server209>(209); // the second join
+		Assert.Single(host.Read<Server209>(209).room.a); // the leave
+		host.Send(204, new Client204 { id = rid });
+	}
+
+	[Fact]
 	public void PveRoomFromTheBigMapsChapterIsJoinedAndStarted()
 	{
 		Member host = new Member(Play.NewName("vh"));
@@ -132,6 +157,20 @@ public class RoomTests
 		Assert.Equal(2, other.Read<Server202>(202).status);
 		for (int i = 1; i < 3; i++) host.Read<Server209>(209);
 		Assert.Equal(4, host.Read<Server209>(209).room.a.Count);
+	}
+
+	[Fact]
+	public void SurvivalRoomChatShowsOverTheSender()
+	{
+		InTown();
+		Click("Canvas/MainButton/Survival");
+		Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		Assert.True(Play.Until(() => Play.Shows("Panel_Survival(Clone)/RoomMsg/Chat/send")), Play.Screen());
+		Play.Type("Canvas/Panel_Survival(Clone)/RoomMsg/Chat/InputField", "hello all");
+		Click("Canvas/Panel_Survival(Clone)/RoomMsg/Chat/send");
+		Assert.True(Play.Until(() => Play.Shows("RoomMsg/playerGrid/playerMsg/ChatGrid/chatText [text] hello all")), Play.Screen());
+		Click("Canvas/Panel_Survival(Clone)/RoomMsg/btnGrid/canel"); // leaves (204): the panel closes
+		Assert.True(Play.Until(() => !Play.Shows("Panel_Survival(Clone)")), Play.Screen());
 	}
 
 	[Fact]

@@ -205,7 +205,7 @@ public static partial class Handlers
 		}
 	}
 
-	// 205: the host puts a member out: 205 to the host, 213 to the member, 209 to the rest.
+	// 205: the host puts a member out: 205 to the host, 214 (RoomKickPlayer, the room id) to the member, 209 to the rest.
 	[Request(205)]
 	static void Kick(Session s, byte[] body)
 	{
@@ -217,7 +217,7 @@ public static partial class Handlers
 			s.Send(205, new Server205 { status = victim != null ? 1 : 0 });
 			if (victim == null) return;
 			r.Leave(victim);
-			try { victim.Send(213, new Server213 { id = r.id }); } catch (Exception) { }
+			try { victim.Send(214, new Server213 { id = r.id }); } catch (Exception) { }
 			r.Push(209, new Server209 { room = r.ToRoom() });
 			ReadyToHost(r);
 		}

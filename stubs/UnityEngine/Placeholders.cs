@@ -54,7 +54,8 @@ namespace UnityEngine
 		static int depth;
 		internal static bool CanAdd(Type t)
 		{
-			return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Renderer) && t != typeof(Collider2D);
+			return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Renderer) && t != typeof(Collider2D)
+				&& t.Name != "SetInterval"; // the project's run-time timer: no prefab carries one, so GetComponent finds none, as in Unity
 		}
 
 		// A blank asset of the asked type named after the asset. A GameObject one is a lenient placeholder prefab.
