@@ -26,6 +26,7 @@ public static class Play
 		File.Delete(Path.Combine(root, "AssetsResources", "FirstPlay.txt"));
 		Application.dataPath = Path.Combine(root, "Assets");
 		EngineHost.Reset();
+		EngineHost.FrameTime = 1f / 30f;
 		// A new run of the program: its config tables start empty again.
 		foreach (System.Type t in typeof(MsgCenter).Assembly.GetTypes())
 			if (t.GetMethod("GetDictionary", System.Type.EmptyTypes)?.Invoke(null, null) is System.Collections.IDictionary d) d.Clear();

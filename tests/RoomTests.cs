@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine;
 using System.Net.Sockets;
 using protobuf;
 using Xunit;
@@ -18,6 +20,19 @@ public class RoomTests
 	}
 
 	static void Click(string path) { Assert.True(Play.Until(() => Play.Shows(path)), Play.Screen()); Play.Click(path); }
+
+	// The list row that shows room rid (earlier tests' rooms may stand before it).
+	static string RowOf(int rid)
+	{
+		string row = null;
+		Assert.True(Play.Until(() => (row = Rows().FirstOrDefault(r => Play.Find(r).GetComponent<PvpRoomAMsg>().roomId == rid)) != null), Play.Screen());
+		return row;
+	}
+	static System.Collections.Generic.IEnumerable<string> Rows()
+	{
+		Transform grid = Play.Find(Pvp + "Room/RoomGrid").transform;
+		for (int i = 0; i < grid.childCount; i++) if (grid.GetChild(i).gameObject.activeSelf) yield return Pvp + "Room/RoomGrid/" + grid.GetChild(i).name;
+	}
 
 	static bool InBattle(MapType map) { return Play.Until(() => Play.Find("Canvas/Panel_UINewBattleField(Clone)") != null && BattleManager.mapType == map); }
 
@@ -53,8 +68,8 @@ public class RoomTests
 		Click("Canvas/MainButton/pvp");
 		Assert.True(Play.Until(() => Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
 		Click(Pvp + "Room/chooseTypeGrid/choose10");
-		Assert.True(Play.Until(() => Play.Find(Pvp + "Room/RoomGrid/r1").GetComponent<PvpRoomAMsg>().roomId == rid), Play.Screen());
-		Click(Pvp + "Room/RoomGrid/r1/roomBg");
+		string row = RowOf(rid);
+		Click(row + "/roomBg");
 		Play.Type(Pvp + "Room/joinNeed/InputPassword", "wrong");
 		Click(Pvp + "Room/joinNeed/sure");
 		Assert.True(Play.Until(() => Play.Shows("房间密码错误")), Play.Screen());
@@ -78,13 +93,12 @@ public class RoomTests
 		InTown();
 		Click("Canvas/MainButton/pvp");
 		Click(Pvp + "Room/chooseTypeGrid/choose10");
-		Assert.True(Play.Until(() => Play.Find(Pvp + "Room/RoomGrid/r1").GetComponent<PvpRoomAMsg>().roomId == rid), Play.Screen());
-		Click(Pvp + "Room/RoomGrid/r1/roomBg");
+		Click(RowOf(rid) + "/roomBg");
 		Click(Pvp + "Room/joinNeed/sure");
 		Assert.True(Play.Until(() => Play.Shows(Pvp + "Prepare/roleDetal/leave")), Play.Screen());
 		host.Send(205, new Client205 { id = rid, uid = PlayerManager.Instance.user.id });
 		Assert.True(Play.Until(() => Play.Shows("你被踢了") && Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
-		Click(Pvp + "Room/RoomGrid/r1/roomBg");
+		Click(RowOf(rid) + "/roomBg");
 		Click(Pvp + "Room/joinNeed/sure");
 		Click(Pvp + "Prepare/roleDetal/leave");
 		Assert.True(Play.Until(() => Play.Shows("离开了房间") && Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());

@@ -324,6 +324,7 @@ public static partial class Handlers
 		{
 			GameRoom r = GameRoom.Of(s);
 			if (r != null && (r.mine || r.size != 0 && r.started) && Mode(r).users.ContainsKey(s.user.id)) Gone(r, s);
+			else if (r != null && !r.started) { r.Leave(s); r.Push(209, new Server209 { room = r.ToRoom() }); } // a closed connection leaves its room
 		}
 	}
 
