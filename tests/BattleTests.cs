@@ -276,6 +276,8 @@ public class BattleTests
 			Play.Click(Field + "Panel_Balance(Clone)/sure");
 			Assert.True(Play.Until(() => GameObject.Find("Panel_UINewBattleField(Clone)") == null, 10));
 			Assert.True(Play.Until(() => Play.Shows("Canvas/MainButton"), 10), Play.Screen());
+			MsgCenter.Instance.SendToMsg(new MsgBaseObject(12046, 8)); // 参加1次战斗, counted at the end
+			Assert.True(Play.Until(() => Play.Shows("领取成功") && PlayerManager.Instance.user.diamo == 10), Play.Screen());
 		}
 		finally { EngineHost.FrameTime = 1f / 30f; ServerWith(null); }
 	}

@@ -137,7 +137,7 @@ public static partial class Handlers
 		{
 			string[] r = a.GetProperty("Reward2").GetString().Split('=');
 			if (r[0] == "1") u.cash += int.Parse(r[1]); else if (r[0] == "2") u.coin += int.Parse(r[1]);
-			cj.flag = 2; rep.status = 1;
+			cj.flag = 2; cj.status = 1; rep.status = 1;
 		}
 		s.Send(131, rep);
 		if (rep.status == 1) { Server130 all = new Server130 { cjdots = u.cjdots }; all.cjs.AddRange(u.cjs); s.Send(130, all); s.Send(250, new Server250 { cash = u.cash, coin = u.coin }); }
