@@ -96,12 +96,15 @@ public class RoomTests
 		Click(RowOf(rid) + "/roomBg");
 		Click(Pvp + "Room/joinNeed/sure");
 		Assert.True(Play.Until(() => Play.Shows(Pvp + "Prepare/roleDetal/leave")), Play.Screen());
+		host.Read<Server209>(209); // the join has reached the room (the view opens before its reply)
 		host.Send(205, new Client205 { id = rid, uid = PlayerManager.Instance.user.id });
-		Assert.True(Play.Until(() => Play.Shows("你被踢了") && Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
+		Assert.True(Play.Until(() => Play.Shows("你被踢了")), Play.Screen());
+		Assert.True(Play.Until(() => Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
 		Click(RowOf(rid) + "/roomBg");
 		Click(Pvp + "Room/joinNeed/sure");
 		Click(Pvp + "Prepare/roleDetal/leave");
-		Assert.True(Play.Until(() => Play.Shows("离开了房间") && Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
+		Assert.True(Play.Until(() => Play.Shows("离开了房间")), Play.Screen());
+		Assert.True(Play.Until(() => Play.Shows(Pvp + "Room/creatRoom")), Play.Screen());
 		Assert.Single(host.Read<Server209>(209).room.a); // the kick
 		host.Read<Server209>(209); // the second join
 		Assert.Single(host.Read<Server209>(209).room.a); // the leave

@@ -162,6 +162,7 @@ public static partial class Handlers
 				r.Push(209, new Server209 { room = rep.room }, s);
 			}
 		}
+		Console.WriteLine("join " + (s.user == null ? 0 : s.user.id) + " to " + req.id + " -> " + rep.status);
 		s.Send(202, rep);
 	}
 
