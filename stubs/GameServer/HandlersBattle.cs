@@ -242,7 +242,7 @@ public static partial class Handlers
 		Server247 rep = new Server247 { team = bt.a > bt.b ? 1 : bt.b > bt.a ? 2 : 0, type = bt.lx, numa = bt.a, numb = bt.b, room = new Room { id = bt.room } };
 		foreach (Fighter f in bt.fighters) rep.sorts.Add(new Sort { nickname = f.w.nickname, num = f.deaths, val = f.kills });
 		bt.All(247, rep);
-		foreach (Fighter f in bt.fighters) try { Fought(f.s); } catch (Exception) { }
+		foreach (Fighter f in bt.fighters) try { Fought(f.s); TaskDone(f.s, 2, f.kills); } catch (Exception) { }
 		
 		Console.WriteLine("battle " + bt.room + " over: " + bt.a + ":" + bt.b);
 	}

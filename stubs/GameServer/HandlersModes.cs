@@ -335,6 +335,7 @@ public static partial class Handlers
 		string[] reward = Row("PvpRoomcs", "ID", r.size).ValueKind == JsonValueKind.Object ? Row("PvpRoomcs", "ID", r.size).GetProperty("Reward2").GetString().Split('=') : new[] { "2", "0" };
 		int diamonds = (int)c[0] * r.size + (win ? int.Parse(reward[1]) : 0);
 		s.user.coin += diamonds;
+		TaskDone(s, 1, 1); TaskDone(s, 2, (int)c[0]); TaskDone(s, 3, win ? 1 : 0);
 		WarUser w;
 		return new Server290 { subteam = win && m.users.TryGetValue(s.user.id, out w) ? Math.Max(w.subteam, 1) : 0, num1 = (int)c[0], num2 = (int)c[1],
 			num3 = (int)c[2], num4 = (int)c[3], num5 = (int)c[4], num6 = diamonds };
