@@ -54,6 +54,33 @@ public class TownTests
 		Play.Click("Canvas/Panel_Task(Clone)/RefreshTask");
 		Assert.True(Play.Until(() => Play.Shows("击杀10个敌人")), Play.Screen());
 	}
+	// Day task 3 (获得1次生存战胜利) after two resets: a survival won counts it done (140), then the panel's claim (141).
+	[Fact]
+	public void ASurvivalWinCompletesTheDayTaskAndItsAwardIsClaimed()
+	{
+		InTown();
+		Play.Click("Canvas/MainButton/task");
+		Play.Click("Canvas/Panel_Task(Clone)/RefreshTask");
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.daytask.id == 2));
+		Play.Click("Canvas/Panel_Task(Clone)/RefreshTask");
+		Assert.True(Play.Until(() => Play.Shows("获得1次生存战胜利")), Play.Screen());
+		Play.Click("Canvas/Panel_Task(Clone)/close");
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("tb"));
+		Play.Click("Canvas/MainButton/Survival");
+		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		b.Send(251, new protobuf.Client251 { type = 1, id = 1 });
+		b.Wait<protobuf.Server254>(254);
+		b.Send(238, new protobuf.Client238());
+		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() != null && Object.FindObjectOfType<BattleLoading_BeingSingle>() == null, 30), Play.Screen());
+		b.Send(290, new protobuf.Client290()); // B gives up: A wins
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.daytask.status == 1), Play.Screen());
+		Play.Click("Canvas/Panel_UINewBattleField(Clone)/Main Camera/Camera/Canvas2/SurvivalWin/Win/WinBg");
+		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/task") && Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Play.Screen());
+		Play.Click("Canvas/MainButton/task");
+		Assert.True(Play.Until(() => Play.Shows("Panel_Task(Clone)/GetAward [button]")) && Play.Find("Canvas/Panel_Task(Clone)/GetAward").GetComponent<UnityEngine.UI.Button>().interactable, Play.Screen());
+		Play.Click("Canvas/Panel_Task(Clone)/GetAward");
+		Assert.True(Play.Until(() => Play.Shows("领取奖励成功") && PlayerManager.Instance.user.cash == 500), Play.Screen());
+	}
 	const string Role = "Canvas/Panel_RoleBase(Clone)/";
 
 	[Fact]
