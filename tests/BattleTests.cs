@@ -301,4 +301,27 @@ public class BattleTests
 		}
 		finally { EngineHost.FrameTime = 1f / 30f; ServerWith(null); }
 	}
+
+	/// <summary>B casts 火球术 (row 51: Barrier 1, area 0) on a free cell next to it: the 冰墙 stands there on A's terrain
+	/// (234); B's hit takes its HP (1 here) to 0 and it goes (235).</summary>
+	[Fact]
+	public void ASkillsBarrierStandsOnItsCellTillItsHpIsGone()
+	{
+		ServerWith(c => c["Barries"][0]["HP"] = 1);
+		try
+		{
+			Other b = Battle();
+			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+			RoleBase other = BattleManager.Instance.GetRoleBaseByName(b.uid);
+			Dictionary<string, TerrainValue> cells = TerrainManager.Instance.terrainValue;
+			string xy = cells.Keys.First(k => other.GetGridRange(other.terrainKey, k) == 1 && cells[k].role == null && cells[k].type == TerrainType.Null);
+			int room = PlayerManager.Instance.currentRoomId;
+			b.Send(226, new Client226 { id = room, skill = 51, xy = xy });
+			Assert.True(Play.Until(() => cells[xy].barrier != null && cells[xy].type == TerrainType.obstacle && !cells[xy].IsMove, 5), xy);
+			b.Send(226, new Client226 { id = room, skill = 1, xy = xy });
+			Assert.Equal(0, b.Wait<Server235>(235).barriers[0].hp);
+			Assert.True(Play.Until(() => cells[xy].type == TerrainType.Null && cells[xy].IsMove, 5), xy);
+		}
+		finally { ServerWith(null); }
+	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the game server's battles: one battle per room. Each member's action is relayed to all members
-// with the pushes the client reads (221/242/225 move, 223 rest, 227/232/230 skill, 236/237 buffs, 239/240 loading,
+// with the pushes the client reads (221/242/225 move, 223 rest, 227/232/230 skill, 234/235 barriers, 236/237 buffs, 239/240 loading,
 // 247 result, 108/110 shop);
 // damage and hp/mp come from the skill rows (SlgSkills) and the body rows (Abilitys) of the client's config.
 using System;
@@ -13,6 +13,7 @@ public class Battle
 {
 	public int room, map, lx, lives = 3, seconds = 300, a, b;   // a, b: kills of group 1 and 2
 	public List<Fighter> fighters = new List<Fighter>();
+	public List<protobuf.Barrier> barriers = new List<protobuf.Barrier>();
 	public bool over;
 	public Timer timer;
 	public Fighter Of(Session s) { return fighters.FirstOrDefault(f => f.s == s); }
@@ -165,6 +166,7 @@ public static partial class Handlers
 			}
 			bt.All(230, hit);
 			Buffs(bt, f, k, struck);
+			Barriers(bt, f, k, req.xy, area);
 			if (bt.lx < 0) ModeSkill(bt, f, req.xy, area, pAtk + mAtk, dead);
 			foreach (Fighter t in dead)
 			{
