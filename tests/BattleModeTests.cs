@@ -11,12 +11,7 @@ public class BattleModeTests
 
 	static void InTown(int cash = 0)
 	{
-		Play.Start();
-		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
-		string name = Play.NewName("mode");
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, name, "password1"));
-		Assert.True(Play.Until(() => Object.FindObjectOfType<MainInterfaceLoading>() != null));
-		Assert.True(Play.Until(() => Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Play.Screen());
+		string name = Play.InTown("mode");
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.CHANGENAME, 1, name));
 		if (cash > 0) MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, cash));
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.nickname == name && PlayerManager.Instance.user.cash == cash));

@@ -59,6 +59,19 @@ public static class Play
 	public static string Screen() { return string.Join("\n", EngineHost.Screen()); }
 	public static bool Shows(string text) { return EngineHost.Screen().Any(l => l.Contains(text)); }
 
+	/// <summary>Starts the game, registers a new account (named prefix + a number) and waits till the town's preload
+	/// is done (its loading overlay, MainInterfaceLoading, has come and gone). Returns the account's name.</summary>
+	public static string InTown(string prefix)
+	{
+		Start();
+		Xunit.Assert.True(Until(() => NetWorkManager.Instance != null && Shows("RegisterBg/sure")), Screen());
+		string name = NewName(prefix);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, name, "password1"));
+		Xunit.Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() != null));
+		Xunit.Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Screen());
+		return name;
+	}
+
 	/// <summary>A name no earlier run used, for new accounts.</summary>
 	public static string NewName(string prefix) { return prefix + DateTime.UtcNow.Ticks % 100000000; }
 

@@ -10,14 +10,7 @@ public class RoomTests
 {
 	const string Pvp = "Canvas/Panel_PvpRoomA(Clone)/", Pve = "Canvas/Panel_PveChoosRoom(Clone)/", Mine = "Canvas/Panel_Arena_50V50(Clone)/";
 
-	static void InTown()
-	{
-		Play.Start();
-		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, Play.NewName("room"), "password1"));
-		Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() != null));
-		Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Play.Screen());
-	}
+	static void InTown() { Play.InTown("room"); }
 
 	static void Click(string path) { Assert.True(Play.Until(() => Play.Shows(path)), Play.Screen()); Play.Click(path); }
 

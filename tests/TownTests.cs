@@ -6,15 +6,7 @@ public class TownTests
 {
 	const string Shops = "Canvas/Panel_Shops(Clone)/";
 
-	static void InTown()
-	{
-		Play.Start();
-		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")), Play.Screen());
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, Play.NewName("town"), "password1"));
-		// The preload is done when its loading overlay (MainInterfaceLoading) has gone.
-		Assert.True(Play.Until(() => Object.FindObjectOfType<MainInterfaceLoading>() != null));
-		Assert.True(Play.Until(() => Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Play.Screen());
-	}
+	static void InTown() { Play.InTown("town"); }
 
 	static void Buy(string count)
 	{

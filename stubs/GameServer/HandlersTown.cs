@@ -10,12 +10,7 @@ public static partial class Handlers
 	static int lastItemId = 0;
 
 	/// <summary>The config row of sheet with that ID (default when missing).</summary>
-	static JsonElement Row(string sheet, object id)
-	{
-		if (Store.config.ValueKind == JsonValueKind.Object)
-			foreach (JsonElement r in Store.config.GetProperty(sheet).EnumerateArray()) if (r.GetProperty("ID").ToString() == id.ToString()) return r;
-		return default;
-	}
+	static JsonElement Row(string sheet, object id) { return Row(sheet, "ID", id); }
 	static bool Has(JsonElement r) { return r.ValueKind == JsonValueKind.Object; }
 
 	/// <summary>Puts num of good gid in the user's bag (a unique good one item each, others one stack) and returns them.</summary>
