@@ -29,26 +29,12 @@ public class RoomTests
 
 	static bool InBattle(MapType map) { return Play.Until(() => Play.Find("Canvas/Panel_UINewBattleField(Clone)") != null && BattleManager.mapType == map); }
 
-	class Member
+	/// <summary>A member on a raw connection (BattleTests.Other), once the game has started.</summary>
+	class Member : BattleTests.Other
 	{
-		readonly NetworkStream s;
-		public Member(string name)
-		{
-			Play.Start();
-			s = new TcpClient("127.0.0.1", 82).GetStream();
-			Send(101, new Client101 { username = name, password = "pw" });
-			Read<Server101>(101);
-		}
-		public void Send(int id, ProtoBuf.IExtensible msg) { byte[] p = CloseSendBag.BuildDataPackage((short)id, ProtobuferTool.Serialize(msg)); s.Write(p, 0, p.Length); }
-		public T Read<T>(int id)
-		{
-			while (true)
-			{
-				byte[] h = Full(4), b = Full(h[2] << 8 | h[3]);
-				if ((h[0] << 8 | h[1]) == id) return ProtobuferTool.Deserialize<T>(b);
-			}
-		}
-		byte[] Full(int n) { byte[] b = new byte[n]; for (int i = 0; i < n;) i += s.Read(b, i, n - i); return b; }
+		public Member(string name) : base(Started(name)) { }
+		static string Started(string name) { Play.Start(); return name; }
+		public T Read<T>(int id) where T : ProtoBuf.IExtensible { return Wait<T>(id); }
 	}
 
 	[Fact]
