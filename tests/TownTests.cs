@@ -66,6 +66,7 @@ public class TownTests
 		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() != null && Object.FindObjectOfType<BattleLoading_BeingSingle>() == null, 30), Play.Screen());
 		b.Send(290, new protobuf.Client290()); // B gives up: A wins
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.daytask.status == 1), Play.Screen());
+		Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/WinBg [button]")), Play.Screen()); // the result screen is up
 		Play.Click("Canvas/Panel_UINewBattleField(Clone)/Main Camera/Camera/Canvas2/SurvivalWin/Win/WinBg");
 		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/task") && Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Play.Screen());
 		Play.Click("Canvas/MainButton/task");
