@@ -180,6 +180,29 @@ public class BattleTests
 		Assert.True(Play.Until(() => other.Hp == hit.kills[0].hp && other.Hp < hp, 10), other.Hp + " " + hp);
 	}
 
+	/// <summary>A's skill 1 kills B: the kill's exp raises A to level 2 (245), which gives a skill dot; slot 1's
+	/// level-up arrow spends it (12041 → 301) and the skill stands at level 2.</summary>
+	[Fact]
+	public void AKillsLevelUpGivesADotThatRaisesASkillInBattle()
+	{
+		ServerWith(c => { c["SlgSkills"][0]["PAtk"] = 99999; c["SlgLvs"][0]["DeadExp"] = 100; });
+		try
+		{
+			Other b = Battle(LearnSkill1);
+			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
+			Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add("9,1");
+			b.Send(220, go);
+			b.Wait<Server225>(225);
+			Play.Click(UI + "RoleSkill/Skill1");
+			Play.Click(Grid + "skill 9,1");
+			Play.Click(Grid + "skill 9,1");
+			Assert.True(Play.Until(() => Me.RoleLevel == 2 && PlayerManager.Instance.skilldots == 1, 10), Me.RoleLevel + " " + PlayerManager.Instance.skilldots);
+			Play.Click(UI + "RoleSkill/Skill1/LevelUpParent/LevelUp");
+			Assert.True(Play.Until(() => PlayerManager.Instance.usedSkills.Exists(k => k.id == 1 && k.level == 2) && PlayerManager.Instance.skilldots == 0, 5), Play.Screen());
+		}
+		finally { ServerWith(null); }
+	}
+
 	/// <summary>A new account learns skill type 2 (旋风斩, row 26: range 0, BUFFSelf 1 = PhyAtk +10): pressing and
 	/// releasing slot 1 casts it on its own cell (12017 → 226); its buff (236) reaches the role and its info.</summary>
 	[Fact]

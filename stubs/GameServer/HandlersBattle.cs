@@ -212,7 +212,8 @@ public static partial class Handlers
 	}
 
 	// A kill's exp: the victim's level's DeadExp (SlgLvs). 244 the killer's total exp to the killer; each level
-	// filled (LvUpExp totals, as the client counts them) raises the level: 245 the stats at the new level to all.
+	// filled (LvUpExp totals, as the client counts them) raises the level and gives a skill dot: 245 the stats at the
+	// new level to all.
 	static void GainExp(Battle bt, Fighter f, int lv)
 	{
 		JsonElement? row = BRow("SlgLvs", "Lv", lv.ToString()); if (row == null) return;
@@ -224,7 +225,7 @@ public static partial class Handlers
 			f.inLv -= cap;
 			WarUser up = War(f.s, f.w.group, f.w.xy, f.w.level + 1);
 			up.subteam = f.w.subteam; up.hp = Math.Min(up.maxhp, f.w.hp + up.maxhp - f.w.maxhp); up.mp = Math.Min(up.maxmp, f.w.mp + up.maxmp - f.w.maxmp);
-			f.w = up;
+			f.w = up; f.s.user.skilldots++;   // a skill dot a level
 			bt.All(245, new Server245 { user = up });
 		}
 	}
