@@ -37,6 +37,8 @@ static class Program
 	{
 		string[] w = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length > 2 && w[0] == "click") w = new[] { w[0], w[1] + " " + w[2] }; // a path may hold spaces ("Main Camera")
+		int text = line.IndexOf(' ', line.LastIndexOf('/') + 1);   // type's text: after the first space past the path's last '/'
+		if (w.Length > 2 && w[0] == "type" && text > 0) w = new[] { w[0], line.Substring(5, text - 5), line.Substring(text + 1) };
 		if (w.Length == 0 || w[0].StartsWith("#")) return true;
 		Console.WriteLine("> " + line);
 		GameObject go = w.Length > 1 && (w[0] == "click" || w[0] == "type") ? EngineHost.Find(w[1]) : null;

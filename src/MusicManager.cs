@@ -259,7 +259,6 @@ public class MusicManager : ManagerBase
         if (obj != null)
         {
             AudioSource tmpAudio = obj.GetComponent<AudioSource>();
-            curMusicName = name.ToString();
             tmpAudio.Play();
             tmpAudio.playOnAwake = true;
         }
@@ -271,7 +270,6 @@ public class MusicManager : ManagerBase
         if (obj != null)
         {
             AudioSource tmpAudio = obj.GetComponent<AudioSource>();
-            curMusicName = name.ToString();
             tmpAudio.Play();
             tmpAudio.playOnAwake = true;
             obj.transform.SetParent(transform);
@@ -300,11 +298,11 @@ public class MusicManager : ManagerBase
     //移除当前播放的音频
     public void RemoveCurrentPlay()
     {
+        // The old music object is removed from the pool before it is destroyed, also when a
+        // scene load has destroyed it already, so the pool does not return a destroyed object.
+        audioCacheObj.RemoveCacheCachePool(curMusicName);
         if (audioMgr != null)
         {
-            // The old music object is removed from the pool before it is destroyed so the pool
-            // does not return a destroyed object.
-            audioCacheObj.RemoveCacheCachePool(curMusicName);
             Destroy(audioMgr.gameObject);
         }
     }

@@ -280,6 +280,9 @@ public class BattleTests
 		Assert.True(Play.Until(() => Me.Hp == hit.kills[0].hp, 10), Me.Hp + " " + hit.kills[0].hp);
 	}
 
+	static bool loading;
+	static bool TownLoaded() { bool now = UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() != null, done = loading && !now; loading = now; return done; }
+
 	const string Field = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/";
 
 	[Fact]
@@ -288,7 +291,7 @@ public class BattleTests
 		ServerWith(c => { c["PvproomAs"][0]["Life"] = 1; c["SlgSkills"][0]["PAtk"] = 99999; });
 		try
 		{
-			Other b = Battle();
+			Other b = Battle(() => Assert.True(Play.Until(TownLoaded, 20)));   // the town's music has played
 			BHitsA(b);
 			Server247 end = b.Wait<Server247>(247);
 			Assert.Equal((1, 1, 0), (end.team, end.numa, end.numb));
@@ -299,6 +302,7 @@ public class BattleTests
 			Play.Click(Field + "Panel_Balance(Clone)/sure");
 			Assert.True(Play.Until(() => GameObject.Find("Panel_UINewBattleField(Clone)") == null, 10));
 			Assert.True(Play.Until(() => Play.Shows("Canvas/MainButton"), 10), Play.Screen());
+			Assert.True(Play.Until(TownLoaded, 10), Play.Screen());   // its music plays again, so its loading goes
 			MsgCenter.Instance.SendToMsg(new MsgBaseObject(12046, 8)); // 参加1次战斗, counted at the end
 			Assert.True(Play.Until(() => Play.Shows("领取成功") && PlayerManager.Instance.user.diamo == 10), Play.Screen());
 		}
