@@ -46,7 +46,7 @@ public class ReconnectTests
 		Assert.True(Play.Until(() => Play.Shows("Canvas/BigMap/FirstChoose/Sure")), Play.Screen());
 		Play.RestartServer();
 		// The heartbeats (every 45 s of game time) find the connection gone.
-		Assert.True(Play.Until(() => Play.Find("Canvas/GoBackGame(Clone)") != null, 30), Play.Screen());
+		Assert.True(Play.Until(() => Play.Find("Canvas/GoBackGame(Clone)/back") != null, 30), Play.Screen());
 		Play.RegisterRaw(name, "password1");
 		Play.Click("Canvas/GoBackGame(Clone)/back");
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.username == name && Play.Shows("Canvas/BigMap/FirstChoose/Sure")), Play.Screen());

@@ -48,9 +48,13 @@ namespace UnityEngine
 		// The object at "root/child/..." under the loaded roots (active or not), or null.
 		public static GameObject Find(string path)
 		{
-			var segs = path.Split(new[] { '/' }, 2);
+			var segs = path.Split('/');   // only what stands: a user can't click what is not there (Transform.Find may make it)
 			foreach (var r in Engine.roots.ToArray())
-				if (r.name == segs[0]) { var t = segs.Length == 1 ? r.transform : r.transform.Find(segs[1]); if (t != null) return t.gameObject; }
+			{
+				Transform t = r.name == segs[0] ? r.transform : null;
+				for (int i = 1; i < segs.Length && t != null; i++) t = t.children.FirstOrDefault(c => c.go.name == segs[i] && !c.destroyed);
+				if (t != null) return t.gameObject;
+			}
 			return null;
 		}
 		// A user's click on go: Toggle/Button and the pointer handlers on it.
