@@ -164,9 +164,7 @@ public class BattleTests
 	public void ARangedSkillFromSlot1HitsTheChosenCell()
 	{
 		Other b = Battle(LearnSkill1);
-		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
-		Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add("9,1");
-		b.Send(220, go);
+		BBesideA(b);
 		RoleBase other = BattleManager.Instance.GetRoleBaseByName(b.uid);
 		Assert.True(Play.Until(() => other.terrainKey == "9,1", 10), other.terrainKey);
 		int hp = other.Hp;
@@ -189,10 +187,7 @@ public class BattleTests
 		try
 		{
 			Other b = Battle(LearnSkill1);
-			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
-			Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add("9,1");
-			b.Send(220, go);
-			b.Wait<Server225>(225);
+			BBesideA(b);
 			Play.Click(UI + "RoleSkill/Skill1");
 			Play.Click(Grid + "skill 9,1");
 			Play.Click(Grid + "skill 9,1");
@@ -246,13 +241,19 @@ public class BattleTests
 		a = null; b = null;
 	}
 
-	/// <summary>B (group 1) next to A and its skill 1 on A's cell.</summary>
-	static void BHitsA(Other b)
+	/// <summary>Once A's turn has come, B (group 1) moves next to A (9,1).</summary>
+	static void BBesideA(Other b)
 	{
 		Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleMove, 10), "" + Me.currentBattleState);
 		Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add("9,1");
 		b.Send(220, go);
 		b.Wait<Server225>(225);
+	}
+
+	/// <summary>B (group 1) next to A and its skill 1 on A's cell.</summary>
+	static void BHitsA(Other b)
+	{
+		BBesideA(b);
 		b.Send(226, new Client226 { id = PlayerManager.Instance.currentRoomId, skill = 1, xy = Me.terrainKey });
 	}
 
@@ -280,9 +281,6 @@ public class BattleTests
 		Assert.True(Play.Until(() => Me.Hp == hit.kills[0].hp, 10), Me.Hp + " " + hit.kills[0].hp);
 	}
 
-	static bool loading;
-	static bool TownLoaded() { bool now = UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() != null, done = loading && !now; loading = now; return done; }
-
 	const string Field = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/";
 
 	[Fact]
@@ -291,7 +289,7 @@ public class BattleTests
 		ServerWith(c => { c["PvproomAs"][0]["Life"] = 1; c["SlgSkills"][0]["PAtk"] = 99999; });
 		try
 		{
-			Other b = Battle(() => Assert.True(Play.Until(TownLoaded, 20)));   // the town's music has played
+			Other b = Battle(() => Assert.True(Play.TownLoads(20), Play.Screen()));   // the town's music has played
 			BHitsA(b);
 			Server247 end = b.Wait<Server247>(247);
 			Assert.Equal((1, 1, 0), (end.team, end.numa, end.numb));
@@ -302,7 +300,7 @@ public class BattleTests
 			Play.Click(Field + "Panel_Balance(Clone)/sure");
 			Assert.True(Play.Until(() => GameObject.Find("Panel_UINewBattleField(Clone)") == null, 10));
 			Assert.True(Play.Until(() => Play.Shows("Canvas/MainButton"), 10), Play.Screen());
-			Assert.True(Play.Until(TownLoaded, 10), Play.Screen());   // its music plays again, so its loading goes
+			Assert.True(Play.TownLoads(10), Play.Screen());   // its music plays again, so its loading goes
 			MsgCenter.Instance.SendToMsg(new MsgBaseObject(12046, 8)); // 参加1次战斗, counted at the end
 			Assert.True(Play.Until(() => Play.Shows("领取成功") && PlayerManager.Instance.user.diamo == 10), Play.Screen());
 		}

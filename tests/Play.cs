@@ -67,9 +67,14 @@ public static class Play
 		Xunit.Assert.True(Until(() => NetWorkManager.Instance != null && Shows("RegisterBg/sure")), Screen());
 		string name = NewName(prefix);
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgQueueId.RegisterAccount, name, "password1"));
-		Xunit.Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() != null));
-		Xunit.Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() == null, 20), Screen());
+		Xunit.Assert.True(TownLoads(20), Screen());
 		return name;
+	}
+
+	/// <summary>Whether the town's loading overlay (MainInterfaceLoading) comes and then, within seconds, goes.</summary>
+	public static bool TownLoads(float seconds)
+	{
+		return Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() != null) && Until(() => UnityEngine.Object.FindObjectOfType<MainInterfaceLoading>() == null, seconds);
 	}
 
 	/// <summary>A name no earlier run used, for new accounts.</summary>
