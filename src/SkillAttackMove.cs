@@ -328,6 +328,8 @@ public class SkillDamage : BattleTree
 
         // The server hp overrides whatever SubHp or AddHp set.
         roleBase.Hp = temp.hp;
+        if (temp.num > 0 && temp.hp <= 0 && !roleBase.IsMyself())
+            MsgCenter.Instance.SendToMsg(new MsgBaseObject(WCommand.sGame3_Role, BattleManager.Instance.GetRoleBaseByName(temp.casterId)));
 
         GameObject effect = EffectManager.Instance.ShowEffect(temp.slgSkill.HitEF, roleBase.terrainKey, 6f);
 

@@ -25,9 +25,8 @@ public class SlgBattleView_3V3 : SlgBattleBaseView
                 // Any kill message starts a 10 second respawn countdown on this client, whoever
                 // died.
                 SetDiedDaoJiShi(10f);
-                // The counter raised is chosen by the local role's team, not by the team in the
-                // message, so every kill here credits the same side.
-                if (BattleManager.Instance.roleBase.team == (int)Team.red)
+                // The own role died: the kill goes to the other side.
+                if (BattleManager.Instance.roleBase.team != (int)Team.red)
                 {
                     SetRedCount(++redNum);
                 }
@@ -52,8 +51,8 @@ public class SlgBattleView_3V3 : SlgBattleBaseView
                 });
                 Debuger.Log("添加了");
                 break;
-            // Counts a kill for the team of the role carried in the message, unlike cRoleKill
-            // which uses the local role's team.
+            // Another role's death: counts a kill for the team of its killer, the role carried in
+            // the message.
             case WCommand.sGame3_Role:
                 MsgBaseObject MbRef = (MsgBaseObject)msg;
                 RoleBase TemRb = (RoleBase)MbRef.data;
@@ -101,8 +100,7 @@ public class SlgBattleView_3V3 : SlgBattleBaseView
         // added here.
         msgIds = new ushort[] { WCommand.cRoleKill,WCommand.cMovePath, WCommand.cMovePathResult, WCommand.cMovePathBack, WCommand.cBackPathResult,
         WCommand.cNTT, WCommand.cSkill1, WCommand.cSkill2, WCommand.cSkill3, WCommand.cSkill4, WCommand.cPassive,WCommand.cChiose,
-        WCommand.cFinish, WCommand.sGameTime,WCommand.sGameResult_3V3, 2043, 2044, 2046, 2047, WCommand.sGame3_Role,
-        (ushort)SlgMsg.TERRAIN_MOVE_RANGE, (ushort)SlgMsg.TERRAIN_CLOSE_RANGE, GameMsg.Mine_GREEN_NODE, Command.BF_ROLE_SHOW_RANGE_TERRAIN, GameMsg.Map_ClearAll, Command.BF_CLEAR_SHOW_RANGE_TERRAIN};
+        WCommand.cFinish, WCommand.sGameTime,WCommand.sGameResult_3V3, 2043, 2044, 2046, 2047, WCommand.sGame3_Role};
         // Counters start at the text "0" to match the zeroed blueNum and redNum.
         SetRedCount(0);
         SetBlueCount(0);

@@ -348,9 +348,7 @@ public class SlgBattleView_50V50 : SlgBattleBaseView
         });
         map.gameObject.SetActive(false);
         diedTime.SetActive(false);
-        // This is found after diedTime is deactivated. GetComponentInChildren skips inactive
-        // objects, so this lookup may not find the Text.
-        diedFont = diedTime.GetComponentInChildren<Text>();
+        diedFont = diedTime.GetComponentInChildren<Text>(true);
         //需要监听的消息
         msgIds = new ushort[]{
                               SlgBattleEvent.DEAD_INFO,

@@ -7,8 +7,8 @@ public enum SlgMsg
     CRYSTAL_ADD_MONEY = 2605,//no listener
     CLOSE_BATTLE_UI_INFO = 2018,//own role died: the death timers (3v3 WCommand.cRoleKill, survival 2018, 50v50 SlgBattleEvent.DEAD_INFO)
     CLOSE_BATTLE_UI = 2607,//no listener
-    TERRAIN_MOVE_RANGE = 2608,//(List<MoveNode>, name): the views put the move tiles there
-    TERRAIN_CLOSE_RANGE = 2609,//(name): the views hide the move tiles
+    TERRAIN_MOVE_RANGE = 2007,//(List<MoveNode>, name): the views put the move tiles there (the views' 2007, 3v3 WCommand.cMovePath)
+    TERRAIN_CLOSE_RANGE = 2009,//(name): the views hide the move tiles (RoleSkillView's 2009, 3v3 WCommand.cMovePathBack)
     OPEN_REALSE_MAGIC = 2610,//no listener
     OPEN_HEZUONENGLIANGUI = 2611,//no listener
     NEW_PLAYER_GUIDE = (int)MsgQueueId.CommandFirstPlayerNextLogic,//next guide step

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using protobuf;
 using UnityEngine;
 using Xunit;
@@ -122,34 +124,74 @@ public class BattleModeTests
 		Assert.NotEqual(0, b.Wait<Server290>(290).subteam);
 	}
 
-	// Mine rooms: the gold room is -4 (its 274 shows the cash gain); crystals start at the client's 400 hp, take a
-	// skill's damage (PAtk + MAtk + the caster's phyAtk) and turn to the breaker's team at full hp.
+	/// <summary>The own role walks by its move tiles, each time to the shown one nearest to cell, resting (XiuXi_S) between
+	/// moves for its next turn.</summary>
+	static void WalkTo(string cell)
+	{
+		RoleBase me = BattleManager.Instance.roleBase;
+		for (int k = 0; k < 20 && me.terrainKey != cell; k++)
+		{
+			if (me.currentBattleState == SlgBattleState.RoleMoveRule) Play.Click(UI + "RoleSkill/XiuXi_S");
+			Assert.True(Play.Until(() => me.currentBattleState == SlgBattleState.RoleMove && Play.Shows("gridBg/"), 10), "" + me.currentBattleState);
+			string tile = Play.Screen().Split('\n').Where(l => Regex.IsMatch(l, "gridBg/[0-9]+,[0-9]+ ")).Select(l => l.Split("gridBg/")[1].Split(' ')[0])
+				.OrderBy(t => me.GetGridRange(t, cell)).First();
+			Play.Click(Field + "gridBg/" + tile);
+			Assert.True(Play.Until(() => me.terrainKey == tile && me.currentBattleState == SlgBattleState.RoleMoveRule, 10), me.terrainKey);
+		}
+	}
+
+	/// <summary>Skill 1 from slot 1 on cell: aimed (its tiles), then confirmed.</summary>
+	static void CastSkill1(string cell)
+	{
+		Play.Click(UI + "RoleSkill/Skill1");
+		Assert.True(Play.Until(() => Play.Shows("gridBg/skill " + cell + " [button]"), 5), Play.Screen());
+		Play.Click(Field + "gridBg/skill " + cell);
+		Play.Click(Field + "gridBg/skill " + cell);
+	}
+
+	// Mine rooms: the gold room is -4 (its 274 shows the cash gain). The player walks to crystal 5 by the move tiles
+	// and casts skill 1 on it from its slot: crystals start at the client's 400 hp and take a skill's damage (PAtk +
+	// the caster's phyAtk); they turn to the breaker's team at full hp. B kills A (bodies of 1 hp here), who relives
+	// at the start after the countdown; G leaves to the town.
 	[Fact]
 	public void MineCrystalsTakeSkillDamageAndTurnToTheTeamThatBreaksThem()
 	{
-		InTown(1000);
-		Play.Click("Canvas/MainButton/arena");
-		Assert.True(Play.Until(() => Play.Shows("RoomGrid/m1/BgType/Gold")), Play.Screen());
-		Play.Frames(60);
-		Play.Click("Canvas/Panel_Arena_50V50(Clone)/RoomGrid/m1/BgType/Gold");
-		Play.Click("Canvas/Panel_Arena_50V50(Clone)/ChooseJoin/JoinRed");
-		Assert.True(Loaded<BattleLoading_50V50>(), Play.Screen());
-		Assert.Equal(-4, PlayerManager.Instance.currentRoomId);
-		CrystalInfo c = BattleManager.Instance.crystal.GetT("5").cryInfo;
-		Assert.Equal(400, c.Hp);
-		BattleTests.Other b = new BattleTests.Other(Play.NewName("mb"));
-		b.Send(0, new Client0 { type = 1, num = 1000 });
-		b.Send(271, new Client271 { id = -4, group = 2 });
-		b.Wait<Server272>(272);
-		Client220 go = new Client220 { id = -4 }; go.xys.Add("5,29"); // beside crystal 5 (map3_sj_5: 5,30 5,31)
-		Play.Frames(5);
-		b.Send(220, go);
-		Assert.Equal(1, b.Wait<Server220>(220).status);
-		b.Send(226, new Client226 { id = -4, skill = 1, xy = "5,30" });
-		Assert.Equal(400 - 60, b.Wait<Server273>(273).sjs[0].hp); // skill 1 PAtk 30 + body 1 PhyAtk 30
-		Assert.True(Play.Until(() => c.Hp == 340), "" + c.Hp);
-		for (int k = 0; k < 6; k++) b.Send(226, new Client226 { id = -4, skill = 1, xy = "5,30" });
-		Assert.Equal(400, b.Wait<Server273>(273, t => t.sjs[0].status == 2).sjs[0].hp);
-		Assert.True(Play.Until(() => c.Team == 2), "" + c.Team);
+		BattleTests.ServerWith(c => { foreach (var r in c["Abilitys"].AsArray()) r["HP"][0] = 1; });
+		try
+		{
+			InTown(1000);
+			BattleTests.LearnSkill1();
+			Play.Click("Canvas/MainButton/arena");
+			Assert.True(Play.Until(() => Play.Shows("RoomGrid/m1/BgType/Gold")), Play.Screen());
+			Play.Frames(60);
+			Play.Click("Canvas/Panel_Arena_50V50(Clone)/RoomGrid/m1/BgType/Gold");
+			Play.Click("Canvas/Panel_Arena_50V50(Clone)/ChooseJoin/JoinRed");
+			Assert.True(Loaded<BattleLoading_50V50>(), Play.Screen());
+			Assert.Equal(-4, PlayerManager.Instance.currentRoomId);
+			CrystalInfo c = BattleManager.Instance.crystal.GetT("5").cryInfo;
+			Assert.Equal(400, c.Hp);
+			WalkTo("5,29");   // beside crystal 5 (map3_sj_5: 5,30 5,31)
+			CastSkill1("5,30");
+			Assert.True(Play.Until(() => c.Hp == 400 - 60), "" + c.Hp);   // skill 1 PAtk 30 + body 1 PhyAtk 30
+			BattleTests.Other b = new BattleTests.Other(Play.NewName("mb"));
+			b.Send(0, new Client0 { type = 1, num = 1000 });
+			b.Send(271, new Client271 { id = -4, group = 2 });
+			b.Wait<Server272>(272);
+			Client220 go = new Client220 { id = -4 }; go.xys.Add("6,30");
+			b.Send(220, go);
+			Assert.Equal(1, b.Wait<Server220>(220).status);
+			for (int k = 0; k < 6; k++) b.Send(226, new Client226 { id = -4, skill = 1, xy = "5,30" });
+			Assert.Equal(400, b.Wait<Server273>(273, t => t.sjs[0].status == 2).sjs[0].hp);
+			Assert.True(Play.Until(() => c.Team == 2), "" + c.Team);
+			RoleBase me = BattleManager.Instance.roleBase;
+			go = new Client220 { id = -4 }; go.xys.Add("5,28");
+			b.Send(220, go);
+			b.Send(226, new Client226 { id = -4, skill = 1, xy = "5,29" });
+			Assert.True(Play.Until(() => me.currentBattleState == SlgBattleState.RoleDied, 10), "" + me.currentBattleState);
+			Assert.True(Play.UntilInRealTime(() => me.Hp == me.MaxHp && me.terrainKey == "1,1", 20), me.Hp + " " + me.terrainKey);   // the 10 s countdown
+			EngineHost.PressKey(KeyCode.G);
+			Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/arena"), 20), Play.Screen());
+		}
+		finally { BattleTests.ServerWith(null); }
 	}
 }

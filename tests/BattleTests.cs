@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Diagnostics;
 using System.Text.Json.Nodes;
 using System.Net.Sockets;
 using System.Threading;
@@ -151,7 +150,7 @@ public class BattleTests
 	}
 
 	/// <summary>A learns skill type 1 in town (unlock 300 with cash, one level 301), so it fills battle slot 1.</summary>
-	static void LearnSkill1()
+	internal static void LearnSkill1()
 	{
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000));
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 1));
@@ -192,6 +191,7 @@ public class BattleTests
 			Play.Click(Grid + "skill 9,1");
 			Play.Click(Grid + "skill 9,1");
 			Assert.True(Play.Until(() => Me.RoleLevel == 2 && PlayerManager.Instance.skilldots == 1, 10), Me.RoleLevel + " " + PlayerManager.Instance.skilldots);
+			Assert.True(Play.Shows("3V3/sharen/blue [text] 1") && Play.Shows("3V3/sharen/red [text] 0"), Play.Screen());   // the killer's side (A, group 2)
 			Play.Click(UI + "RoleSkill/Skill1/LevelUpParent/LevelUp");
 			Assert.True(Play.Until(() => PlayerManager.Instance.usedSkills.Exists(k => k.id == 1 && k.level == 2) && PlayerManager.Instance.skilldots == 0, 5), Play.Screen());
 		}
@@ -226,14 +226,17 @@ public class BattleTests
 
 	/// <summary>The server stand-in anew on a copy of the config with the test's changes (null: the repo's config);
 	/// the accounts go with the old server.</summary>
-	static void ServerWith(Action<JsonNode> edit)
+	internal static void ServerWith(Action<JsonNode> edit)
 	{
 		string path = null;
 		if (edit != null)
 		{
 			JsonNode c = JsonNode.Parse(File.ReadAllText(Path.Combine(Play.Repo, "AssetsResources", "Config", "SerializableSet")));
 			edit(c);
-			File.WriteAllText(path = Path.Combine(Path.GetTempPath(), "battle-config-" + Environment.ProcessId), c.ToJsonString());
+			string dir = Path.Combine(Path.GetTempPath(), "battle-config-" + Environment.ProcessId);   // beside it the maps, as in AssetsResources
+			Directory.CreateDirectory(Path.Combine(dir, "Config"));
+			if (!Directory.Exists(Path.Combine(dir, "Json"))) Directory.CreateSymbolicLink(Path.Combine(dir, "Json"), Path.Combine(Play.Repo, "AssetsResources", "Json"));
+			File.WriteAllText(path = Path.Combine(dir, "Config", "SerializableSet"), c.ToJsonString());
 		}
 		Play.Start();
 		Environment.SetEnvironmentVariable("GAMESERVER_CONFIG", path);
@@ -294,6 +297,7 @@ public class BattleTests
 			Server247 end = b.Wait<Server247>(247);
 			Assert.Equal((1, 1, 0), (end.team, end.numa, end.numb));
 			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleDied && Me.balance.Que.Count > 0), "" + Me.currentBattleState);
+			Assert.True(Play.Shows("3V3/sharen/red [text] 1") && Play.Shows("3V3/sharen/blue [text] 0"), Play.Screen());   // the killer's side (B, group 1)
 			EngineHost.FrameTime = 1;   // the client's own 300 s match timer, a tick a frame
 			Assert.True(Play.Until(() => Me.balance.Que.Count == 0, 20), Play.Screen());   // the result waits for it
 			Assert.True(Play.Shows("Panel_Balance(Clone)/shengli [text] 失败") && Play.Shows("Panel_Balance(Clone)/redScore [text] 1"), Play.Screen());
@@ -318,13 +322,12 @@ public class BattleTests
 			Assert.True(Play.Until(() => Me.currentBattleState == SlgBattleState.RoleDied), "" + Me.currentBattleState);
 			Play.Frames(40);
 			Assert.True(Play.Shows("3V3/Died [text] "), Play.Screen());
-			Stopwatch t = Stopwatch.StartNew(); double last = 0;   // the client's clock at the real one's pace, as the player's
 			GameObject died = Play.Find(UI + "3V3/Died");
-			bool back = Play.Until(() => { EngineHost.FrameTime = (float)(t.Elapsed.TotalSeconds - last); last = t.Elapsed.TotalSeconds; return !died.activeSelf; }, 15);
+			bool back = Play.UntilInRealTime(() => !died.activeSelf, 15);
 			Assert.True(back && Me.Hp == Me.MaxHp && Me.ReliveNum == 2, Me.Hp + " " + Me.ReliveNum);
 			Assert.Equal(2, b.Wait<Server277>(277).num);
 		}
-		finally { EngineHost.FrameTime = 1f / 30f; ServerWith(null); }
+		finally { ServerWith(null); }
 	}
 
 	/// <summary>B casts 火球术 (row 51: Barrier 1, area 0) on a free cell next to it: the 冰墙 stands there on A's terrain

@@ -48,6 +48,15 @@ public static class Play
 		return false;
 	}
 
+	/// <summary>Until, with the client's clock at the real one's pace, as the player's (the server stand-in's timers
+	/// run in real time).</summary>
+	public static bool UntilInRealTime(Func<bool> cond, float seconds)
+	{
+		Stopwatch t = Stopwatch.StartNew(); double last = 0;
+		try { return Until(() => { EngineHost.FrameTime = (float)(t.Elapsed.TotalSeconds - last); last = t.Elapsed.TotalSeconds; return cond(); }, seconds); }
+		finally { EngineHost.FrameTime = 1f / 30f; }
+	}
+
 	public static void Frames(int n) { for (int i = 0; i < n; i++) { EngineHost.Frame(); Thread.Sleep(1); } }
 
 	public static GameObject Find(string path) { return EngineHost.Find(path); }

@@ -1,5 +1,5 @@
 // Stand-in for the game server's battles: one battle per room. Each member's action is relayed to all members
-// with the pushes the client reads (221/242/225 move, 223 rest, 227/232/230 skill, 234/235 barriers, 236/237 buffs, 239/240 loading,
+// with the pushes the client reads (221/242/225 move, 223 rest, 263 recovery, 227/232/230 skill, 234/235 barriers, 236/237 buffs, 239/240 loading,
 // 247 result, 108/110 shop);
 // damage and hp/mp come from the skill rows (SlgSkills) and the body rows (Abilitys) of the client's config.
 using System;
@@ -118,9 +118,19 @@ public static partial class Handlers
 		s.Send(223, new Server223 { uid = f.w.uid, type = req.type, time = Bar(f) });
 	}
 
-	// 262 the action bar ended: nothing to answer.
+	// 262 the action bar ended: a living role recovers its HPRec / MPRec (Abilitys), up to its max; 263 {uid, hp, mp} to all.
 	[Request(262)]
-	static void ActionBarEnd(Session s, byte[] body) { }
+	static void ActionBarEnd(Session s, byte[] body)
+	{
+		Battle bt = BattleOf(s); if (bt == null) return;
+		lock (bt)
+		{
+			Fighter f = bt.Of(s);
+			if (f.w.hp <= 0) return;
+			f.w.hp = Math.Min(f.w.maxhp, f.w.hp + f.w.hpRec); f.w.mp = Math.Min(f.w.maxmp, f.w.mp + f.w.mpRec);
+			bt.All(263, new Server263 { uid = f.w.uid, hp = f.w.hp, mp = f.w.mp });
+		}
+	}
 
 	static int Grid(string a, string b)
 	{

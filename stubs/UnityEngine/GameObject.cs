@@ -41,7 +41,10 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(Type t)
+		public Component AddComponent(Type t) { return AddComponent(t, false); }
+		// filled: put on by the prefab or scene (views.txt, a lenient lookup), whose object fields a scene assigns; the code's
+		// own AddComponent leaves those null, as in Unity.
+		internal Component AddComponent(Type t, bool filled)
 		{
 			if (typeof(Transform).IsAssignableFrom(t)) return transform;
 			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
@@ -50,7 +53,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(t, true);
 			c.go = this;
 			comps.Add(c);
-			if (lenient) Placeholders.FillFields(c);
+			if (lenient) Placeholders.FillFields(c, filled);
 			if (c is MonoBehaviour mb) { mb.DoAwake(); if (activeInHierarchy && mb.enabled) mb.DoEnable(); }
 			return c;
 		}
@@ -58,7 +61,7 @@ namespace UnityEngine
 		internal Component GetComponent(Type t, bool add)
 		{
 			foreach (var c in comps) if (!c.destroyed && t.IsInstanceOfType(c)) return c;
-			return add && lenient && Placeholders.CanAdd(t) ? AddComponent(t) : null;
+			return add && lenient && Placeholders.CanAdd(t) ? AddComponent(t, true) : null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type t) { return GetComponent(t, true); }
@@ -79,7 +82,7 @@ namespace UnityEngine
 		{
 			if (!includeInactive && !activeChain) return null;
 			foreach (var g in Tree(includeInactive)) { var c = g.GetComponent(t, false); if (c != null) return c; }
-			return lenient && Placeholders.CanAdd(t) ? AddComponent(t) : null;
+			return lenient && Placeholders.CanAdd(t) ? AddComponent(t, true) : null;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)

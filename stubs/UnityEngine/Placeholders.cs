@@ -71,18 +71,19 @@ namespace UnityEngine
 
 		// A component added to a lenient object: each still-null serialized field of an engine object type gets a
 		// placeholder child named after the field holding what it asks for, an asset field the file Assets/<Script>/<field>.<ext>
-		// (the asset the scene assigns) or else a blank placeholder; null arrays/lists become empty, strings "".
-		internal static void FillFields(Component c)
+		// (the asset the scene assigns) or else a blank placeholder (only when refs: put on by the prefab or scene); null
+		// arrays/lists become empty, strings "".
+		internal static void FillFields(Component c, bool refs)
 		{
-			if (c is AudioSource a && a.clip == null) a.clip = new AudioClip { name = c.gameObject.prefabName ?? c.gameObject.name }; // a prefab's source holds its clip
+			if (refs && c is AudioSource a && a.clip == null) a.clip = new AudioClip { name = c.gameObject.prefabName ?? c.gameObject.name }; // a prefab's source holds its clip
 			if (Scripts.EngineType(c.GetType()) || depth > 4) return;
 			depth++;
 			try
 			{
 				foreach (var f in Scripts.Serialized(c.GetType(), typeof(MonoBehaviour)))
 				{
-					if (f.GetValue(c) != null) continue;
 					Type t = f.FieldType;
+					if (f.GetValue(c) != null || !refs && typeof(Object).IsAssignableFrom(t)) continue;
 					object v = null;
 					if (t == typeof(GameObject)) v = c.transform.Find(f.Name).gameObject;
 					else if (typeof(Transform).IsAssignableFrom(t)) v = c.transform.Find(f.Name);

@@ -53,7 +53,7 @@ namespace UnityEngine
 				var t = Scripts.Find(parts[0].Trim());
 				if (t == null) { Debug.LogError("views.txt: no script named " + parts[0]); continue; }
 				var g = parts.Length > 1 ? root.transform.Find(parts[1].Trim()).gameObject : root;
-				if (g.GetComponent(t, false) == null) g.AddComponent(t);
+				if (g.GetComponent(t, false) == null) g.AddComponent(t, true);
 			}
 		}
 
