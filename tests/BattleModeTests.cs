@@ -37,23 +37,44 @@ public class BattleModeTests
 		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/arena"), 20), Play.Screen());
 	}
 
+	// Survival from its room: the player walks to an item by the move tiles and takes it (the action bar's end on its
+	// cell), then kills B with skill 1 from its slot (bodies of 1 hp, no relives here): A, the last one alive, gets its
+	// win and goes back to the town.
 	[Fact]
-	public void SurvivalEndsWithTheResultAndGoesBackToTown()
+	public void SurvivalMovePickUpAndKillEndsWithTheResult()
 	{
-		InTown();
-		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
-		Play.Click("Canvas/MainButton/Survival");
-		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
-		b.Send(251, new Client251 { type = 1, id = 1 });
-		b.Wait<Server254>(254);
-		b.Send(238, new Client238());
-		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
-		b.Send(290, new Client290()); // B gives up (its result); A is the last one alive
-		Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/winNum [text] 1")), Play.Screen());
-		Play.Click(Field + "Main Camera/Camera/Canvas2/SurvivalWin/Win/WinBg");
-		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/Survival"), 20), Play.Screen());
+		BattleTests.ServerWith(c => { foreach (var r in c["Abilitys"].AsArray()) r["HP"][0] = 1; c["PvpRoomcs"][0]["Life"] = 0; });
+		try
+		{
+			InTown();
+			BattleTests.LearnSkill1();
+			BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
+			Play.Click("Canvas/MainButton/Survival");
+			Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+			b.Send(251, new Client251 { type = 1, id = 1 });
+			Server254 start = b.Wait<Server254>(254);
+			b.Send(238, new Client238());
+			Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+			RoleBase me = BattleManager.Instance.roleBase;
+			XyId item = start.items.OrderBy(i => me.GetGridRange(me.terrainKey, i.x + "," + i.y)).First();
+			WalkTo(item.x + "," + item.y);
+			TerrainValue cell = TerrainManager.Instance.terrainValue[me.terrainKey];
+			Play.Click(UI + "RoleSkill/XiuXi_S");   // the action bar's end on the item's cell takes it (12026 → 258)
+			Assert.True(Play.Until(() => cell.xyId == null, 10), me.currentBattleState + "");
+			Server258 taken = b.Wait<Server258>(258);
+			Assert.Equal((me.id, item.pid), (taken.uid, taken.pid));
+			string[] at = me.terrainKey.Split(',');
+			string beside = (int.Parse(at[0]) - 1) + "," + at[1];
+			Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add(beside);
+			b.Send(220, go);
+			Assert.True(Play.Until(() => BattleManager.Instance.GetRoleBaseByName(b.uid).terrainKey == beside && me.currentBattleState == SlgBattleState.RoleMove, 10), Play.Screen());
+			CastSkill1(beside);
+			Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/winNum [text] 1"), 10), Play.Screen());
+			Play.Click(Field + "Main Camera/Camera/Canvas2/SurvivalWin/Win/WinBg");
+			Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/Survival"), 20), Play.Screen());
+		}
+		finally { BattleTests.ServerWith(null); }
 	}
-
 
 	[Fact]
 	public void PveRoomLoadsItsMapAndAResourceIsTakenOnce()
