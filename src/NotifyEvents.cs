@@ -16,7 +16,7 @@ public enum NotifyEvents
     ClientRequestChangeBodyType = (int)NetWorkEventMsg_CS.ChangeBody_CS,//12059 (body)
     ClientRequestGetBodyType = (int)NetWorkEventMsg_CS.UnLockBody_CS,//12058 (body)
     ClientRequestIntensify = (int)NetWorkEventMsg_CS.EquipIntensify_CS,//12038 (id, type, lx)
-    ClientRequestItemDelete = 2417,//no listener
+    ClientRequestItemDelete = 16027,//(id) taken off: PlayerProcessEvent clears its pos
     ClientRequestEuqipModi = (int)PlayerMsg.SetEquipPos,//(id, pos)
     CreateEquipDetailView = 2418//no listener
 }

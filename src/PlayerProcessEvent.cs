@@ -278,6 +278,15 @@ public class PlayerProcessEvent : PlayerBase
                     break;
                 }
 
+            // 卸下的装备：位置清零 (NotifyEvents.ClientRequestItemDelete)
+            case 16027:
+                {
+                    MsgBaseObject _receiveMsg = (MsgBaseObject)msg;
+                    int id = (int)_receiveMsg.data;
+                    PlayerManager.Instance.SetEquipPos(id, 0);
+                    break;
+                }
+
         }
 
     }
@@ -288,7 +297,7 @@ public class PlayerProcessEvent : PlayerBase
         msgIds = new ushort[]{
             //个人
             16000,16001,16002,16004,16005,16006,16003,16007,16009,16010,16011,16012,16013,16014,16015,16008,16016,16017,16018,16019,
-            16020,16021,16023,16022,16024,16025,16026
+            16020,16021,16023,16022,16024,16025,16026,16027
         };
 
         RegistSelf(this, msgIds);

@@ -91,6 +91,27 @@ public class TownTests
 		Assert.True(Play.Until(() => Play.Shows("没钱啦")), Play.Screen());
 	}
 
+	// A 巨斧 bought with diamonds: equipped, the panel offers unequip; unequipped (106), it offers equip again.
+	[Fact]
+	public void UnequippedItemOffersEquipAgain()
+	{
+		InTown();
+		Assert.True(Play.Until(() => Play.Shows("BigMap/Chapters/btn1")));
+		Play.Click("Canvas/BigMap/btn2");
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.diamo == 100000));
+		Play.Click("Canvas/MainButton/shop");
+		Play.Click(Shops + "LeftButton/RMBShop");
+		Buy("1"); // 巨斧
+		Assert.True(Play.Until(() => PlayerManager.Instance.myGoods.Count == 1), Play.Screen());
+		Play.Click(Shops + "close");
+		Play.Click("Canvas/MainButton/roleBase");
+		Play.Click(Role + "Bag/BagGrid/BagBg/Grid/g1");
+		Play.Click(Role + "Bag/GoodsDetal/BtnEquip");
+		Assert.True(Play.Until(() => Play.Shows("GoodsDetal/BtnUnsnatch [button]")), Play.Screen());
+		Play.Click(Role + "Bag/GoodsDetal/BtnUnsnatch");
+		Assert.True(Play.Until(() => Play.Shows("GoodsDetal/BtnEquip [button]") && !Play.Shows("GoodsDetal/BtnUnsnatch")), Play.Screen());
+	}
+
 	const string Skill = Role + "SkillPanel/";
 
 	[Fact]
