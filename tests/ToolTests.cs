@@ -7,14 +7,10 @@ using Xunit;
 // The tool scenes (Test bot, ScenesTest, RoleActTest, ErrorDisplay, MakeCamera, TwoMa), run as the host runs them.
 public class ToolTests
 {
-	// The bot's accounts exist on the server (registered as the client's 101 does; the login panel takes 8+ letters only).
-	static void RegisterBotAccount(string name) { Play.RegisterRaw(name, "PASSWORD_PLACEHOLDER"); }
-
+	// README's start of the bot: the Test scene first (its own MsgCenter); its accounts are the server's from its start.
 	static void TestScene()
 	{
-		Play.Start();
-		Assert.True(Play.Until(() => NetWorkManager.Instance != null && Play.Shows("RegisterBg/sure")));
-		EngineHost.LoadScene("Test");
+		Play.Start("Test");
 		Play.Frames(1);
 	}
 
@@ -24,7 +20,6 @@ public class ToolTests
 	public void BotLogsInTwoClientsAndJoinsSurvival()
 	{
 		TestScene();
-		RegisterBotAccount("aaa100"); RegisterBotAccount("aaa101");
 		Play.Type("Canvas/playerInput", "2");
 		Play.Click("Canvas/btn1");
 		Play.Click("Canvas/btn10");

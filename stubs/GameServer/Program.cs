@@ -15,6 +15,7 @@ public static class Program
 		string p = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAMESERVER_PORT");
 		int port = string.IsNullOrEmpty(p) ? 82 : int.Parse(p);
 		Store.LoadConfig();
+		Store.LoadAccounts();
 		// Started by the tests: ends with the process that started it.
 		string parent = Environment.GetEnvironmentVariable("GAMESERVER_PARENT");
 		if (!string.IsNullOrEmpty(parent)) new Thread(() => { System.Diagnostics.Process.GetProcessById(int.Parse(parent)).WaitForExit(); Environment.Exit(0); }) { IsBackground = true }.Start();

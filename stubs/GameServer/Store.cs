@@ -1,4 +1,5 @@
-// Stand-in for the game server's storage: accounts and users in memory only, lost on exit.
+// Stand-in for the game server's storage: accounts and users in memory only, lost on exit; it starts with the
+// accounts of accounts.txt (shipped beside the program).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +26,21 @@ public static class Store
 		JsonElement tasks = config.GetProperty("MissionRates");
 		if (tasks.GetArrayLength() > 0) firstTaskId = tasks[0].GetProperty("ID").GetInt32();
 		Console.WriteLine("config " + Path.GetFullPath(path));
+	}
+
+	/// <summary>Reads the accounts the server holds at start: accounts.txt beside the program, "username password" a line,
+	/// the password stored as the client sends it (its MD5); lines starting with # are comments.</summary>
+	public static void LoadAccounts()
+	{
+		string path = Path.Combine(AppContext.BaseDirectory, "accounts.txt");
+		if (!File.Exists(path)) { Console.WriteLine("no accounts at " + path); return; }
+		foreach (string line in File.ReadAllLines(path))
+		{
+			string[] f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (f.Length < 2 || f[0].StartsWith("#")) continue;
+			accounts[f[0]] = new Account { password = f[1], user = NewUser(f[0]) };
+		}
+		Console.WriteLine("accounts " + accounts.Count + " from " + path);
 	}
 
 	/// <summary>A new account's user: no body chosen yet (0), so the client shows its first-character picker.</summary>
