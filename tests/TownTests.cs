@@ -8,6 +8,17 @@ public class TownTests
 
 	static void InTown() { Play.InTown("town"); }
 
+	// A new account in town with the big map's diamonds, on the shop's RMB page.
+	static void RmbShop()
+	{
+		InTown();
+		Assert.True(Play.Until(() => Play.Shows("BigMap/Chapters/btn1"))); // the map wires its buttons a second after it wakes
+		Play.Click("Canvas/BigMap/btn2"); // the map's second money button: diamonds
+		Assert.True(Play.Until(() => PlayerManager.Instance.user.diamo == 100000));
+		Play.Click("Canvas/MainButton/shop");
+		Play.Click(Shops + "LeftButton/RMBShop");
+	}
+
 	static void Buy(string count)
 	{
 		Play.Click(Shops + "GoodsGrid/s1");
@@ -95,12 +106,7 @@ public class TownTests
 	[Fact]
 	public void UnequippedItemOffersEquipAgain()
 	{
-		InTown();
-		Assert.True(Play.Until(() => Play.Shows("BigMap/Chapters/btn1")));
-		Play.Click("Canvas/BigMap/btn2");
-		Assert.True(Play.Until(() => PlayerManager.Instance.user.diamo == 100000));
-		Play.Click("Canvas/MainButton/shop");
-		Play.Click(Shops + "LeftButton/RMBShop");
+		RmbShop();
 		Buy("1"); // 巨斧
 		Assert.True(Play.Until(() => PlayerManager.Instance.myGoods.Count == 1), Play.Screen());
 		Play.Click(Shops + "close");
@@ -117,12 +123,7 @@ public class TownTests
 	[Fact]
 	public void SkillTreeUnlocksLevelsIntensifiesSwitchesAndResets()
 	{
-		InTown();
-		Assert.True(Play.Until(() => Play.Shows("BigMap/Chapters/btn1"))); // the map wires its buttons a second after it wakes
-		Play.Click("Canvas/BigMap/btn2"); // the map's second money button: diamonds
-		Assert.True(Play.Until(() => PlayerManager.Instance.user.diamo == 100000));
-		Play.Click("Canvas/MainButton/shop");
-		Play.Click(Shops + "LeftButton/RMBShop");
+		RmbShop();
 		Play.Click(Shops + "BtnGrid/PropShop");
 		Play.Click(Shops + "GoodsGrid/s2"); // 技能宝石, the SkillGems material
 		Play.Click(Shops + "Buy");
