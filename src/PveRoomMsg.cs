@@ -25,7 +25,7 @@ public class PveRoomMsg : MonoBehaviour
 
     public void InitPos()
     {
-        roleImg = transform.Find("roleGrid").GetComponentsInChildren<Image>();
+        roleImg = transform.Find("roleGrid").GetComponentsInChildren<Image>(true);
         nameText = transform.Find("roomName").GetComponent<Text>();
         join = transform.Find("jiaru").GetComponent<Button>();
         sure = transform.Find("InputPassWord/sure").GetComponent<Button>();
@@ -35,8 +35,6 @@ public class PveRoomMsg : MonoBehaviour
         password = transform.Find("InputPassWord");
         inputPassword = transform.Find("InputPassWord/InputField").GetComponent<InputField>();
 
-        // InitPos adds these listeners on every call, so calling it twice makes one click send two
-        // join requests.
         join.onClick.AddListener(Join);
         sure.onClick.AddListener(Sure);
         canel.onClick.AddListener(Canel);

@@ -219,6 +219,9 @@ public class UIPveChooseRoomLogic : UIBase
         prepare.onClick.AddListener(Prepare);
         creatSure.onClick.AddListener(CreatSure);
         leaveCreat.onClick.AddListener(LeaveCreat);
+        // The slots are wired once here, not on every Show, so each click has one listener.
+        InitRoomPos();
+        InitRolePos();
 
         // The callback runs only after every reference and listener is set up.
         if (action != null)
@@ -237,10 +240,6 @@ public class UIPveChooseRoomLogic : UIBase
         currentPage = 1;
         // FirstInit gives role slots their own skeleton data before they are initialised.
         FirstInit();
-        // These InitPos calls run on every Show, so each repeat adds another copy of each slot's
-        // click listener.
-        InitRoomPos();
-        InitRolePos();
         creatRoomPos.gameObject.SetActive(false);
         inRoomPos.gameObject.SetActive(false);
         roomPos.gameObject.SetActive(false);
