@@ -18,10 +18,10 @@ public class Battle
 	public Timer timer;
 	public Fighter Of(Session s) { return fighters.FirstOrDefault(f => f.s == s); }
 	public Fighter Of(int uid) { return fighters.FirstOrDefault(f => f.w.uid == uid); }
-	public void All(short id, global::ProtoBuf.IExtensible m) { foreach (Fighter f in fighters) try { f.s.Send(id, m); } catch (Exception) { } }
+	public void All(short id, global::ProtoBuf.IExtensible m) { foreach (Fighter f in fighters) if (f.s != null) try { f.s.Send(id, m); } catch (Exception) { } }
 }
 
-public class Fighter { public Session s; public WarUser w; public bool loaded; public int kills, deaths, exp, inLv; public List<int> skills = new List<int>(); }
+public class Fighter { public Session s; /* null for a PvE map's monster */ public WarUser w; public bool loaded; public int kills, deaths, exp, inLv; public List<int> skills = new List<int>(); }
 
 public static partial class Handlers
 {
@@ -55,6 +55,7 @@ public static partial class Handlers
 						bt.fighters.Add(f);
 						battles[m] = bt;
 					}
+					foreach (WarUser w in start.warusers.Where(w => w.ulx != 0)) bt.fighters.Add(new Fighter { w = w, loaded = true });   // the PvE map's monsters
 				}
 		}
 		return bt.over ? null : bt;
@@ -75,7 +76,7 @@ public static partial class Handlers
 			if (bt.fighters.All(x => x.loaded))
 			{
 				bt.All(240, new Server239());
-				foreach (Fighter x in bt.fighters) x.s.Send(223, new Server223 { uid = x.w.uid, type = 1, time = Bar(x) });
+				foreach (Fighter x in bt.fighters.Where(x => x.s != null)) x.s.Send(223, new Server223 { uid = x.w.uid, type = 1, time = Bar(x) });
 				if (bt.lx == 0) bt.timer = new Timer(o => { lock (bt) End(bt); }, null, bt.seconds * 1000, Timeout.Infinite);
 			}
 		}
@@ -131,7 +132,8 @@ public static partial class Handlers
 	// 226 skill {skill row id, xy}: refused (12) for an unknown skill or a cell out of its range, (13) without the mp.
 	// Else 226 ok, 227 (cast, mp paid) and 232 (release) to all, then 230 with each target's hp in the area From[0]
 	// around xy: physical PAtk + phyAtk - phyDef, magic MAtk + magAtk - magDef (at least 1), crit x criValue/100.
-	// A target at 0 hp dies: its killer's side scores; 277 relives it while it has lives left; the kill count ends it.
+	// A target at 0 hp dies: its killer's side scores; 277 relives a player while it has lives left; the kill count ends it.
+	// A PvE map's monsters are targets as the players are.
 	[Request(226)]
 	static void CastSkill(Session s, byte[] body)
 	{
@@ -173,7 +175,7 @@ public static partial class Handlers
 				t.deaths++; f.kills++;
 				GainExp(bt, f, t.w.level);
 				if (f.w.group == 1) bt.a++; else bt.b++;
-				if (t.deaths < bt.lives)
+				if (t.s != null && t.deaths < bt.lives)   // a monster stays dead
 				{
 					Fighter back = t;
 					new Timer(o => { lock (bt) { if (bt.over) return; back.w.hp = back.w.maxhp; back.w.mp = back.w.maxmp; bt.All(277, new Server277 { waruser = back.w, num = bt.lives - back.deaths, type = 1 }); } }, null, 10000, Timeout.Infinite);

@@ -75,10 +75,24 @@ public static partial class Handlers
 		lv = lv > 0 ? lv : Math.Max(u.level, 1);
 		JsonElement ab = Row("Abilitys", "Body", u.body == 0 ? 1 : u.body);
 		Func<string, int> st = f => { JsonElement v; return ab.ValueKind == JsonValueKind.Object && ab.TryGetProperty(f, out v) ? v[0].GetInt32() + v[1].GetInt32() * (lv - 1) : 0; };
-		WarUser w = new WarUser { uid = u.id, nickname = u.nickname ?? "", group = group, subteam = group, type = u.body, ulx = 0, level = lv, xy = xy, view = Int(ab, "View", 6),
-			hp = st("HP"), maxhp = st("HP"), mp = st("MP"), maxmp = st("MP"), act = st("Act"), move = st("Move"), phyAtk = st("PhyAtk"), magAtk = st("MagAtk"),
-			phyDef = st("PhyDef"), magDef = st("MagDef"), cri = st("Cri"), criValue = st("CriValue"), conRes = st("ConRes"), hpRec = st("HPRec"), mpRec = st("MPRec") };
+		WarUser w = Stats(new WarUser { uid = u.id, nickname = u.nickname ?? "", group = group, subteam = group, type = u.body, ulx = 0, level = lv, xy = xy, view = Int(ab, "View", 6) }, st);
 		w.items.AddRange(u.items.Where(i => i.pos != 0));
+		return w;
+	}
+
+	/// <summary>A monster's battle unit from its Monsters row, as the client's tutorial makes its monster: ulx the row's ID,
+	/// the other side (group 2), stats the row's first values.</summary>
+	static WarUser Monster(JsonElement mo, int uid, string xy)
+	{
+		return Stats(new WarUser { uid = uid, nickname = mo.GetProperty("Name").GetString(), group = 2, subteam = 2, ulx = Int(mo, "ID", 0), level = Int(mo, "Lv", 1), xy = xy, view = 10, time = 5000 },
+			f => mo.GetProperty(f)[0].GetInt32());
+	}
+
+	// A battle unit's stats (full hp and mp), each column read by st from the unit's sheet row.
+	static WarUser Stats(WarUser w, Func<string, int> st)
+	{
+		w.hp = w.maxhp = st("HP"); w.mp = w.maxmp = st("MP"); w.act = st("Act"); w.move = st("Move"); w.phyAtk = st("PhyAtk"); w.magAtk = st("MagAtk");
+		w.phyDef = st("PhyDef"); w.magDef = st("MagDef"); w.cri = st("Cri"); w.criValue = st("CriValue"); w.conRes = st("ConRes"); w.hpRec = st("HPRec"); w.mpRec = st("MPRec");
 		return w;
 	}
 
@@ -270,7 +284,9 @@ public static partial class Handlers
 	}
 
 	// The 3v3 / PvE start: 3v3 plays PvproomA's map, PvE the PveMaps row of the room type (the client reads
-	// that row from Server212.map); resources one of each kind the PveMaps row spawns (Wood, Stone, Metal).
+	// that row from Server212.map); resources one of each kind the PveMaps row spawns (Wood, Stone, Metal); the
+	// row's monsters: ABNum of Monsters rows A and B in turn, then CNum of row C, spread along the row above the
+	// resources, their uids 1, 2, ... (D, E, F come on conditions, not at the start).
 	static Server212 BattleStart(GameRoom r)
 	{
 		JsonElement pve = r.lx == 0 ? default(JsonElement) : Row("PveMaps", "ID", r.map);
@@ -286,6 +302,11 @@ public static partial class Handlers
 			if (pve.ValueKind == JsonValueKind.Object && pve.TryGetProperty(kinds[k], out v) && v[v.GetArrayLength() - 1].GetInt32() > 0)
 				rep.zys.Add(new Zy { id = k + 1, xy = (rows / 2) + "," + (cols / 2 - 1 + k) });
 		}
+		List<JsonElement> mons = new List<JsonElement>();
+		for (int i = 0; i < Int(pve, "ABNum", 0); i++) mons.Add(Row("Monsters", "ID", Int(pve, i % 2 == 0 ? "A" : "B", 0)));
+		for (int i = 0; i < Int(pve, "CNum", 0); i++) mons.Add(Row("Monsters", "ID", Int(pve, "C", 0)));
+		mons.RemoveAll(mo => mo.ValueKind != JsonValueKind.Object);
+		for (int i = 0; i < mons.Count; i++) rep.warusers.Add(Monster(mons[i], i + 1, (rows / 2 - 1) + "," + cols * (i + 1) / (mons.Count + 1)));
 		return rep;
 	}
 
