@@ -75,6 +75,39 @@ public class BattleModeTests
 		Assert.True(Play.Until(() => Play.Shows("领取失败")), Play.Screen()); // taken already
 	}
 
+	// PveMaps row 1's monsters (ABNum of rows A and B, CNum of row C: 哥布林) stand on the row above the resources. A, with
+	// a learned skill, joins B's room; B walks beside the first monster and its skill 1 takes the hp on A's field.
+	[Fact]
+	public void APveMonsterTakesAMembersSkill()
+	{
+		InTown(1000);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 1));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillLevel, 1));
+		Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(1)));
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("vb"));
+		b.Send(200, new Client200 { map = 1, name = "pve", password = "", rid = 0, lx = 1 });
+		int room = b.Wait<Server200>(200).room.id;
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_RoomJoin, room, ""));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject(MsgMacro.C2G_PveRoomPrepare, room));
+		b.Wait<Server211>(211, r => r.status == 1);
+		b.Send(208, new Client208 { id = room });
+		b.Send(238, new Client238 { id = room });
+		Assert.True(Loaded<BattleLoading_Pve>() && BattleManager.mapType == MapType.MapPve, Play.Screen());
+		RoleBase monster = BattleManager.Instance.GetRoleBaseByName(1);
+		Assert.Equal(("哥布林", "7,3"), (monster.roleName, monster.terrainKey));
+		Assert.True(Play.Until(() => BattleManager.Instance.roleBase.currentBattleState == SlgBattleState.RoleMove));
+		foreach (string path in new[] { "2,1 3,1 4,1 5,1", "6,1 6,2 6,3" }) // B from 1,1 to beside the monster
+		{
+			Client220 go = new Client220 { id = room }; go.xys.AddRange(path.Split(' '));
+			b.Send(220, go);
+			b.Wait<Server225>(225);
+		}
+		b.Send(226, new Client226 { id = room, skill = 1, xy = "7,3" });
+		Server230 hit = b.Wait<Server230>(230);
+		Assert.Equal(1, hit.kills[0].uid);
+		Assert.True(Play.Until(() => monster.Hp == hit.kills[0].hp && monster.Hp < monster.MaxHp), monster.Hp + " " + hit.kills[0].hp);
+	}
+
 	// The rules the modes rest on: a survival pickup goes to everyone once; the survival map holds the row's items.
 	[Fact]
 	public void SurvivalItemsLieOnTheMapAndAPickupIsTakenOnce()

@@ -90,21 +90,26 @@ public class RoomTests
 		host.Send(204, new Client204 { id = rid });
 	}
 
+	// Chapter 1 normal (room type 9, no other test's): both rooms are listed; one click on 加入 is one join request, so
+	// the host's next room (209) after the join is the prepare's.
 	[Fact]
-	public void PveRoomFromTheBigMapsChapterIsJoinedAndStarted()
+	public void PveRoomsOfTheBigMapsChapterAreListedJoinedOnceAndStarted()
 	{
-		Member host = new Member(Play.NewName("vh"));
-		host.Send(200, new Client200 { map = 1 + (int)RoomDiffType.Easy, name = "dungeon", password = "", rid = 0, lx = 1 });
+		Member host = new Member(Play.NewName("vh")), other = new Member(Play.NewName("vl"));
+		host.Send(200, new Client200 { map = 1 + (int)RoomDiffType.Normal, name = "dungeon", password = "", rid = 0, lx = 1 });
 		int rid = host.Read<Server200>(200).room.id;
+		other.Send(200, new Client200 { map = 1 + (int)RoomDiffType.Normal, name = "locked", password = "pw", rid = 0, lx = 1 });
+		other.Read<Server200>(200);
 		InTown();
 		Assert.True(Play.Until(() => Play.Shows("Canvas/BigMap/Chapters/btn1")), Play.Screen());
 		Click("Canvas/BigMap/Chapters/btn1");
 		Click("Canvas/BigMap/Chapters/Chapter1");
-		Click(Pve + "chooseDiff/easy");
-		Assert.True(Play.Until(() => Play.Shows("roomGrid/r1/roomName [text] dungeon")), Play.Screen());
+		Click(Pve + "chooseDiff/normal");
+		Assert.True(Play.Until(() => Play.Shows("roomGrid/r1/roomName [text] dungeon") && Play.Shows("roomGrid/r2/roomName [text] locked")), Play.Screen());
 		Click(Pve + "room/ChooseRoom/roomGrid/r1/jiaru");
-		Assert.True(Play.Until(() => Play.Shows(Pve + "room/InRoom/prepare")), Play.Screen());
 		Click(Pve + "room/InRoom/prepare");
+		host.Read<Server209>(209); // the join
+		Assert.Equal(1, host.Read<Server209>(209).room.a.Single(m => m.uid == PlayerManager.Instance.user.id).status);
 		Assert.Equal(1, host.Read<Server211>(211).status);
 		host.Send(208, new Client208 { id = rid });
 		Assert.True(InBattle(MapType.MapPve), Play.Screen());
