@@ -80,10 +80,8 @@ public class BattleModeTests
 	[Fact]
 	public void APveMonsterTakesAMembersSkill()
 	{
-		InTown(1000);
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 1));
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillLevel, 1));
-		Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(1)));
+		InTown();
+		BattleTests.LearnSkill1();
 		BattleTests.Other b = new BattleTests.Other(Play.NewName("vb"));
 		b.Send(200, new Client200 { map = 1, name = "pve", password = "", rid = 0, lx = 1 });
 		int room = b.Wait<Server200>(200).room.id;

@@ -151,7 +151,7 @@ public class BattleTests
 	}
 
 	/// <summary>A learns skill type 1 in town (unlock 300 with cash, one level 301), so it fills battle slot 1.</summary>
-	static void LearnSkill1()
+	internal static void LearnSkill1()
 	{
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MsgIdConst.UPLEVEL, 1, 1000));
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 1));
