@@ -99,7 +99,8 @@ public class BattleModeTests
 	}
 
 	// PveMaps row 1's monsters (ABNum of rows A and B, CNum of row C: 哥布林) stand on the row above the resources. A, with
-	// a learned skill, joins B's room; B walks beside the first monster and its skill 1 takes the hp on A's field.
+	// a learned skill, joins B's room, walks beside the first monster by the move tiles and its skill 1 from the slot
+	// takes the monster's hp.
 	[Fact]
 	public void APveMonsterTakesAMembersSkill()
 	{
@@ -116,17 +117,11 @@ public class BattleModeTests
 		Assert.True(Loaded<BattleLoading_Pve>() && BattleManager.mapType == MapType.MapPve, Play.Screen());
 		RoleBase monster = BattleManager.Instance.GetRoleBaseByName(1);
 		Assert.Equal(("哥布林", "7,3"), (monster.roleName, monster.terrainKey));
-		Assert.True(Play.Until(() => BattleManager.Instance.roleBase.currentBattleState == SlgBattleState.RoleMove));
-		foreach (string path in new[] { "2,1 3,1 4,1 5,1", "6,1 6,2 6,3" }) // B from 1,1 to beside the monster
-		{
-			Client220 go = new Client220 { id = room }; go.xys.AddRange(path.Split(' '));
-			b.Send(220, go);
-			b.Wait<Server225>(225);
-		}
-		b.Send(226, new Client226 { id = room, skill = 1, xy = "7,3" });
+		WalkTo("6,3");
+		CastSkill1("7,3");
+		Assert.True(Play.Until(() => monster.Hp < monster.MaxHp), monster.Hp + " " + monster.MaxHp);
 		Server230 hit = b.Wait<Server230>(230);
-		Assert.Equal(1, hit.kills[0].uid);
-		Assert.True(Play.Until(() => monster.Hp == hit.kills[0].hp && monster.Hp < monster.MaxHp), monster.Hp + " " + hit.kills[0].hp);
+		Assert.Equal((1, hit.kills[0].hp), (hit.kills[0].uid, monster.Hp));
 	}
 
 	// The rules the modes rest on: a survival pickup goes to everyone once; the survival map holds the row's items.
