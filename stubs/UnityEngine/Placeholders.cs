@@ -189,6 +189,17 @@ namespace UnityEngine
 			using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
 				Into(target, doc.RootElement);
 		}
+		// The values a prefab holds for a component (views.txt): each property sets the field or property of that name.
+		internal static void Set(object target, string json)
+		{
+			using (var doc = JsonDocument.Parse(json))
+				foreach (var p in doc.RootElement.EnumerateObject())
+				{
+					var f = target.GetType().GetField(p.Name);
+					if (f != null) f.SetValue(target, Read(p.Value, f.FieldType));
+					else { var pr = target.GetType().GetProperty(p.Name); pr.SetValue(target, Read(p.Value, pr.PropertyType)); }
+				}
+		}
 		static void Into(object target, JsonElement e)
 		{
 			foreach (var f in Scripts.Serialized(target.GetType(), typeof(ScriptableObject)))

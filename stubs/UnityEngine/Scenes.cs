@@ -27,6 +27,8 @@ namespace UnityEngine
 	//   scene SCENE[/ROOT]: Script, Script@child/path    on loading SCENE, a placeholder root object ROOT (default SCENE)
 	//                                                    holding these scripts; several lines make several roots
 	// "Script@child/path" puts the script on the child at that path (made if missing). Scripts are found by type name.
+	// "Script@child/path {JSON}" also gives that component the values the prefab holds for it: each JSON property
+	// sets the field or property of that name (e.g. {"color": {"r": 1, "g": 1, "b": 1, "a": 0}}).
 	internal static class Views
 	{
 		internal static readonly List<(string, AsyncOperation)> pending = new List<(string, AsyncOperation)>();
@@ -41,7 +43,7 @@ namespace UnityEngine
 				string line = raw.Split('#')[0].Trim();
 				int i = line.IndexOf(':');
 				if (i <= 0) continue;
-				yield return (line.Substring(0, i).Trim(), line.Substring(i + 1).Split(',').Select(s => s.Trim()).Where(s => s != "").ToArray());
+				yield return (line.Substring(0, i).Trim(), System.Text.RegularExpressions.Regex.Split(line.Substring(i + 1), ",(?![^{}]*})").Select(s => s.Trim()).Where(s => s != "").ToArray());
 			}
 		}
 
@@ -49,11 +51,14 @@ namespace UnityEngine
 		{
 			foreach (var s in scripts)
 			{
-				var parts = s.Split(new[] { '@' }, 2);
+				int j = s.IndexOf('{');
+				var parts = (j < 0 ? s : s.Substring(0, j)).Split(new[] { '@' }, 2);
 				var t = Scripts.Find(parts[0].Trim());
 				if (t == null) { Debug.LogError("views.txt: no script named " + parts[0]); continue; }
 				var g = parts.Length > 1 ? root.transform.Find(parts[1].Trim()).gameObject : root;
-				if (g.GetComponent(t, false) == null) g.AddComponent(t);
+				var c = g.GetComponent(t, false);
+				if (c == null) c = g.AddComponent(t);
+				if (j >= 0) Json.Set(c, s.Substring(j));
 			}
 		}
 
