@@ -73,6 +73,11 @@ public abstract class SlgBattleBaseView : UIBase
     {
         switch (msg.msgId)
         {
+            case 2069://空技能格: 学一个已解锁未学 (0级) 的技能, 12041 → 301; 新手战场上新号还没有: 学技能表的第一个 (服务器那时解锁)
+                Skill unlearned = PlayerManager.Instance.usedSkills.Find(k => k.level == 0);
+                if (unlearned != null) SendMsg(new MsgBaseObject(12041, unlearned.id));
+                else if (BattleManager.mapType == MapType.MapNewPlayer) foreach (int id in SkilltypeSheet.GetDictionary().Keys) { SendMsg(new MsgBaseObject(12041, id)); break; }
+                break;
             case 2044://读条进度 0-1
                 readBar.fillAmount = (float)((MsgBaseObject)msg).data;
                 break;

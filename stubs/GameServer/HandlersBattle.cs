@@ -118,9 +118,9 @@ public static partial class Handlers
 		s.Send(223, new Server223 { uid = f.w.uid, type = req.type, time = Bar(f) });
 	}
 
-	// 262 the action bar ended: nothing to answer.
+	// 262 the action bar ended: nothing to answer; one outside any battle here is the tutorial's (it runs on the client).
 	[Request(262)]
-	static void ActionBarEnd(Session s, byte[] body) { }
+	static void ActionBarEnd(Session s, byte[] body) { if (BattleOf(s) == null) s.tutorial = true; }
 
 	static int Grid(string a, string b)
 	{

@@ -158,7 +158,8 @@ public static partial class Handlers
 		s.Send(300, rep);
 	}
 
-	// 301: raise an unlocked skill one level for a skill dot: 2 locked, 3 a fifth skill, 4 at level 5, 5 no dots.
+	// 301: raise an unlocked skill one level for a skill dot: 2 locked, 3 a fifth skill, 4 at level 5, 5 no dots; in the
+	// tutorial battle a new account (nothing unlocked) has the skill it learns unlocked.
 	[Request(301)]
 	static void SkillLevel(Session s, byte[] body)
 	{
@@ -166,6 +167,7 @@ public static partial class Handlers
 		User u = s.user;
 		Skill sk = u.skills.FirstOrDefault(k => k.id == req.id);
 		Server301 rep = new Server301();
+		if (s.tutorial && u.jskills.Count == 0 && Has(Row("Skilltypes", req.id))) u.jskills.Add(req.id); // the tutorial's learn: its skill is unlocked then
 		if (!u.jskills.Contains(req.id)) rep.status = 2;
 		else if (sk == null && u.skills.Count(k => k.level > 0) >= 4) rep.status = 3;
 		else if (sk != null && sk.level >= 5) rep.status = 4;

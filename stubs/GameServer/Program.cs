@@ -35,6 +35,7 @@ public class Session
 	readonly Socket socket;
 	readonly NetworkStream stream;
 	public protobuf.User user;
+	public bool tutorial; // in the tutorial battle, which runs on the client (its action bar ends come outside any battle)
 
 	public Session(Socket s) { socket = s; stream = new NetworkStream(s, true); }
 
