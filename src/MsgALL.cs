@@ -3,11 +3,11 @@
 /// </summary>
 public enum MsgALL
 {
-    UpdateGold = 2622,//UpdateGold..RefreshPackage, EquipClearSingle, CleanUIBase: no counterpart
+    UpdateGold = 2622,//UpdateGold..RefreshPackage, EquipClearSingle, CleanUIBase: no counterpart, but for these two:
     RefreshQuestType = 2623,
     NewPlayerWelfare = 2624,
-    RefreshEquipment = 2625,
-    RefreshItemVales = 2626,
+    RefreshEquipment = (int)BattleEvent.UpdateKDZ,//the offline pickup: the tutorial view takes the map item (2065)
+    RefreshItemVales = (int)MsgQueueId.CommandFirstPlayerNextLogic,//the guide's next step (its pickup step waits 1 s for the item's flight)
     EquipClearAll = 2627,
     ChangePositionAreaByPid = 2628,
     ChangeEquip = 2629,

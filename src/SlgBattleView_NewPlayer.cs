@@ -294,6 +294,7 @@ using DG.Tweening;
                 2047, 2038, 2051, 2053, 2061, 2062, 2063, 2064, 2065, 2066,
                 2052, 2069, 2070, 2045, 2075, 2076, 2077, 2073, 2074, 2071,
                 2290, 2072, 2078, 2079, (ushort)SlgMsg.TERRAIN_MOVE_RANGE, (ushort)SlgMsg.TERRAIN_CLOSE_RANGE,
+                GameMsg.Mine_GREEN_NODE, Command.BF_ROLE_SHOW_RANGE_TERRAIN, GameMsg.Map_ClearAll, Command.BF_CLEAR_SHOW_RANGE_TERRAIN,
             };
 
             RegistSelf(this, msgIds);

@@ -516,6 +516,7 @@ public class TcpSendMsgEvent : NetWorkBase
                     MsgBaseObject msg = (MsgBaseObject)tmpmsg;
                     int skill = (int)msg.data;
                     string xy = (string)msg.data1;
+                    if (BattleManager.mapType == MapType.MapNewPlayer) { Battle_NewPlayerLogic.SendNewPlayerLogic(BattleLogicType.SkillAttack, new SkillValue { skillId = skill, chioseKey = xy }); break; }//新手: offline
                     Client226 send = new Client226()
                     {
                         id = PlayerManager.Instance.currentRoomId,

@@ -9,6 +9,8 @@ public class AccountTests
 	const string Reg = Buttons + "RegisterBg/";
 	const string First = "Canvas/BigMap/FirstChoose/";
 	const string Field = "Canvas/Panel_UINewBattleField(Clone)/Main Camera/";
+	const string UI = Field + "Camera/Canvas2/BattleUI/";
+	const string Grid = "Canvas/Panel_UINewBattleField(Clone)/gridBg/";
 
 	static void Register(string name, string password, string again)
 	{
@@ -87,7 +89,7 @@ public class AccountTests
 	}
 
 	[Fact]
-	public void TheGuideLeadsIntoTheTutorialBattleAndBackToTown()
+	public void TheGuideLeadsThroughTheTutorialBattleToItsEndAndBackToTown()
 	{
 		NewAccount();
 		ChooseClass(Play.NewName("n"));
@@ -105,16 +107,33 @@ public class AccountTests
 		Assert.True(Play.Until(() => Play.Shows("这是战场")), Play.Screen());
 		Assert.True(Play.Shows("Player/19/10/木桩"), Play.Screen());
 		for (int step = 11; step < 14; step++) Play.Click(Field + "FirstPlay(Clone)/Mask");
-		Play.Click(Field + "Camera/Canvas2/BattleUI/RoleSkill/XiuXi_S"); // rest: the action bar runs and halts at a third
+		Play.Click(UI + "RoleSkill/XiuXi_S"); // rest: the action bar runs and halts at a third
 		Assert.True(Play.Until(() => Battle_NewPlayerLogic.isPause == 1), Play.Screen());
 		Play.Click(Field + "FirstPlay(Clone)/Mask");
 		Assert.True(Play.Until(() => Play.Shows("点击高亮格子移动")), Play.Screen());
-		Play.Click("Canvas/Panel_UINewBattleField(Clone)/gridBg/8,10"); // a move tile: the walk runs offline
+		Play.Click(Grid + "8,10"); // a move tile: the walk runs offline
 		Assert.True(Play.Until(() => Play.Shows("点击空技能格学习技能")), Play.Screen());
 		Assert.True(Play.Shows("Player/18/9/"), Play.Screen());
-		// The last step (as a resumed guide sends it); its click leaves the tutorial battle for the town.
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)UIMsgID.eIsFirstPlayID, 24));
-		Play.Click(Field + "FirstPlay(Clone)/Mask");
+		// 16: the empty slot learns the tutorial's skill (2069 → 12041 → 301); 17: its action bar.
+		Play.Click(UI + "RoleSkill/Skill1");
+		Assert.True(Play.Until(() => Play.Shows("点击技能，选择木桩攻击"), 20), Play.Screen());
+		Assert.Equal(1f, Play.Find(UI + "RoleSkill/Skill1/skillIcon").GetComponent<UnityEngine.UI.Image>().color.a);
+		// 18: the skill on the dummy (offline) kills it; 19: a rest on the item's cell ends in the pickup.
+		Play.Click(UI + "RoleSkill/Skill1");
+		Assert.True(Play.Until(() => Play.Shows("gridBg/skill 9,10 [button]")), Play.Screen());
+		Play.Click(Grid + "skill 9,10");
+		Play.Click(Grid + "skill 9,10");
+		Assert.True(Play.Until(() => BattleManager.Instance.GetRoleBaseByName(111).Hp == 0 && Play.Shows("gridBg/6,12 [button]")), Play.Screen());
+		Play.Click(Grid + "6,12");
+		Assert.True(Play.Until(() => BattleManager.Instance.roleBase.currentBattleState == SlgBattleState.RoleMoveRule), Play.Screen());
+		Play.Click(UI + "RoleSkill/XiuXi_S");
+		Assert.True(Play.Until(() => Play.Shows("打开商店，点击背包里的装备")), Play.Screen());
+		// 20, 21: the item in the shop's bag, sold; 22 to 24: the last texts, the town.
+		Play.Click(UI + "openBag");
+		Assert.True(Play.Until(() => Play.Shows("Shop/Bag/1 [button]")), Play.Screen());
+		Play.Click("Canvas/Panel_Shop(Clone)/Shop/Bag/1");
+		Play.Click("Canvas/Panel_Shop(Clone)/Shop/Sold");
+		for (int step = 22; step <= 24; step++) Play.Click(Field + "FirstPlay(Clone)/Mask");
 		Assert.True(Play.Until(() => Play.Find("Canvas/BigMap") != null), Play.Screen());
 		Assert.Equal("25", File.ReadAllText(Play.ResourceFile("FirstPlay.txt")));
 	}

@@ -75,6 +75,26 @@ public class BattleModeTests
 		Assert.True(Play.Until(() => Play.Shows("领取失败")), Play.Screen()); // taken already
 	}
 
+	// Survival: with an unlocked skill and a skill dot, a click on an empty slot (its icon transparent) learns the
+	// skill into it (2069 → 12041 → 301).
+	[Fact]
+	public void SurvivalEmptySlotLearnsAnUnlockedSkill()
+	{
+		InTown(1000);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 1));
+		Assert.True(Play.Until(() => PlayerManager.Instance.skill.Contains(1)));
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
+		Play.Click("Canvas/MainButton/Survival");
+		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		b.Send(251, new Client251 { type = 1, id = 1 });
+		b.Wait<Server254>(254);
+		b.Send(238, new Client238());
+		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		Play.Click(UI + "RoleSkill/Skill1");
+		Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(1) && PlayerManager.Instance.skilldots == 0), Play.Screen());
+		Assert.Equal(1f, Play.Find(UI + "RoleSkill/Skill1/skillIcon").GetComponent<UnityEngine.UI.Image>().color.a);
+	}
+
 	// The rules the modes rest on: a survival pickup goes to everyone once; the survival map holds the row's items.
 	[Fact]
 	public void SurvivalItemsLieOnTheMapAndAPickupIsTakenOnce()
