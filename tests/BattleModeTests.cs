@@ -21,6 +21,19 @@ public class BattleModeTests
 
 	static bool Loaded<T>() where T : Object { return Play.Until(() => Object.FindObjectOfType<T>() == null && Object.FindObjectOfType<SlgBattleBaseView>() != null, 30); }
 
+	/// <summary>A and B (on its own connection) in survival room 1, started and loaded; start: the start (254) B got.</summary>
+	static BattleTests.Other Survival(out Server254 start)
+	{
+		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
+		Play.Click("Canvas/MainButton/Survival");
+		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
+		b.Send(251, new Client251 { type = 1, id = 1 });
+		start = b.Wait<Server254>(254);
+		b.Send(238, new Client238());
+		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		return b;
+	}
+
 	[Fact]
 	public void MineBattleFromItsRoomShowsTheRanksAndLeavesToTown()
 	{
@@ -48,13 +61,7 @@ public class BattleModeTests
 		{
 			InTown();
 			BattleTests.LearnSkill1();
-			BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
-			Play.Click("Canvas/MainButton/Survival");
-			Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
-			b.Send(251, new Client251 { type = 1, id = 1 });
-			Server254 start = b.Wait<Server254>(254);
-			b.Send(238, new Client238());
-			Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+			BattleTests.Other b = Survival(out Server254 start);
 			RoleBase me = BattleManager.Instance.roleBase;
 			XyId item = start.items.OrderBy(i => me.GetGridRange(me.terrainKey, i.x + "," + i.y)).First();
 			WalkTo(item.x + "," + item.y);
@@ -124,18 +131,26 @@ public class BattleModeTests
 		Assert.Equal((1, hit.kills[0].hp), (hit.kills[0].uid, monster.Hp));
 	}
 
+	// Survival: with an unlocked skill and a skill dot, a click on an empty slot (its icon transparent) learns the
+	// skill into it (2069 → 12041 → 301).
+	[Fact]
+	public void SurvivalEmptySlotLearnsAnUnlockedSkill()
+	{
+		InTown(1000);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)CmdID.C2SSkillUnlock, 1, 1));
+		Assert.True(Play.Until(() => PlayerManager.Instance.skill.Contains(1)));
+		BattleTests.Other b = Survival(out Server254 start);
+		Play.Click(UI + "RoleSkill/Skill1");
+		Assert.True(Play.Until(() => PlayerManager.Instance.LearnSkill.Contains(1) && PlayerManager.Instance.skilldots == 0), Play.Screen());
+		Assert.Equal(1f, Play.Find(UI + "RoleSkill/Skill1/skillIcon").GetComponent<UnityEngine.UI.Image>().color.a);
+	}
+
 	// The rules the modes rest on: a survival pickup goes to everyone once; the survival map holds the row's items.
 	[Fact]
 	public void SurvivalItemsLieOnTheMapAndAPickupIsTakenOnce()
 	{
 		InTown();
-		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
-		Play.Click("Canvas/MainButton/Survival");
-		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
-		b.Send(251, new Client251 { type = 1, id = 1 });
-		Server254 start = b.Wait<Server254>(254);
-		b.Send(238, new Client238());
-		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		BattleTests.Other b = Survival(out Server254 start);
 		Assert.Equal(7, start.items.Count); // PvpRoomcs 1 EquipStart "2=2|5=2|10=3"
 		long pid = BattleManager.beingItem.items[0].pid;
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)12026, pid, 1)); // the action bar's end on its cell
@@ -152,13 +167,7 @@ public class BattleModeTests
 	public void SurvivalRelivesCountDownAndTheLastDeathEndsIt()
 	{
 		InTown();
-		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
-		Play.Click("Canvas/MainButton/Survival");
-		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
-		b.Send(251, new Client251 { type = 1, id = 1 });
-		b.Wait<Server254>(254);
-		b.Send(238, new Client238());
-		Assert.True(Loaded<BattleLoading_BeingSingle>(), Play.Screen());
+		BattleTests.Other b = Survival(out Server254 start);
 		RoleBase me = BattleManager.Instance.roleBase;
 		Assert.Equal(2, me.ReliveNum); // PvpRoomcs 1 Life
 		me.Hp = 0; // a hit to 0 hp: RoleDied → the countdown (2018)

@@ -120,10 +120,11 @@ public static partial class Handlers
 	}
 
 	// 262 the action bar ended: a living role recovers its HPRec / MPRec (Abilitys), up to its max; 263 {uid, hp, mp} to all.
+	// One outside any battle here is the tutorial's (it runs on the client).
 	[Request(262)]
 	static void ActionBarEnd(Session s, byte[] body)
 	{
-		Battle bt = BattleOf(s); if (bt == null) return;
+		Battle bt = BattleOf(s); if (bt == null) { s.tutorial = true; return; }
 		lock (bt)
 		{
 			Fighter f = bt.Of(s);
