@@ -22,7 +22,7 @@ public class BattleModeTests
 	static bool Loaded<T>() where T : Object { return Play.Until(() => Object.FindObjectOfType<T>() == null && Object.FindObjectOfType<SlgBattleBaseView>() != null, 30); }
 
 	/// <summary>A and B (on its own connection) in survival room 1, started and loaded; start: the start (254) B got.</summary>
-	static BattleTests.Other Survival(out Server254 start)
+	internal static BattleTests.Other Survival(out Server254 start)
 	{
 		BattleTests.Other b = new BattleTests.Other(Play.NewName("sb"));
 		Play.Click("Canvas/MainButton/Survival");

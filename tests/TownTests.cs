@@ -68,13 +68,7 @@ public class TownTests
 		Play.Click("Canvas/Panel_Task(Clone)/RefreshTask");
 		Assert.True(Play.Until(() => Play.Shows("获得1次生存战胜利")), Play.Screen());
 		Play.Click("Canvas/Panel_Task(Clone)/close");
-		BattleTests.Other b = new BattleTests.Other(Play.NewName("tb"));
-		Play.Click("Canvas/MainButton/Survival");
-		Play.Click("Canvas/Panel_Survival(Clone)/ChooseRoom/roomGrid/room1");
-		b.Send(251, new protobuf.Client251 { type = 1, id = 1 });
-		b.Wait<protobuf.Server254>(254);
-		b.Send(238, new protobuf.Client238());
-		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() != null && Object.FindObjectOfType<BattleLoading_BeingSingle>() == null, 30), Play.Screen());
+		BattleTests.Other b = BattleModeTests.Survival(out _);
 		b.Send(290, new protobuf.Client290()); // B gives up: A wins
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.daytask.status == 1), Play.Screen());
 		Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/WinBg [button]")), Play.Screen()); // the result screen is up
