@@ -50,9 +50,10 @@ public class BattleModeTests
 		Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/arena"), 20), Play.Screen());
 	}
 
-	// Survival from its room: the player walks to an item by the move tiles and takes it (the action bar's end on its
-	// cell), then kills B with skill 1 from its slot (bodies of 1 hp, no relives here): A, the last one alive, gets its
-	// win and goes back to the town.
+	// Survival from its room: the player takes the start's weapons (equ3: the 木剑 in the left hand), walks to a 铁剑 by the
+	// move tiles and takes it (the action bar's end on its cell); its button puts it in the free right hand (2314 → 289
+	// to all, the battle bag's hands follow). Then A kills B with skill 1 from its slot (bodies of 1 hp, no relives
+	// here): A, the last one alive, gets its win and goes back to the town.
 	[Fact]
 	public void SurvivalMovePickUpAndKillEndsWithTheResult()
 	{
@@ -63,13 +64,19 @@ public class BattleModeTests
 			BattleTests.LearnSkill1();
 			BattleTests.Other b = Survival(out Server254 start);
 			RoleBase me = BattleManager.Instance.roleBase;
-			XyId item = start.items.OrderBy(i => me.GetGridRange(me.terrainKey, i.x + "," + i.y)).First();
+			Play.Click(UI + "FirstQuickEqu/equ3");
+			Assert.Equal(1, b.Wait<Server289>(289).waruser.equips.Count(e => e.status == 1));
+			XyId item = start.items.Where(i => i.id == 2).OrderBy(i => me.GetGridRange(me.terrainKey, i.x + "," + i.y)).First();
 			WalkTo(item.x + "," + item.y);
 			TerrainValue cell = TerrainManager.Instance.terrainValue[me.terrainKey];
 			Play.Click(UI + "RoleSkill/XiuXi_S");   // the action bar's end on the item's cell takes it (12026 → 258)
 			Assert.True(Play.Until(() => cell.xyId == null, 10), me.currentBattleState + "");
 			Server258 taken = b.Wait<Server258>(258);
 			Assert.Equal((me.id, item.pid), (taken.uid, taken.pid));
+			Assert.True(Play.Until(() => Play.Shows("ChangeWeapon/currenIcon")), Play.Screen()); // after its flight to the bag
+			Play.Click(UI + "ChangeWeapon/currenIcon");
+			Assert.Equal(2, b.Wait<Server289>(289).waruser.equips.Count(e => e.status == 1));
+			Assert.True(Play.Until(() => UIBattleBagPanelLogic.left.color.a == 1 && UIBattleBagPanelLogic.right.color.a == 1 && !Play.Shows("ChangeWeapon/currenIcon")), Play.Screen());
 			string[] at = me.terrainKey.Split(',');
 			string beside = (int.Parse(at[0]) - 1) + "," + at[1];
 			Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add(beside);

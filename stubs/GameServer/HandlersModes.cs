@@ -22,6 +22,7 @@ public static partial class Handlers
 		public readonly Dictionary<int, long[]> counts = new Dictionary<int, long[]>();
 		public readonly HashSet<int> dead = new HashSet<int>(), taken = new HashSet<int>();
 		public readonly HashSet<long> picked = new HashSet<long>();
+		public readonly List<XyId> items = new List<XyId>(); // the survival map's things (EquipStart)
 		public readonly List<Sj> sjs = new List<Sj>();
 		public int life, size;
 		public Timer timer;
@@ -69,7 +70,7 @@ public static partial class Handlers
 		else if (r.size != 0)
 		{
 			m.size = Int(row, "MapSize", 20);
-			if (start != null) { Spread(row, "EquipStart", r.id, m.size, start.items); Spread(row, "BuffStart", r.id * 2, m.size, start.buffs); }
+			if (start != null) { Spread(row, "EquipStart", r.id, m.size, start.items); Spread(row, "BuffStart", r.id * 2, m.size, start.buffs); m.items.AddRange(start.items); }
 			int every = Int(row, "MapShrink", 120), min = Int(row, "MapShrinkMin", m.size);
 			m.timer = new Timer(_ => { lock (GameRoom.all) if (m.size > min)
 				{
@@ -212,7 +213,8 @@ public static partial class Handlers
 		}
 	}
 
-	// 258: a survival pickup (pid, type 1-4) of the member, to all (each client removes it; the taker's bag gets it).
+	// 258: a survival pickup (pid, type 1-4) of the member, to all (each client removes it; the taker's bag gets it,
+	// and so do its equips here, for 289).
 	[Request(258)]
 	static void PickUp(Session s, byte[] body)
 	{
@@ -221,12 +223,16 @@ public static partial class Handlers
 		{
 			GameRoom r = RoomOf(s, req.id);
 			if (r == null || !Mode(r).picked.Add(req.pid)) return;
+			XyId it = Mode(r).items.FirstOrDefault(i => i.pid == req.pid);
+			WarUser w;
+			if (it != null && Mode(r).users.TryGetValue(s.user.id, out w)) w.equips.Add(new Equip { id = it.id, pid = it.pid, status = 0 });
 			r.Push(258, new Server258 { uid = s.user.id, pid = req.pid, type = req.type });
 		}
 	}
 
 	// 289: wears equip pid (type 1 = worn, or the hand 1 left / 2 right for a weapon): an item of the same GoodsItems
-	// Type (for weapons, the one in that hand) comes off; the member's unit to all.
+	// Type (for weapons, the one in that hand) comes off; the member's unit to all. The client tells the hands by the
+	// order of the worn weapons (the first is the left one), so a weapon put in a held hand takes that one's place.
 	[Request(289)]
 	static void ChangeEquip(Session s, byte[] body)
 	{
@@ -241,9 +247,16 @@ public static partial class Handlers
 			Func<Equip, string> type = q => Row("GoodsItems", "ID", q.id.ToString()).ValueKind == JsonValueKind.Object ? Row("GoodsItems", "ID", q.id.ToString()).GetProperty("Type").ToString() : "";
 			bool weapon = "123".Contains(type(e)) && type(e) != "";
 			List<Equip> worn = w.equips.Where(q => q != e && q.status == 1 && (weapon ? "123".Contains(type(q)) && type(q) != "" : type(q) == type(e))).ToList();
-			if (weapon && worn.Count >= 2) worn[Math.Min(req.type, 2) - 1].status = 0;
+			if (weapon && worn.Count >= 2)
+			{
+				Equip off = worn[Math.Min(req.type, 2) - 1];
+				off.status = 0;
+				w.equips.Remove(e);
+				w.equips.Insert(w.equips.IndexOf(off), e);
+			}
 			else if (!weapon) foreach (Equip q in worn) q.status = 0;
 			e.status = 1;
+			Console.WriteLine("equip " + s.user.username + " " + e.id + " (" + req.type + "): worn " + string.Join(",", w.equips.Where(q => q.status == 1).Select(q => q.id)));
 			r.Push(289, new Server289 { waruser = w });
 		}
 	}
