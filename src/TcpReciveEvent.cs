@@ -1470,7 +1470,8 @@ public class TcpReciveEvent :NetWorkBase {
                 RoleBase roleBase = BattleManager.Instance.GetRoleBaseByName(warUser.uid);
                 if (roleBase != null)
                 {
-                    if (roleBase.IsMyself())
+                    // One's own relive waits for the death timer of the views that take it off the queue (3v3, 10v10, 50v50).
+                    if (roleBase.IsMyself() && (BattleManager.mapType == MapType.Map3V3 || BattleManager.mapType == MapType.Map10V10 || BattleManager.mapType == MapType.Map50V50))
                     {
                         roleBase.roleAlive.AddRoleQueue(() => BattleManager.Instance.ProcessMenu(SlgBattleState.RoleAlive, roleBase, server277));
                     }

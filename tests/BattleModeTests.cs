@@ -168,23 +168,32 @@ public class BattleModeTests
 		lock (b.got) Assert.DoesNotContain(b.got, g => g.id == 258); // taken already: no second pickup
 	}
 
-	// A death with relives left only counts down; the last one (no relives, no egg) asks for the result (12028 → 290):
-	// a loss for A, and B, the last one alive, gets its win.
+	// B kills A with its skill (bodies of 1 hp, one relive): the death counts down and the relive (277) brings A back on
+	// its own screen with no relives left; the last death (no egg) asks for the result (12028 → 290): a loss for A,
+	// whose result leads to the town, and B, the last one alive, gets its win.
 	[Fact]
 	public void SurvivalRelivesCountDownAndTheLastDeathEndsIt()
 	{
-		InTown();
-		BattleTests.Other b = Survival(out Server254 start);
-		RoleBase me = BattleManager.Instance.roleBase;
-		Assert.Equal(2, me.ReliveNum); // PvpRoomcs 1 Life
-		me.Hp = 0; // a hit to 0 hp: RoleDied → the countdown (2018)
-		Play.Frames(30);
-		Assert.True(me.DiedDJS.gameObject.activeSelf);
-		Assert.False(Play.Shows("SurvivalWin/Win/WinBg"), Play.Screen());
-		me.ReliveNum = 0; // the count 277 leaves after the last relive
-		me.Hp = 0;
-		Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/WinBg")), Play.Screen());
-		Assert.NotEqual(0, b.Wait<Server290>(290).subteam);
+		BattleTests.ServerWith(c => { foreach (var r in c["Abilitys"].AsArray()) r["HP"][0] = 1; c["PvpRoomcs"][0]["Life"] = 1; });
+		try
+		{
+			InTown();
+			BattleTests.Other b = Survival(out Server254 start);
+			RoleBase me = BattleManager.Instance.roleBase;
+			string[] at = me.terrainKey.Split(',');
+			Client220 go = new Client220 { id = PlayerManager.Instance.currentRoomId }; go.xys.Add((int.Parse(at[0]) + 1) + "," + at[1]);
+			b.Send(220, go);
+			b.Send(226, new Client226 { id = PlayerManager.Instance.currentRoomId, skill = 1, xy = me.terrainKey });
+			Assert.True(Play.Until(() => me.Hp == 0 && me.DiedDJS.gameObject.activeSelf, 10), Play.Screen());
+			Assert.True(Play.UntilInRealTime(() => me.Hp == 1 && me.ReliveNum == 0 && Play.Shows("hptext [text] 1/1"), 20), Play.Screen());
+			Assert.False(Play.Shows("SurvivalWin/Win/WinBg"), Play.Screen());
+			b.Send(226, new Client226 { id = PlayerManager.Instance.currentRoomId, skill = 1, xy = me.terrainKey });
+			Assert.True(Play.Until(() => Play.Shows("SurvivalWin/Win/WinBg"), 10), Play.Screen());
+			Assert.NotEqual(0, b.Wait<Server290>(290).subteam);
+			Play.Click(Field + "Main Camera/Camera/Canvas2/SurvivalWin/Win/WinBg");
+			Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/Survival"), 20), Play.Screen());
+		}
+		finally { BattleTests.ServerWith(null); }
 	}
 
 	/// <summary>The own role walks by its move tiles, each time to the shown one nearest to cell, resting (XiuXi_S) between
@@ -251,7 +260,17 @@ public class BattleModeTests
 			b.Send(220, go);
 			b.Send(226, new Client226 { id = -4, skill = 1, xy = "5,29" });
 			Assert.True(Play.Until(() => me.currentBattleState == SlgBattleState.RoleDied, 10), "" + me.currentBattleState);
+			BattleTests.Other c2 = new BattleTests.Other(Play.NewName("mc"));   // joins red beside B and kills it
+			c2.Send(0, new Client0 { type = 1, num = 1000 });
+			c2.Send(271, new Client271 { id = -4, group = 1 });
+			c2.Wait<Server272>(272);
+			go = new Client220 { id = -4 }; go.xys.Add("4,28");
+			c2.Send(220, go);
+			c2.Send(226, new Client226 { id = -4, skill = 1, xy = "5,28" });
 			Assert.True(Play.UntilInRealTime(() => me.Hp == me.MaxHp && me.terrainKey == "1,1", 20), me.Hp + " " + me.terrainKey);   // the 10 s countdown
+			RoleBase rb = BattleManager.Instance.GetRoleBaseByName(b.uid);
+			Assert.True(Play.UntilInRealTime(() => rb.Hp == rb.MaxHp, 5), rb.Hp + "");   // B relived too
+			Assert.Equal(new[] { 1, 1, 1 }, new[] { me.id, b.uid, c2.uid }.Select(id => Object.FindObjectsOfType<RoleBase>().Count(r => r.id == id)));   // A, B and C once each
 			EngineHost.PressKey(KeyCode.G);
 			Assert.True(Play.Until(() => Object.FindObjectOfType<SlgBattleBaseView>() == null && Play.Shows("Canvas/MainButton/arena"), 20), Play.Screen());
 		}

@@ -121,7 +121,7 @@ public static partial class Handlers
 		using (JsonDocument d = JsonDocument.Parse(File.ReadAllText(file))) return d.RootElement.EnumerateObject().Select(p => p.Name).ToList();
 	}
 
-	/// <summary>A member's role died (hp 0): with relives left, 280 to the others and after the countdown 277
+	/// <summary>A member's role died (hp 0): with relives left, after the countdown 277
 	/// (full hp at its start cell, the relives left) to all; without, it stays dead (the client leaves or asks
 	/// for its result) and the last one alive of a survival battle gets its result.</summary>
 	public static void ModeDied(GameRoom r, int uid)
@@ -132,7 +132,6 @@ public static partial class Handlers
 		if (m.relives[uid] > 0)
 		{
 			m.relives[uid]--;
-			r.Push(280, new Server280 { waruser = w });
 			new Timer(_ => Relive(r, uid), null, ReliveSeconds * 1000, Timeout.Infinite);
 			return;
 		}
