@@ -33,9 +33,9 @@ public class AnimationManager : ManagerBase
 
     public void SendMsg(MsgBase msg)
     {
-        // Only messages for CameraManager are handled here; all others are sent on through
+        // Only messages for AnimationManager are handled here; all others are sent on through
         // MsgCenter.
-        if (msg.GetManager() == ManagerId.CameraManager)
+        if (msg.GetManager() == ManagerId.AnimationManager)
         {
             ProcessEvent(msg);
         }
