@@ -61,7 +61,7 @@ public class AssetBundleEventProcess : AssetBase
         else
         {
             AssetBundle bundle = download.assetBundle;
-            SceneManager.LoadScene(fileName);
+            yield return SceneManager.LoadSceneAsync(fileName);
             print("跳转场景");
             // Unload(false) frees the bundle data but keeps objects already loaded from it.
             bundle.Unload(false);
