@@ -491,10 +491,11 @@ public class AssetBundleManager : ManagerBase
             WWW www = new WWW(GameManager.Instance.FileStreamFolder + "AssetsResources");
             yield return www;
             // On a failed download the callback is not called, so the chain of coroutines stops
-            // here.
+            // here and releases the panel queue.
             if (www.error != null)
             {
                 Debuger.Log("下载失败");
+                isPanelLock = true;
             }
             else
             {
@@ -527,6 +528,7 @@ public class AssetBundleManager : ManagerBase
             if (www.error != null)
             {
                 Debuger.Log("下载失败");
+                isPanelLock = true;
             }
             else
             {
@@ -661,6 +663,14 @@ public class AssetBundleManager : ManagerBase
                         break;
                     }
                 }
+                if (Instance.GetSpriteBundle(bundleName) == null)
+                {
+                    Instance.AddSpriteBundle(bundleName, bundle);//加入管理器
+                    if (dpsPreName != string.Empty)
+                    {
+                        Instance.AddSpriteString(bundleName, dpsPreName);//加入管理器
+                    }
+                }
             }
             isSpriteLock = true;
         }
@@ -774,7 +784,7 @@ public class AssetBundleManager : ManagerBase
                 }
                 else if (dpsSpriteMgr[i].Count > 1)
                 {
-                    delRelation.Add(i);
+                    dpsSpriteMgr[i].Remove(prefabName);
                 }
             }
         }
