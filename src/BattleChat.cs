@@ -27,7 +27,6 @@ public class BattleChat:UIBase {
                 // before jumping to the newest line.
                 StartCoroutine (ShowMsg (nickName, context, () => {
                     scrollbar.value = 0;
-                    chatInput.text = string.Empty;
                 }));
             break;
         }
