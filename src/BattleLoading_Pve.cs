@@ -13,7 +13,7 @@ using UnityEngine.UI;
 public class BattleLoading_Pve : UIBase {
 
     /// <summary>
-    /// Holds up to four teammate slots, so a subteam larger than four will index past the array.
+    /// Holds up to four teammate slots; teammates beyond the fourth get no slot.
     /// </summary>
     GameObject[] my = new GameObject[4];
     public Dictionary<int, RoleAction> roleAction = new Dictionary<int, RoleAction>();
@@ -87,8 +87,11 @@ public class BattleLoading_Pve : UIBase {
             if (role.subteam == my_self.subteam)
             {
 
-                // This runs before the bounds check below, so a fifth teammate fails here rather
-                // than being skipped.
+                // Teammates beyond the available slots are skipped.
+                if (index >= my.Length)
+                {
+                    break;
+                }
                 my[index].SetActive(true);
                 if (index < my.Length)
                 {
