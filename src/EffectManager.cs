@@ -397,8 +397,9 @@ public class EffectManager : ManagerBase
                 {
                     //添加一个CachePool
                     GameObject effect = GameObject.Instantiate(go);
-                    // Here the instance keeps the default clone name, not key, so EffectIsView
-                    // will look it up as a terrain key under that name.
+                    // The instance name holds the terrain key, because EffectIsView reads the name
+                    // back as a fog key.
+                    effect.name = key;
                     effectObj.AddCacheCachePool(name, effect);
                     effectObj.PlayCachePool(name, time, null);
                     return effect;
