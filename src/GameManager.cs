@@ -15,10 +15,12 @@ public class GameManager : ManagerBase
 	public static GameManager Instance;
 
 	private LoadResounceType loadType;
-	private string MacPath= Application.dataPath+"/../Captures/";
-	private string IphonePath= Application.dataPath+"/../Captures/";
+	private string MacPath;
+	private string IphonePath;
 	private void Awake(){
 		Instance  = this;
+		MacPath= Application.dataPath+"/../Captures/";
+		IphonePath= Application.dataPath+"/../Captures/";
 	}
 
 	/// <summary>
