@@ -33,8 +33,9 @@ public class ImagePixelCollider : MonoBehaviour
         // GetPixel needs the sprite texture to be readable.
         Texture2D tex = img.sprite.texture;
         Vector2 pos = GetPosInImage(img, can);
-        int x = (int)pos.x;
-        int y = (int)pos.y;
+        Vector2 size = img.GetComponent<RectTransform>().sizeDelta;
+        int x = (int)(pos.x * tex.width / size.x);
+        int y = (int)((size.y - pos.y) * tex.height / size.y);
         return tex.GetPixel(x, y);
     }
 
