@@ -269,8 +269,8 @@ public class NetWorkNetSocket
     }
 
     /// <summary>
-    /// Destory dereferences clientSocket, so Close on a never-connected or already-disconnected
-    /// instance throws.
+    /// Destory skips a null clientSocket, so Close on a never-connected or already-disconnected
+    /// instance does not throw.
     /// </summary>
     public void Close()
     {
@@ -293,12 +293,25 @@ public class NetWorkNetSocket
     }
     #endregion 线程
     /// <summary>
-    /// Shutdown throws if the socket is not connected; callers should check IsConnect first.
+    /// A null socket is ignored; if Shutdown fails on an unconnected socket, the socket is still closed.
     /// </summary>
     public void Destory()
     {
-        // 告诉socket不再允许发送&接受
-        clientSocket.Shutdown(SocketShutdown.Both);
+        if (clientSocket == null)
+        {
+            return;
+        }
+        try
+        {
+            // 告诉socket不再允许发送&接受
+            clientSocket.Shutdown(SocketShutdown.Both);
+        }
+        catch (SocketException)
+        {
+        }
+        catch (ObjectDisposedException)
+        {
+        }
         clientSocket.Close();
     }
 }
