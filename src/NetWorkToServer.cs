@@ -89,9 +89,11 @@ public class NetWorkToServer
     {
         NetWorkMsgBass recMessage = new NetWorkMsgBass(recMsg);
         recMessage.msgId = id;
-        // Enqueued without a lock while Update dequeues on the main thread; sendMsgPool, by
-        // contrast, is locked.
-        recvMsgPool.Enqueue(recMessage);
+        // Enqueued under the same lock that Update holds while dequeuing on the main thread.
+        lock (recvMsgPool)
+        {
+            recvMsgPool.Enqueue(recMessage);
+        }
     }
     /// <summary>
     /// Normal mode forwards every message to MsgCenter. Simulated mode forwards nothing and only
@@ -233,19 +235,22 @@ public class NetWorkToServer
     {
         if (this.recvMsgPool != null)
         {
-            while (this.recvMsgPool.Count > 0)
+            lock (this.recvMsgPool)
             {
-                if (this.isCashQue)
+                while (this.recvMsgPool.Count > 0)
                 {
-                    NetWorkMsgBass tmp = this.recvMsgPool.Dequeue();
-                    this.msgAction.AddRoleQueue(delegate
+                    if (this.isCashQue)
                     {
-                        this.AnalyseData(tmp);
-                    });
-                }
-                else
-                {
-                    this.AnalyseData(this.recvMsgPool.Dequeue());
+                        NetWorkMsgBass tmp = this.recvMsgPool.Dequeue();
+                        this.msgAction.AddRoleQueue(delegate
+                        {
+                            this.AnalyseData(tmp);
+                        });
+                    }
+                    else
+                    {
+                        this.AnalyseData(this.recvMsgPool.Dequeue());
+                    }
                 }
             }
         }
