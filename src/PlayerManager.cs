@@ -823,6 +823,14 @@ public class PlayerManager : ManagerBase
 						int[] r = { slg.Range [0] * int.Parse (_Range [0]) / 100, slg.Range [1] * int.Parse (_Range [1]) / 100};
 						slg.Range = r;
 					}
+				} else if (type == 3 || type == 4 || type == 5) {
+					if (_Range.Length == 1) {
+						int[] r = { int.Parse (_Range [0])};
+						slg.Range = r;
+					} else {
+						int[] r = { int.Parse (_Range [0]), int.Parse (_Range [1])};
+						slg.Range = r;
+					}
 				}
 			}
 			break;
@@ -856,6 +864,9 @@ public class PlayerManager : ManagerBase
 					slg.From = r;
 				} else if (type == 2) {
 					int[] r = { slg.From [0] * int.Parse (_From [0]) / 100, slg.From [1] * int.Parse (_From [1]) / 100};
+					slg.From = r;
+				} else if (type == 3 || type == 4 || type == 5) {
+					int[] r = { int.Parse (_From [0]), int.Parse (_From [1])};
 					slg.From = r;
 				}
 			}
@@ -1042,10 +1053,8 @@ public class PlayerManager : ManagerBase
 			for (int j = 0; j < ach.Count; j++) {
 				int jj = j;
 				if (achievements [ii].id == ach [jj].id) {
-					// Matched entries are removed and re-added inside the loop, so indices shift
-					// and an entry can be skipped or visited twice.
-					achievements.Remove (achievements [ii]);
-					achievements.Add (ach [jj]);
+					// Matched entries are replaced in place, so every held entry is visited once.
+					achievements [ii] = ach [jj];
 				}
 			}
 		}
