@@ -113,12 +113,13 @@ public class ReadTheArticleView : MonoBehaviour
     {
         if (alltime < waitTime)
         {
-            // Advances 0.05 per tick at most once every 0.05s of game time, independent of frame
+            // Advances 0.05 per tick, one tick for every 0.05s of game time, independent of frame
             // rate.
-            if (Time.time - addTime > 0.05f)
+            addTime += Time.deltaTime;
+            while (addTime >= 0.05f && alltime < waitTime)
             {
                 alltime += 0.05f;
-                addTime = Time.time;
+                addTime -= 0.05f;
                 MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)2044, alltime / waitTime));
             }
         }
