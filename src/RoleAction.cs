@@ -186,7 +186,7 @@ public class RoleAction
     {
         getTime = Time.time;
         // If the client finished first, the action runs at once; otherwise it is queued, and a
-        // null action is queued as well.
+        // null action is not queued.
         if (isClientComplete)
         {
             if (action != null)
@@ -195,8 +195,9 @@ public class RoleAction
         }
         else
         {
-            // PlayClent invokes every queued entry, so a queued null throws there.
-            que.Enqueue(action);
+            // PlayClent invokes every queued entry, so a null is not queued.
+            if (action != null)
+                que.Enqueue(action);
             isServerComplete = true;
         }
     }
