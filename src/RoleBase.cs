@@ -131,7 +131,7 @@ public class RoleBase : RoleInfo
     //上次执行AI的时间
     private float aiTime;
     //下次执行AI的间隔
-    private float randTime = UnityEngine.Random.Range(8, 10) + UnityEngine.Random.Range(1, 100) / 100f;
+    private float randTime = -1f;
 
     //角色移动速度
     public float roleMove = 0.1f;
@@ -164,6 +164,10 @@ public class RoleBase : RoleInfo
     {
         if (isAi)
         {
+            if (randTime < 0f)
+            {
+                randTime = UnityEngine.Random.Range(8, 10) + UnityEngine.Random.Range(1, 100) / 100f;
+            }
             // Nothing happens until the interval passes; then a new interval is drawn and the
             // Attack state is entered, which passes control on to the other states.
             if (Time.time - aiTime > randTime)
