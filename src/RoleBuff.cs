@@ -113,12 +113,12 @@ public class UnitBuffBase
             if(buff[i] == RoleBuff.Stealth)
             {
                 BattleManager.Instance.RoleDamageProcess(SlgBattleState.SkillBuffStealth,role);
-                i = 0;
+                i = -1;
             }
             else if(buff[i] == RoleBuff.Noatk)
             {
                 BattleManager.Instance.RoleDamageProcess(SlgBattleState.SkillBuffNoatk, role);
-                i = 0;
+                i = -1;
             }    
         }
     }
