@@ -363,9 +363,9 @@ public class RoleSkillView : UIBase
 
     /// <summary>
     /// Rebuilds the whole bar. CloseSkill must run before SkillLearnAddEvent, otherwise each
-    /// rebuild would stack another onClick listener. onDown and onUp are assigned rather than
-    /// added, so they replace the old handlers anyway. The loop runs over LearnSkill's count but
-    /// reads skillList, so the two lists are expected to stay in step.
+    /// rebuild would stack another onClick listener. CloseSkill also clears onDown and onUp, so a
+    /// slot whose skill now casts on click keeps no press handler. The loop runs over LearnSkill's
+    /// count but reads skillList, so the two lists are expected to stay in step.
     /// </summary>
     public void InitSkill(List<int> skillList, RoleInfo info)
     {
@@ -859,6 +859,14 @@ public class RoleSkillView : UIBase
         skill2.onClick.RemoveAllListeners();
         skill3.onClick.RemoveAllListeners();
         skill4.onClick.RemoveAllListeners();
+        UIBehaviour.Get(skill1.gameObject).onDown = null;
+        UIBehaviour.Get(skill1.gameObject).onUp = null;
+        UIBehaviour.Get(skill2.gameObject).onDown = null;
+        UIBehaviour.Get(skill2.gameObject).onUp = null;
+        UIBehaviour.Get(skill3.gameObject).onDown = null;
+        UIBehaviour.Get(skill3.gameObject).onUp = null;
+        UIBehaviour.Get(skill4.gameObject).onDown = null;
+        UIBehaviour.Get(skill4.gameObject).onUp = null;
     }
 
     /// <summary>
