@@ -1025,13 +1025,13 @@ public class SlgBattleView_BeingSingle : SlgBattleBaseView {
 				{
 					if(friend.Count<=g_Index)
 					{
-						AddRoleBaseFriend(5,()=>{
+						StartCoroutine(AddRoleBaseFriend(5,()=>{
 							role.mapBase = friend[g_Index];
 							role.mapBase.enabled = true;
 							role.mapBase.transform.SetParent(roleBase);
 							role.SetMapRoleBase(role.terrainKey);
 							g_Index++;
-						});
+						}));
 					}else
 					{
 						role.mapBase = friend[g_Index];
@@ -1044,13 +1044,13 @@ public class SlgBattleView_BeingSingle : SlgBattleBaseView {
 				{
 					if(enemy.Count<=r_Index)
 					{
-						AddRoleBaseEnemy(5,()=>{
+						StartCoroutine(AddRoleBaseEnemy(5,()=>{
 							role.mapBase = enemy[r_Index];
 							role.mapBase.enabled = true;
 							role.mapBase.transform.SetParent(roleBase);
 							role.SetMapRoleBase(role.terrainKey);
 							r_Index++;
-						});
+						}));
 					}else
 					{
 						role.mapBase = enemy[r_Index];
