@@ -74,9 +74,8 @@ public class SlgBattleView_Pve : SlgBattleBaseView
         else
         {
             SetInterval temp = null;
-            // Polls every 0.1 s for up to 10 s; if bundles are not ready by then, LoadMapRes never
-            // runs.
-            temp=gameObject.AddComponent<SetInterval>().StartFun(0f, 10f, 0.1f, () =>
+            // Polls every 0.1 s, with no time limit, until bundles are ready.
+            temp=gameObject.AddComponent<SetInterval>().StartFun(0f, Mathf.Infinity, 0.1f, () =>
             {
                 if (AssetBundleManager.Instance.IsLoad())
                 {
