@@ -36,6 +36,7 @@ public class SpriteGraphic : MaskableGraphic {
 
     protected override void OnEnable()
     {
+        base.OnEnable();
  
 
     }
