@@ -122,10 +122,11 @@ public class SurvivalGameWin:UIBase {
         if (add < 1)
             add = 1;
         text.gameObject.AddComponent<SetInterval> ().StartFun (delay, 20, 0.03f, () => {
-            // Checks before adding, so the last step can show a value past num when num is not a
-            // multiple of the step.
+            // Checks before adding, so the last step can briefly show a value past num when num is
+            // not a multiple of the step; the next tick writes num.
             if (baseNum >= num) {
                 baseNum = num;
+                text.text = baseNum.ToString ();
                 if (action != null)
                     action ();
                 return;
