@@ -123,6 +123,8 @@ public class SurvivalPlayerMsg:MonoBehaviour {
         // 15 seconds again.
         if (gameObject.GetComponent<SetInterval> ()) {
             Destroy (gameObject.GetComponent<SetInterval> ());
+            chatText.gameObject.SetActive (true);
+            chatImg.gameObject.SetActive (true);
             chatText.text = chatMsg;
             gameObject.AddComponent<SetInterval> ().StartFun (15, () => {
                 chatText.gameObject.SetActive (false);
