@@ -857,7 +857,7 @@ public class TcpReciveEvent :NetWorkBase {
                 RoleBase roleBase = BattleManager.Instance.GetRoleBaseByName(server231.uid);
                 Debuger.Log("技能被打断了");
 				Debuger.Log("技能ID = "+server231.skill);
-				Debuger.Log("玩家ID = "+roleBase.roleName);
+				Debuger.Log("玩家ID = "+(roleBase != null ? roleBase.roleName : server231.uid.ToString()));
 				break;
 		}
 		case (ushort)TcpFix.Server232:
