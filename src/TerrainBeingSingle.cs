@@ -228,23 +228,24 @@ public class TerrainBeingSingle
                     EffectManager.Instance.effectObj.RemovePlayList(terrainValue[key].objClid, itemName);
                     terrainValue[key].objClid = null;
                 }
+                GameObject flyObj = terrainValue[key].obj;
                 if (roleId == PlayerManager.Instance.user.id)
                 {
-                    // The callback reads terrainValue[key].obj when the tween ends, so it destroys
-                    // whatever object the cell holds at that moment.
-                    UIManager.Instance.SetTweenFly(terrainValue[key].obj, target, 200, true, 1, () =>
+                    // The callback uses the object captured before the tween starts, so it destroys
+                    // the flown object even if the cell holds a new one by then.
+                    UIManager.Instance.SetTweenFly(flyObj, target, 200, true, 1, () =>
                     {
                           MsgCenter msg = MsgCenter.Instance;
-                          msg.SendToMsg(new MsgBaseObject(2073,terrainValue[key].obj.GetComponent<Image>().sprite, need));
+                          msg.SendToMsg(new MsgBaseObject(2073,flyObj.GetComponent<Image>().sprite, need));
                           need = null;                        
-                          UnityEngine.Object.Destroy(terrainValue[key].obj);
+                          UnityEngine.Object.Destroy(flyObj);
                       });
                 }
                 else if (target != null)
                 {
-                    UIManager.Instance.SetTweenFly(terrainValue[key].obj, target, 200, false, 1, () =>
+                    UIManager.Instance.SetTweenFly(flyObj, target, 200, false, 1, () =>
                     {
-                        UnityEngine.Object.Destroy(terrainValue[key].obj);
+                        UnityEngine.Object.Destroy(flyObj);
                     });
                 }
                 else
