@@ -152,7 +152,7 @@ public class UIAchievePanelLogic : UIBase {
 
 		// The list index doubles as the slot index, so page 2 starts at item and slot 6. Items
 		// past the slot count are skipped.
-		for(int i = (page - 1) * 6; i < achs.Count; i++){
+		for(int i = (page - 1) * 6; i < achs.Count && i < page * 6; i++){
 			if (i < detals.Length) {
 				detals [i].gameObject.SetActive (true);
 				// IDs 1 and 2 stay in the list, but their slots are hidden.
@@ -178,7 +178,7 @@ public class UIAchievePanelLogic : UIBase {
 							}
 							/*移动成就id*/
 							if(IdGetType(pAchs[k].id) == 3 &&  pAchs[k].status == 1){
-								if(pAchs[k].id + 1 < 7){
+								if(pAchs[k].id + 1 < 8){
 									AchievementSheet aach = AchievementSheet.Get((pAchs[k].id + 1).ToString());
 									detals[i].Refresh(int.Parse (aach.ID), aach.Type, aach.Name, 0, aach.Info);
 									// award is still being filled, so ShowAward sees only the
