@@ -217,9 +217,9 @@ public class UIChooseMineLogic : UIBase
         switch (roomBType)
         {
             case RoomBType.Gold:
-                // A list longer than roomGrid runs past the array. The index is shown as the room
+                // Rooms beyond the slots in roomGrid are not shown. The index is shown as the room
                 // number, so the first room reads 0.
-                for (int i = 0; i < goldRoom.Count; i++)
+                for (int i = 0; i < goldRoom.Count && i < roomGrid.Length; i++)
                 {
                     int temp = i;
                     roomGrid[temp].gameObject.SetActive(true);
@@ -227,7 +227,7 @@ public class UIChooseMineLogic : UIBase
                 }
                 break;
             case RoomBType.Diamo:
-                for (int i = 0; i < diamoRoom.Count; i++)
+                for (int i = 0; i < diamoRoom.Count && i < roomGrid.Length; i++)
                 {
                     int temp = i;
                     roomGrid[temp].gameObject.SetActive(true);
@@ -235,7 +235,7 @@ public class UIChooseMineLogic : UIBase
                 }
                 break;
             case RoomBType.Jewel:
-                for (int i = 0; i < jewelRoom.Count; i++)
+                for (int i = 0; i < jewelRoom.Count && i < roomGrid.Length; i++)
                 {
                     int temp = i;
                     roomGrid[temp].gameObject.SetActive(true);
