@@ -8,14 +8,21 @@ public class UIFontDirty : MonoBehaviour
 {
     private bool isDirty = false;
     private Font dirtyFont;
+    private System.Action<Font> onTextureRebuilt;
 
     void Awake()
     {
-        Font.textureRebuilt += font1 =>
+        onTextureRebuilt = font1 =>
         {
+            dirtyFont = (isDirty && dirtyFont != font1) ? null : font1;
             isDirty = true;
-            dirtyFont = font1;
         };
+        Font.textureRebuilt += onTextureRebuilt;
+    }
+
+    void OnDestroy()
+    {
+        Font.textureRebuilt -= onTextureRebuilt;
     }
 
     void LateUpdate()
@@ -27,7 +34,7 @@ public class UIFontDirty : MonoBehaviour
             Text[] texts = FindObjectsOfType<Text>();
             foreach (Text t in texts)
             {
-                if (t.font == dirtyFont)
+                if (dirtyFont == null || t.font == dirtyFont)
                 {
                     t.FontTextureChanged();
                 }
