@@ -814,6 +814,7 @@ public class UIInBattleShopPanelLogic : UIBase {
             chooseKunag.transform.localScale=Vector3.one;
             // The bag id is used for selling, and the table id is used to look up the details.
             currentChooseBag=id;
+            goodsDetal.gameObject.SetActive(true);
             icon.sprite=spr;
             currentChooseId=int.Parse(items.ID);
             ShowGoodsDetal(int.Parse(items.ID));
