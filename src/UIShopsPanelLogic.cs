@@ -403,7 +403,7 @@ public class UIShopsPanelLogic : UIBase
     }
 
     /// <summary>
-    /// Switching shops resets to page 1 but keeps the selection frame, detail pane and
+    /// Switching to this shop resets to page 1 and clears the selection frame, detail pane and
     /// currentChooseId from the previous shop.
     /// </summary>
     private void BlackShop(bool arg0)
@@ -414,6 +414,11 @@ public class UIShopsPanelLogic : UIBase
             pageNum.text = page.ToString();
             shopType = ShopType.RMBShop;
             ShowGoods(shopType, goodsType, page);
+            currentChooseId = 0;
+            chooseKuang.localPosition = new Vector3(3000, 3000, 0);
+            buy.gameObject.SetActive(false);
+            icon.gameObject.SetActive(false);
+            ClearDetals();
             MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)UISoundID.msg_SoundPlay, "button"));
         }
     }
@@ -426,6 +431,11 @@ public class UIShopsPanelLogic : UIBase
             pageNum.text = page.ToString();
             shopType = ShopType.NormalShop;
             ShowGoods(shopType, goodsType, page);
+            currentChooseId = 0;
+            chooseKuang.localPosition = new Vector3(3000, 3000, 0);
+            buy.gameObject.SetActive(false);
+            icon.gameObject.SetActive(false);
+            ClearDetals();
             MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)UISoundID.msg_SoundPlay, "button"));
         }
     }
