@@ -235,6 +235,7 @@ public class UISurvivalPanelLogic : UIBase
         base.Show();
         enabled = true;
         ClearPlayer();
+        goBack.interactable = true;
         roomMsg.gameObject.SetActive(false);
         chooseRoom.gameObject.SetActive(true);
     }
