@@ -240,7 +240,7 @@ public class UnitBase : MonoBehaviour
                 oAngel2 = 180;
                 if (oAngel < angel[i][0] && angel[i][1] == oAngel2)
                 {
-                    angel[i][0] = (int)minAngel;
+                    angel[i][0] = (int)maxAngel;
                     isAdd++;
                 }
             }
@@ -1465,6 +1465,7 @@ public class UnitBase : MonoBehaviour
         {
 
             Debuger.Log(string.Empty);
+            return node;
         }
         int count = tempKey.gridNum - 1;
         node.Add(tempKey);
