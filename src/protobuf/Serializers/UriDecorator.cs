@@ -41,9 +41,8 @@ namespace ProtoBuf.Serializers
             Tail.EmitRead(ctx, null);
             using (Local s = new Local(ctx, typeof(string)))
             {
-                if (ctx.MapType(typeof(string)) == ExpectedType)
-                {   // no string (top of stack); the tail read assigned to here
-                    ctx.CopyValue();
+                if (ctx.MapType(typeof(string)) == Tail.ExpectedType)
+                {   // string (top of stack); the tail read assigned to here
                     ctx.StoreValue(s);
                     // stack empty
                 }
@@ -65,7 +64,7 @@ namespace ProtoBuf.Serializers
 
                     ctx.MarkLabel(notNull);
                     ctx.LoadValue(s);
-                    ctx.Cast(ExpectedType);
+                    ctx.EmitCtor(ExpectedType, ctx.MapType(typeof(string)));
                     ctx.MarkLabel(endOfBlock);
                 }
                 else
