@@ -21,8 +21,8 @@ public class test_uv : MonoBehaviour
     {
         // The offset accumulates without wrapping, so it keeps growing for as long as the object
         // is active.
-        v1.x += Time.fixedDeltaTime * x1speed;
-        v1.y += Time.fixedDeltaTime * y1speed;
+        v1.x += Time.deltaTime * x1speed;
+        v1.y += Time.deltaTime * y1speed;
         GetComponent<Renderer>().materials[0].mainTextureOffset = v1;
 
 
