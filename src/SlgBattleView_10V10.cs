@@ -45,7 +45,7 @@ public class SlgBattleView_10V10 : SlgBattleBaseView
             SetInterval temp1 = null;
             // Checks every 0.1 s until the asset bundles are ready, then loads the map once and
             // removes the timer.
-            temp1 = this.gameObject.AddComponent<SetInterval>().StartFun(0, 10, 0.1f, delegate ()
+            temp1 = this.gameObject.AddComponent<SetInterval>().StartFun(0, Mathf.Infinity, 0.1f, delegate ()
            {
                if (AssetBundleManager.Instance.IsLoad())
                {

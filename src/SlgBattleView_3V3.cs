@@ -128,7 +128,7 @@ public class SlgBattleView_3V3 : SlgBattleBaseView
         else
         {
             SetInterval setInterval = null;
-            setInterval = gameObject.AddComponent<SetInterval>().StartFun(0f, 10f, 0.1f, () =>
+            setInterval = gameObject.AddComponent<SetInterval>().StartFun(0f, Mathf.Infinity, 0.1f, () =>
             {
                 if (AssetBundleManager.Instance.IsLoad())
                 {

@@ -221,7 +221,7 @@ public class SlgBattleView_50V50 : SlgBattleBaseView
         else
         {
             SetInterval a = null;
-            a = gameObject.AddComponent<SetInterval>().StartFun(0, 10, 0.1f, () =>
+            a = gameObject.AddComponent<SetInterval>().StartFun(0, Mathf.Infinity, 0.1f, () =>
             {
                 if (AssetBundleManager.Instance.IsLoad())
                 {

@@ -281,7 +281,7 @@ public class SlgBattleView_BeingSingle : SlgBattleBaseView {
 			// setInterval is declared null first so the lambda can capture the variable and
 			// destroy its own component.
 			SetInterval setInterval = null;
-			setInterval = gameObject.AddComponent<SetInterval>().StartFun(0,10,0.1f,()=>{
+			setInterval = gameObject.AddComponent<SetInterval>().StartFun(0,Mathf.Infinity,0.1f,()=>{
 				if(AssetBundleManager.Instance.IsLoad())
 				{
 					LoadMapRes();

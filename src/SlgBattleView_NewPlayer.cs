@@ -151,7 +151,7 @@ using DG.Tweening;
                 // LoadMapRes running twice.
                 SetInterval times = null;
                 times = this.gameObject.AddComponent<SetInterval>()
-                .StartFun(0, 10f, 0.1f, () =>
+                .StartFun(0, Mathf.Infinity, 0.1f, () =>
                 {
                     if (AssetBundleManager.Instance.IsLoad())
                     {

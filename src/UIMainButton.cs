@@ -176,7 +176,7 @@ public class UIMainButton : UIBase
             // The chain starts on the first tick where loading is done, and the poller destroys
             // itself in that same tick, so the chain starts only once.
             SetInterval setInterval = null;
-            setInterval = gameObject.AddComponent<SetInterval>().StartFun(0.0f, 10.0f, 0.1f, () =>
+            setInterval = gameObject.AddComponent<SetInterval>().StartFun(0.0f, Mathf.Infinity, 0.1f, () =>
            {
                if (AssetBundleManager.Instance.IsLoad())
                {
