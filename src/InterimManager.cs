@@ -28,7 +28,7 @@ public class InterimManager : ManagerBase
     }
     public void SendMsg(MsgBase msg)
     {
-        if (msg.GetManager() == ManagerId.PlayerManager)
+        if (msg.GetManager() == ManagerId.InterimManager)
         {
             ProcessEvent(msg);
         }
