@@ -132,6 +132,7 @@ public class AccountTests
 		Play.Click(UI + "openBag");
 		Assert.True(Play.Until(() => Play.Shows("Shop/Bag/1 [button]")), Play.Screen());
 		Play.Click("Canvas/Panel_Shop(Clone)/Shop/Bag/1");
+		Assert.True(Play.Find("Canvas/Panel_Shop(Clone)/Shop/GoodsDetal").activeSelf); // the bag item's details
 		Play.Click("Canvas/Panel_Shop(Clone)/Shop/Sold");
 		for (int step = 22; step <= 24; step++) Play.Click(Field + "FirstPlay(Clone)/Mask");
 		Assert.True(Play.Until(() => Play.Find("Canvas/BigMap") != null), Play.Screen());

@@ -166,6 +166,8 @@ public class BattleModeTests
 		Play.Frames(20);
 		b.Send(282, new Client282()); b.Wait<Server282>(282); // a round trip after the second request
 		lock (b.got) Assert.DoesNotContain(b.got, g => g.id == 258); // taken already: no second pickup
+		Play.Click(UI + "50V50/Map_Btn_Close"); // the minimap: B gets an icon from its pool, which starts empty
+		Assert.True(Play.Until(() => BattleManager.Instance.GetRoleBaseByName(b.uid).mapBase?.enabled == true), Play.Screen());
 	}
 
 	// B kills A with its skill (bodies of 1 hp, one relive): the death counts down and the relive (277) brings A back on

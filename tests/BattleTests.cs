@@ -147,6 +147,10 @@ public class BattleTests
 		Play.Click(UI + "BattleChat/Send");
 		Assert.Equal("hello b", b.Wait<Server210>(210).sms.msg);
 		Assert.True(Play.Until(() => Play.Shows("hello b"), 5), Play.Screen());
+		Play.Type(UI + "BattleChat/Input", "draft"); // B's chat keeps A's unsent text
+		b.Send(207, new Client207 { id = PlayerManager.Instance.currentRoomId, msg = "hi a" });
+		Assert.True(Play.Until(() => Play.Shows("hi a"), 5), Play.Screen());
+		Assert.False(Play.Until(() => !Play.Shows("BattleChat/Input [input] draft"), 1), Play.Screen());
 	}
 
 	/// <summary>A learns skill type 1 in town (unlock 300 with cash, one level 301), so it fills battle slot 1.</summary>

@@ -39,6 +39,9 @@ public class TownTests
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash == 1000));
 		Buy("2"); // 铁剑 at 120 each
 		Assert.True(Play.Until(() => Play.Shows("购买成功") && Play.Find(Shops + "MyProperty/MoneyText").GetComponent<UnityEngine.UI.Text>().text == "760"), Play.Screen());
+		Play.Click(Shops + "GoodsGrid/s1");
+		Play.Click(Shops + "LeftButton/RMBShop"); // a choice stays in its shop: Buy waits for one in this one
+		Assert.False(Play.Find(Shops + "Buy").activeSelf);
 	}
 
 	[Fact]
