@@ -159,12 +159,12 @@ public class InBattleGoodScript : UIBase
         if (!isEquip.gameObject.activeSelf)
         {
             //装备
-            MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)EMsgBaseObject.InBattleArrayOption, onlyId, (int)ArrayEnum1.Equip));
+            MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)EMsgBaseObject.InBattleArrayOption, onlyId, (int)EquipOption.Equip));
         }
         else
         {
             //卸载
-            MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)EMsgBaseObject.InBattleArrayOption, onlyId, (int)ArrayEnum1.UnEquip));
+            MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)EMsgBaseObject.InBattleArrayOption, onlyId, (int)EquipOption.UnEquip));
         }
     }
 
