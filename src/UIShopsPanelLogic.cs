@@ -252,9 +252,7 @@ public class UIShopsPanelLogic : UIBase
     {
         for (int i = 0; i < detalTexts.Length; i++)
         {
-            // Copying i is not needed here since no closure captures it.
-            int num = i;
-            detalTexts[num].text = string.Empty;
+            detalTexts[i].text = string.Empty;
         }
     }
 
