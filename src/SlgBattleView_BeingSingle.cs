@@ -1004,7 +1004,7 @@ public class SlgBattleView_BeingSingle : SlgBattleBaseView {
 
 	/// <summary>
 	/// Assigns minimap icons in enumeration order. The local player always uses myRoleBase. Allies
-	/// and enemies take pooled icons by running index, and the pool is supposed to grow by 5 when
+	/// and enemies take pooled icons by running index, and the pool grows by 5 when
 	/// the index reaches its end.
 	/// </summary>
 	private void InitMapInfo(Dictionary<int,RoleBase> roleMgr)
