@@ -15,7 +15,6 @@ public class BattleLoading_3V3 : UIBase
     private GameObject[] enemy = new GameObject[3];
 
     public Dictionary<int, RoleAction> roleAction = new Dictionary<int, RoleAction>();
-    private HashSet<int> reachedStart = new HashSet<int>();
     public override void ProcessEvent(MsgBase msg)
     {
         switch (msg.msgId)
@@ -42,13 +41,8 @@ public class BattleLoading_3V3 : UIBase
                 if (roleAction.ContainsKey(id))
                 {
                     // Marks the player as loaded; the waiting step in Init picks this flag up on
-                    // its next check, and a bar already at its head-start moves on here.
+                    // its next check.
                     roleAction[id].IsLoad = true;
-                    if (reachedStart.Contains(id))
-                    {
-                        roleAction[id].IsQue = true;
-                        roleAction[id].DeplayQueue();
-                    }
                 }
                 else
                 {
@@ -122,10 +116,9 @@ public class BattleLoading_3V3 : UIBase
                             SetProcess(go, pross);
                         }, delegate ()
                         {
-                            // Once at that point, it checks every 0.02 s, for up to 60 s, whether
-                            // the load message came, and only then goes to the next step.
-                            reachedStart.Add(id);
-                            this.gameObject.AddComponent<SetInterval>().StartFun(0, 60, 0.02f, delegate ()
+                            // Once at that point, it checks every 0.02 s, with no time limit, whether the
+                            // load message came, and only then goes to the next step.
+                            this.gameObject.AddComponent<SetInterval>().StartFun(0, Mathf.Infinity, 0.02f, delegate ()
                             {
                                 if (loading.IsLoad)
                                 {
@@ -173,8 +166,7 @@ public class BattleLoading_3V3 : UIBase
                             SetProcess(go, pross);
                         }, delegate ()
                         {
-                            reachedStart.Add(id);
-                            this.gameObject.AddComponent<SetInterval>().StartFun(0, 60, 0.02f, delegate ()
+                            this.gameObject.AddComponent<SetInterval>().StartFun(0, Mathf.Infinity, 0.02f, delegate ()
                             {
                                 if (loading.IsLoad)
                                 {

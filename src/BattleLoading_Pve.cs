@@ -112,9 +112,9 @@ public class BattleLoading_Pve : UIBase {
                         SetProcess(go, pross);
                     }, () =>
                     {
-                        // Polls every 0.02 s for up to 60 s; if 2281 never arrives for this uid,
-                        // the bar stays at the fake value.
-                        gameObject.AddComponent<SetInterval>().StartFun(0f, 60f, 0.02f, () =>
+                        // Polls every 0.02 s, with no time limit; if 2281 never arrives for this
+                        // uid, the bar stays at the fake value.
+                        gameObject.AddComponent<SetInterval>().StartFun(0f, Mathf.Infinity, 0.02f, () =>
                         {//真正加載
                             if (loading.IsLoad)
                             {
