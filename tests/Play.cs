@@ -87,7 +87,7 @@ public static class Play
 	}
 
 	/// <summary>A name no earlier run used, for new accounts.</summary>
-	public static string NewName(string prefix) { return prefix + DateTime.UtcNow.Ticks % 100000000; }
+	public static string NewName(string prefix) { return prefix + (DateTime.UtcNow.Ticks % 100000000).ToString("D8"); }
 
 	/// <summary>Stops the server stand-in and starts a new one: connections drop and its accounts are gone.</summary>
 	public static void RestartServer()
