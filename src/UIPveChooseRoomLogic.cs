@@ -242,6 +242,8 @@ public class UIPveChooseRoomLogic : UIBase
         FirstInit();
         creatRoomPos.gameObject.SetActive(false);
         inRoomPos.gameObject.SetActive(false);
+        // A join or create hid the room list; it is shown again with the room panel.
+        chooseRoomPos.gameObject.SetActive(true);
         roomPos.gameObject.SetActive(false);
     }
 

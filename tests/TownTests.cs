@@ -165,6 +165,21 @@ public class TownTests
 		}
 		Play.Click("Canvas/BigMap/btn1");
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash == 1000000));
+		// Closed while in a room it made and opened again: a difficulty shows the room list with its paging.
+		const string Pve = "Canvas/Panel_PveChoosRoom(Clone)/";
+		for (int i = 0; i < 2; i++)
+		{
+			Play.Click("Canvas/BigMap/Chapters/btn1");
+			Play.Click("Canvas/BigMap/Chapters/Chapter1");
+			Play.Click(Pve + "chooseDiff/easy");
+			Assert.True(Play.Until(() => Play.Shows(Pve + "room/ChooseRoom/up")), Play.Screen());
+			if (i > 0) break;
+			Play.Click(Pve + "room/ChooseRoom/teamPlay");
+			Play.Type(Pve + "room/CreatRoom/SetRoom/InputName", "pve");
+			Play.Click(Pve + "room/CreatRoom/start");
+			Assert.True(Play.Until(() => Play.Shows(Pve + "room/InRoom/canel")), Play.Screen());
+			Play.Click(Pve + "Close");
+		}
 	}
 
 	[Fact]
