@@ -76,12 +76,11 @@ public class BattleModen_BeingSingle : UIBase
             case (ushort)MsgIdEvtGame.MSG_HUB_MAIN_WARFOG_MOVE_RANGE:
                 MsgBaseObject info3 = (MsgBaseObject)msg;
                 List<WarFagRange> list5 = (List<WarFagRange>)info3.data;
-                // A move arriving while a draw is still queued empties the queue and is dropped,
-                // so neither the pending draw nor this one runs.
+                // A move arriving while a draw is still queued replaces it: the stale draw is
+                // dropped and this one is queued.
                 if (warfogAction.Que.Count >= 1)
                 {
                     warfogAction.Que.Clear();
-                    return;
                 }
                 warfogAction.AddRoleQueue(
                     delegate ()
