@@ -12,12 +12,10 @@ public class CrystalInfo
     public CrystalInfo(protobuf.Sj sj)
     {
         id = sj.id;
+        // maxHp is set before Team and Hp, since the ratios they broadcast divide by it.
+        maxHp = 400;
         Team = sj.status;
         Hp = sj.hp;
-        
-        // maxHp is still zero when Team and Hp are assigned above, so the ratios they broadcast
-        // divide by zero.
-        maxHp = 400;
     }
 
     public int Id
