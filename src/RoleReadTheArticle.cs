@@ -59,11 +59,11 @@ public class RoleReadTheArticle : BattleTree, BattleInterfaceBase, BI_RoleDied
             roleBase.CloseReadTheArtlice();
             roleBase.attackMoveEnd.AddRoleQueue(() =>
             {
+                roleBase.OpenTheArtlice();
                 if (skill.HitStiff != 0)
                 {
                     // HitStiff is in milliseconds; 500 adds 0.5 s to the bar.
                     float stiffTime = skill.HitStiff / 1000f;
-                    roleBase.OpenTheArtlice();
                     roleBase.AddTheArtliceTime(stiffTime);
                 }
             });
