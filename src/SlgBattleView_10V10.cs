@@ -32,7 +32,7 @@ public class SlgBattleView_10V10 : SlgBattleBaseView
     {
         // Shows the 3V3 loading widget in front of the main camera.
         GameObject widget_1 = UIManager.Instance.ShowWidth(UIWidth.BattleLoading_3V3);
-        widget_1.AddComponent<SlgBattleView_3V3>();
+        widget_1.AddComponent<BattleLoading_3V3>();
         widget_1.transform.SetParent(mainCamera.transform);
         widget_1.transform.localPosition = new Vector3(0, 0, 450);
 
