@@ -725,7 +725,7 @@ public class UISkillPanelLogic : UIBase
         skillIconGrid = transform.Find("skillIconGrid");
         skillDetal = transform.Find("SkillDetal");
         skillIntensifyPos = transform.Find("SkillDetal/IntensifyTypeGrid");
-        skillvalueLv = transform.Find("SkillDetal/valuelv");
+        skillvalueLv = transform.Find("SkillDetal/valueLv");
         skillIconGroup = transform.Find("skillIconGrid").GetComponentsInChildren<Toggle>();
         unlocked = transform.Find("SkillDetal/unlocked").GetComponent<Button>();
         lockDiamo = transform.Find("SkillDetal/unlocked/lockCost").GetComponent<Text>();
