@@ -310,6 +310,8 @@ public class MusicManager : ManagerBase
     public void Stop()
     {
         audioMgr.Stop();
+        // Taken out of the pool with its name, since the next PlayMusicInBattle destroys it.
+        audioCacheObj.RemoveCacheCachePool(curMusicName);
         curMusicName = string.Empty;
         Debuger.Log("Stop background music");
     }
