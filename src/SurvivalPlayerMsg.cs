@@ -104,6 +104,12 @@ public class SurvivalPlayerMsg:MonoBehaviour {
         else if (id == 1602) {
             return "4";
         }
+        else if (id == 1651) {
+            return "6";
+        }
+        else if (id == 1652) {
+            return "7";
+        }
         else if (id == 1653) {
             return "8";
         }else

@@ -1027,7 +1027,7 @@ public class UIRoleBasePanelLogic : UIBase
             }
             if (item.MagDef != 0)
             {
-                GetProName("魔防", item.MagDef + (item.MagDef * t2.PhyDef * iId[1] / 100), index);
+                GetProName("魔防", item.MagDef + (item.MagDef * t2.MagDef * iId[1] / 100), index);
                 index++;
             }
             if (item.Act != 0)
@@ -1037,7 +1037,7 @@ public class UIRoleBasePanelLogic : UIBase
             }
             if (item.Cri != 0)
             {
-                GetProName("暴率", item.Cri + (item.Cri * t3.Act * iId[2] / 100), index);
+                GetProName("暴率", item.Cri + (item.Cri * t3.Cri * iId[2] / 100), index);
                 index++;
             }
             if (item.CriValue != 0)
@@ -1963,6 +1963,14 @@ public class UIRoleBasePanelLogic : UIBase
         else if (id == 1602)
         {
             return "4";
+        }
+        else if (id == 1651)
+        {
+            return "6";
+        }
+        else if (id == 1652)
+        {
+            return "7";
         }
         else if (id == 1653)
         {
