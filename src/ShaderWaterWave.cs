@@ -43,7 +43,7 @@ public class ShaderWaterWave : ShaderBase
     
     /// <summary>
     /// Unity calls this only for a camera's object. Until the first WATER_WAVE, _Material is null
-    /// and no blit happens.
+    /// and the image is copied through unchanged.
     /// </summary>
     void OnRenderImage(RenderTexture source, RenderTexture destination)//重载OnRenderImage 用于处理图片
     {
@@ -58,6 +58,10 @@ public class ShaderWaterWave : ShaderBase
             _Material.SetFloat("_curWaveDis", curWaveDis);
             _Material.SetVector("_startPos", startPos);
             Graphics.Blit(source, destination, _Material);//最后传递给渲染器
+        }
+        else
+        {
+            Graphics.Blit(source, destination);
         }
     }
 

@@ -157,6 +157,7 @@ namespace UnityEngine
 	public static class Graphics
 	{
 		public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+		public static void Blit(Texture source, RenderTexture dest) { }
 	}
 
 	public sealed class Sprite : Object
