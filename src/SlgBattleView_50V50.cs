@@ -616,14 +616,14 @@ public class SlgBattleView_50V50 : SlgBattleBaseView
             role.mapBase = FindImageUnEnabled(friend);
             if (role.mapBase == null)
             {
-                // Without StartCoroutine this iterator does not run, so role.mapBase stays null
-                // for a role that found no free friend image.
-                AddRoleBaseFriend(5, () =>
+                // The pool grows by 5 first; the role then takes a free image from it.
+                StartCoroutine(AddRoleBaseFriend(5, () =>
                 {
+                    role.mapBase = FindImageUnEnabled(friend);
                     role.mapBase.enabled = true;
                     role.mapBase.transform.SetParent(roleBase);
                     role.SetMapRoleBase(role.terrainKey);
-                });
+                }));
             }
             else
             {
@@ -637,14 +637,14 @@ public class SlgBattleView_50V50 : SlgBattleBaseView
             role.mapBase = FindImageUnEnabled(enemy);
             if (role.mapBase == null)
             {
-                // As with friends, this enemy pool growth never runs unless the call is started as
-                // a coroutine.
-                AddRoleBaseEnemy(5, () =>
+                // As with friends, the enemy pool grows first.
+                StartCoroutine(AddRoleBaseEnemy(5, () =>
                 {
+                    role.mapBase = FindImageUnEnabled(enemy);
                     role.mapBase.enabled = true;
                     role.mapBase.transform.SetParent(roleBase);
                     role.SetMapRoleBase(role.terrainKey);
-                });
+                }));
             }
             else
             {
