@@ -151,6 +151,19 @@ public class TownTests
 		Assert.True(Play.Until(() => Play.Shows("SkillDots [text] 1")), Play.Screen());
 	}
 
+	// The town's music stopped (the Test scene's music button), the login music played, then the town's again: it plays.
+	[Fact]
+	public void StoppedMusicPlaysAgainWhenAskedFor()
+	{
+		InTown();
+		MusicManager.Instance.Stop();
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)24007, "login"));
+		Play.Frames(1);
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)24007, "bgmmap0"));
+		Play.Frames(1);
+		Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.loop && a.clip.name == "bgmmap0");
+	}
+
 	[Fact]
 	public void BigMapChapterOpensThePveRoomPanelAgain()
 	{
