@@ -156,6 +156,8 @@ public class TownTests
 	public void StoppedMusicPlaysAgainWhenAskedFor()
 	{
 		InTown();
+		MusicManager.Instance.StartCoroutine(MusicManager.Instance.LoadAudioBGAssetBundle(new[] { "login" })); // as the login screen loads it
+		Play.Frames(2);
 		MusicManager.Instance.Stop();
 		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)24007, "login"));
 		Play.Frames(1);
