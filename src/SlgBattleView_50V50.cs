@@ -515,7 +515,8 @@ public class SlgBattleView_50V50 : SlgBattleBaseView
                                     FontDiscrete();
                                     // The enemy and friend pools are filled with 50 images each,
                                     // one frame later, before the minimap first opens. InitMapInfo
-                                    // and AddMapInfo depend on these pools being large enough.
+                                    // depends on these pools being large enough; AddMapInfo grows
+                                    // them when no image is free.
                                     StartCoroutine(AddRoleBaseEnemy(50));
                                     StartCoroutine(AddRoleBaseFriend(50));
                                     StartCoroutine(AddSynTextFont(textFontList, 200));
