@@ -159,9 +159,9 @@ public class TownTests
 		MusicManager.Instance.StartCoroutine(MusicManager.Instance.LoadAudioBGAssetBundle(new[] { "login" })); // as the login screen loads it
 		Play.Frames(2);
 		MusicManager.Instance.Stop();
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)24007, "login"));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MusicEventMsg.Music_InBattle, "login"));
 		Play.Frames(1);
-		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)24007, "bgmmap0"));
+		MsgCenter.Instance.SendToMsg(new MsgBaseObject((ushort)MusicEventMsg.Music_InBattle, "bgmmap0"));
 		Play.Frames(1);
 		Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.loop && a.clip.name == "bgmmap0");
 	}
@@ -182,19 +182,20 @@ public class TownTests
 		Assert.True(Play.Until(() => PlayerManager.Instance.user.cash == 1000000));
 		// Closed while in a room it made and opened again: a difficulty shows the room list with its paging.
 		const string Pve = "Canvas/Panel_PveChoosRoom(Clone)/";
-		for (int i = 0; i < 2; i++)
+		void OpenEasyRoomList()
 		{
 			Play.Click("Canvas/BigMap/Chapters/btn1");
 			Play.Click("Canvas/BigMap/Chapters/Chapter1");
 			Play.Click(Pve + "chooseDiff/easy");
 			Assert.True(Play.Until(() => Play.Shows(Pve + "room/ChooseRoom/up")), Play.Screen());
-			if (i > 0) break;
-			Play.Click(Pve + "room/ChooseRoom/teamPlay");
-			Play.Type(Pve + "room/CreatRoom/SetRoom/InputName", "pve");
-			Play.Click(Pve + "room/CreatRoom/start");
-			Assert.True(Play.Until(() => Play.Shows(Pve + "room/InRoom/canel")), Play.Screen());
-			Play.Click(Pve + "Close");
 		}
+		OpenEasyRoomList();
+		Play.Click(Pve + "room/ChooseRoom/teamPlay");
+		Play.Type(Pve + "room/CreatRoom/SetRoom/InputName", "pve");
+		Play.Click(Pve + "room/CreatRoom/start");
+		Assert.True(Play.Until(() => Play.Shows(Pve + "room/InRoom/canel")), Play.Screen());
+		Play.Click(Pve + "Close");
+		OpenEasyRoomList();
 	}
 
 	[Fact]
